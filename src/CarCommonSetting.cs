@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class CarCommonSetting : SingletonDontDestroy<CarCommonSetting> {
+
+#region Prefab
+	public Skidmarks m_skidmarks;
+	public ParticleEmitter m_skidSmoke;
+	public GameObject carDirArrow;
+#endregion
+	
+	public GameObject[] contactSparkles;
+
+#region Sound
+	public AudioClip EngineOn_Comfort;
+	public AudioClip EngineOn_Offroad;
+	public AudioClip EngineOn_Sport;
+	
+	public AudioClip EngineOff_Comfort;
+	public AudioClip EngineOff_Offroad;
+	public AudioClip EngineOff_Sport;
+	
+	public AudioClip EngineIdle_Comfort;
+	public AudioClip EngineIdle_Offroad;
+	public AudioClip EngineIdle_Sport;
+
+	public AudioClip GearShift;
+	public AudioClip Exhaust_fire;
+	public AudioClip Brake;
+	public AudioClip Drift;
+	public AudioClip Engine_TurnOn;
+	
+	public AudioClip CrashBox;
+	public AudioClip CrashTree;
+	public AudioClip CrashMental;
+	
+#endregion
+
+}

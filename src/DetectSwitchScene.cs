@@ -1,0 +1,36 @@
+/*
+ * Loads the scene chosen by switchScene as soon as any collider enters this trigger. The current
+ * car is paused first, and then UILoading starts the load in its Switch mode.
+ */
+using UnityEngine;
+
+public class DetectSwitchScene : MonoBehaviour {
+
+    public SceneType switchScene = SceneType.Seaport;
+
+    void OnTriggerEnter(Collider other)
+    {
+        string sceneName = string.Empty;
+        switch (switchScene)
+        {
+            case SceneType.City:
+                sceneName = SceneLoadingManage.City;
+                break;
+            case SceneType.Seaport:
+                sceneName = SceneLoadingManage.Seaport;
+                break;
+            case SceneType.Mountain:
+                sceneName = SceneLoadingManage.Mountain;
+                break;
+            default:
+                break;
+        }
+
+        
+        //防止爆炸进入切换场景位置切换场景
+        Singleton<GameControl>.Instance.currentCarControl.OnPauseGame();
+
+        UILoading.LoadScene(sceneName, UILoading.LoadingType.Switch);
+    }
+    
+}

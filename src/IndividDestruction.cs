@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class IndividDestruction : SmallGameIndivid
+{
+	public override void setActiveEntrance(bool state)
+	{
+		base.setActiveEntrance(state);
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class ScrollViewShowCar : ScrollViewControl {
+
+	private UICarShow m_uiCarShow;
+
+	protected override void InitAwake()
+	{
+		base.InitAwake ();
+		m_uiCarShow = gameObject.GetComponentInParent<UICarShow> ();
+	}
+	/// <summary>
+	/// 每次工具背景操作都重置button按钮变化的属性
+	/// </summary>
+	public override bool setItemInfo() {
+		if (null == btnItems) {
+			return false;
+		}
+		
+		btnItems [lastItem].normalSprite =  "Car_bg";
+
+		btnItems [currentItem].normalSprite =  "Car_selected";
+
+		GameData.SetPlayerCarID (Mathf.Clamp(currentItem + 1,1,GameData.MAX_CAR_COUNT));
+
+		if (null != m_uiCarShow) {
+			m_uiCarShow.UpdateCarShow();
+		}
+		MovePos (btnItems [currentItem].transform);
+		
+		return true;
+		
+	}
+}

@@ -1,0 +1,103 @@
+using UnityEngine;
+using System.Collections;
+
+public class SpecialEffectColor : MonoBehaviour {
+	
+	public enum EffectType{
+		Once = 1,
+		Loop = 2,
+		PingPang = 3,			
+	}
+	public EffectType effectType = EffectType.Once;
+	
+	public float durationTime = 0.5f;
+	private float  timeSpeed;
+	
+	public Color fromColor;
+	public Color toColor;
+	
+	[Header("OnAwake")]
+	public bool OnAwake = true;
+	
+	private UIWidget widget;
+	
+	// Use this for initialization
+	void Start () 
+	{
+		timeSpeed = 1 / durationTime;
+		widget = gameObject.GetComponent<UIWidget>();
+		if(null != widget && OnAwake)
+		{
+			StartCoroutine(EffectColor());
+		}
+	}
+	
+	public void StartEffect()
+	{
+		if(null != widget)
+		{
+			StartCoroutine("EffectColor");
+		}
+		
+	}
+	
+	IEnumerator EffectColor()
+	{
+		float time = 0;
+		switch(effectType)
+		{
+			case EffectType.Once:
+			{
+				while(time <= 1)
+				{
+					time += Time.deltaTime*timeSpeed;
+					widget.color = Color.Lerp(fromColor,toColor,time);
+					yield return new WaitForSeconds(0);
+				}
+			}
+			break;
+			
+			
+			case EffectType.Loop:
+			{
+				while(true)
+				{
+					time += Time.deltaTime*timeSpeed;
+					if(time > 1)
+					{
+						time = 0;
+					}
+					
+					widget.color = Color.Lerp(fromColor,toColor,time);
+					yield return new WaitForSeconds(0);
+				}
+			}
+			break;
+			
+			case EffectType.PingPang:
+			{
+				while(true)
+				{
+					time += Time.deltaTime*timeSpeed;
+					
+					if(time <= 1)
+					{
+						widget.color = Color.Lerp(fromColor,toColor,time);
+					}
+					else if(time <= 2)
+					{
+						widget.color = Color.Lerp(toColor,fromColor,time - 1);
+					}
+					else
+					{
+						time = 0;
+					}
+					
+					yield return new WaitForSeconds(0);
+				}
+			}
+			break;
+		}
+	}
+
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using System.Collections;
+
+public class SpecialEffectNumberAdd : MonoBehaviour {
+	
+	private UILabel lab_Number;
+	private int showNumber;
+	public float durationTime = 0.5f;
+	
+	// Use this for initialization
+	void Start () 
+	{
+		lab_Number = gameObject.GetComponent<UILabel>();
+	}
+	
+	public void setText(int _showNumber = 0)
+	{
+		showNumber = _showNumber;
+		StartCoroutine(F());
+	}
+	
+	IEnumerator F()
+	{
+		float time = 0;
+		float intervalTime = 0;
+		
+		do
+		{
+			time += Time.deltaTime*(1 / durationTime);
+			
+			intervalTime += Time.deltaTime;
+			if(intervalTime > 0.1f)
+			{
+				lab_Number.text = "+ " + (int)Mathf.Lerp(0f,showNumber,time);
+				intervalTime = 0;
+			}
+			
+			
+			yield return new WaitForSeconds[0];
+		}
+		while(time <= 1);
+		
+		lab_Number.text = "+ " + showNumber;
+		
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class TreeSample : MonoBehaviour {
+						public Transform treeLeaf;
+						public Transform treeTrunk;
+						public TreeType treeType;
+						public float shakingRange =0.03f;
+						public float eulerAnglesRange =1f;
+						public float eulerTrunkAnglesRange = 3f;
+
+
+
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class UIMainDailyBonus : UISpecialEffectUser
+{
+	public UIButton btnExit;
+
+	public GameObject checkNetworkAccess;
+	public UIMain m_uiMain;
+
+	void Awake()
+	{
+		m_uiMain = this.gameObject.GetComponentInParent<UIMain>();
+		UIEventListener.Get(btnExit.gameObject).onClick += OnClickExit;
+	}
+	
+	void OnEnable()
+	{
+		m_uiMain.m_uiControl.RegisterOnEscListener(OnClickEsc);
+	}
+	
+	void OnDisable()
+	{
+		m_uiMain.m_uiControl.UnRegisterOnEscListener(OnClickEsc);
+	}
+	
+	void OnClickEsc()
+	{
+		OnClickExit(null);
+	}
+
+	void OnClickExit(GameObject button)
+	{
+		SpecialEffectControl.SetActive(this.gameObject,false);
+	}
+	
+	public override void HelpShowFront()
+	{
+		SpecialEffectControl.SetActive(checkNetworkAccess,!Platform.CheckNetworkAccess());
+	}
+}

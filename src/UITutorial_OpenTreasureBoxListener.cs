@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class UITutorial_OpenTreasureBoxListener : UITutorial {
+
+	void Start() {
+		UITreasureBoxOpen.RegisterOnFinishPopListener(FinishOpenTreasureBox);
+	}
+
+	void FinishOpenTreasureBox() {
+		UITreasureBoxOpen.UnRegisterOnFinishPopListener(FinishOpenTreasureBox);
+		thisControl.Recycle(this);
+	}
+	
+}
