@@ -27,7 +27,7 @@ public class GlobalData {
 	private static SceneAIType currentSceneAIType = SceneAIType.TrafficMode;
 
 
-	private static GameLevelType gameLevelType;
+	private static GameLevelType gameLevelType = GameLevelType.Normal;
 
 
 	public static GameLevelType GetGameLevelType(){

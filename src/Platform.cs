@@ -3,6 +3,9 @@ using System.Collections;
 using System.IO;
 using System;
 
+public delegate void OnFullSCreenExitClosedListener();
+public delegate void OnUnityAdsCallBackListener();
+
 public class Platform : MonoBehaviour
 {
 	#region 回调监听
