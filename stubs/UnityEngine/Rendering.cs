@@ -48,6 +48,7 @@ namespace UnityEngine
         public static Color GetGlobalColor(string propertyName) { return globalColors.TryGetValue(propertyName, out Color c) ? c : Color.clear; }
         public static int PropertyToID(string name) { return name.GetHashCode(); }
         public int renderQueue { get; set; } = 2000;
+        public bool isSupported { get; set; } = true;
     }
 
     public partial class Material : Object
@@ -102,7 +103,7 @@ namespace UnityEngine
     }
 
     public enum TextureFormat { ARGB32 = 5, RGB24 = 3, RGBA32 = 4, Alpha8 = 1 }
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7, RGB565 = 4 }
+    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7, RGB565 = 4, ARGB1555 = 10 }
     public enum FilterMode { Point, Bilinear, Trilinear }
     public enum TextureWrapMode { Repeat, Clamp }
     public enum CubemapFace { PositiveX, NegativeX, PositiveY, NegativeY, PositiveZ, NegativeZ }
@@ -187,6 +188,7 @@ namespace UnityEngine
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
         public bool isPowerOfTwo { get; set; }
+        public bool useMipMap { get; set; }
         public static RenderTexture active { get; set; }
         public bool Create() { return true; }
         public void Release() { }
@@ -398,6 +400,7 @@ namespace UnityEngine
         public float aspectRatio { get; set; } = 1f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 10f;
+        public float orthoGraphicSize { get { return orthographicSize; } set { orthographicSize = value; } }
         public int ignoreLayers { get; set; }
     }
 
