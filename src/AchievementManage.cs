@@ -38,6 +38,7 @@ public static class AchievementManage
             AchievementGetState[i] = PlayerPrefs.GetInt("ACHIEVEMENTGETSTATE_" + (i + 1), 0);
             achievementStatus[i] = PlayerPrefs.GetFloat("ACHIEVEMENTSTATUS_" + (i + 1), 0f);
         }
+        AchievementStatisicsRecord.Init();
     }
 
     /// <summary>

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameData;
+using static GameData;
 
 /// <summary>
 /// UI成就单条信息.

@@ -1,0 +1,49 @@
+// Achievements: detectors under their control record first-time events and statistics, and a
+// met target becomes claimable once.
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class AchievementTests : GameTest
+    {
+        /// <summary>
+        /// Builds the persistent detector object as the launch scene holds it.
+        /// </summary>
+        private static AchievementCheckControl Detectors(params System.Type[] types)
+        {
+            var go = new GameObject("AchievementCheckControl");
+            foreach (System.Type type in types)
+            {
+                var child = new GameObject(type.Name);
+                child.transform.SetParent(go.transform);
+                child.AddComponent(type);
+            }
+            return go.AddComponent<AchievementCheckControl>();
+        }
+
+        [Fact]
+        public void DetectorsRecordFirstEventsAndStatistics()
+        {
+            Boot();
+            Detectors(typeof(Ach_FristUnlockCar), typeof(PossessCarNumber), typeof(AcquireTreasureBox), typeof(Ach_FristEnterNewZone));
+            Host.Step(1, 0.02f);
+
+            PlayerPossessData.AddMoneyNum(MoneyType.Gold, 1000000);
+            Assert.Equal(0, PlayerCarManage.PurchaseCarOfMoney(2));
+            TreasureBoxManage.AddMyTreasureBox(TreasureBoxGrade.Green, Vector3.zero, 1);
+            GlobalData.SceneType = SceneType.Seaport;
+            Host.LoadScene("Seaport");
+            Host.Step(1, 0.02f);
+
+            Assert.Equal(1, AchievementManage.AchievementCompleteState[0]);   // unlock a car
+            Assert.Equal(1, AchievementManage.AchievementCompleteState[4]);   // enter the seaport
+            Assert.Equal(0, AchievementManage.AchievementCompleteState[5]);   // not the mountain
+            Assert.Equal(2, AchievementStatisicsRecord.GetPossessCarNumber());
+            Assert.Equal(2, AchievementManage.GetAchievementStatus(47));
+            Assert.Equal(1, AchievementManage.GetAchievementStatus(32));
+            Assert.Null(Object.FindObjectOfType<Ach_FristUnlockCar>());      // recycled once done
+            Assert.True(AchievementManage.CheckNewAchievementCompleteState());
+        }
+    }
+}
