@@ -62,5 +62,102 @@ namespace Game.Tests
             Assert.Equal(new Vector3(10, 0, 0), small.transform.position);
             Assert.True(small.GetComponent<Collider>().isTrigger);
         }
+
+        [Fact]
+        public void SceneryTurnsNightAndDayAndMovesItsProps()
+        {
+            var sky = new Material(Shader.Find("Skybox"));
+            var light = new GameObject("DayNight");
+            light.SetActive(false);
+            var dayNight = light.AddComponent<_DayNightControl>();
+            dayNight.StayTimeDay = dayNight.StayTimeNight = 2;
+            dayNight.TransitionSpeed = 500;
+            dayNight.mat_Skybox = sky;
+            light.SetActive(true);
+
+            var lights = new GameObject("StreetLights");
+            lights.SetActive(false);
+            var flashes = new StreetLightEffect[2];
+            for (int i = 0; i < 2; i++)
+            {
+                flashes[i] = new GameObject("Flash" + i).AddComponent<StreetLightEffect>();
+                flashes[i].transform.SetParent(lights.transform);
+                flashes[i].partEmits = flashes[i].gameObject.AddComponent<ParticleSystem>();
+                flashes[i].timeAlive = 0.5f;
+            }
+            var streetLights = lights.AddComponent<StreetLightEffectControl>();
+            lights.SetActive(true);
+
+            var wheel = new GameObject("Wheel").AddComponent<RotateSelf>();
+            var boat = new GameObject("Boat").AddComponent<BoatMove>();
+            boat.speed = 2;
+            boat.durationTime = 5;
+            var water = new GameObject("Water");
+            water.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Water"));
+            var flow = water.AddComponent<RollFlowUV>();
+            flow.rollFlowDirection = RollFlowUV.RollFlowDirection.X;
+            flow.flowSpeedX = 10;
+
+            Host.Step(1, 1f);
+            Assert.Equal(_DayNightControl.SceneState.Day, dayNight.currentSceneState);
+            streetLights.Play(new Vector3(5, 0, 5));
+            StreetLightEffect shown = flashes[0];
+            Assert.Equal(new Vector3(5, 0, 5), shown.transform.position);
+            Assert.True(shown.partEmits.isPlaying);
+
+            Host.Step(1, 1f);
+            Assert.Equal(_DayNightControl.SceneState.Day, dayNight.currentSceneState);
+            Assert.Equal(0.5f, sky.GetFloat("_Blend"), 3);
+            Assert.Equal(120f, wheel.transform.eulerAngles.y, 2);
+            Assert.Equal(4f, boat.transform.position.z, 3);
+            Assert.Equal(0.2f, water.GetComponent<Renderer>().material.GetTextureOffset("_MainTex").x, 3);
+            Assert.False(shown.gameObject.activeSelf);
+
+            Host.Step(3, 1f);
+            Assert.Equal(_DayNightControl.SceneState.Night, dayNight.currentSceneState);
+            Assert.Equal(1f, sky.GetFloat("_Blend"));
+            Host.Step(3, 1f);
+            Assert.Equal(_DayNightControl.SceneState.Day, dayNight.currentSceneState);
+            // The boat turned back after five seconds.
+            Assert.Equal(8f, boat.transform.position.z, 3);
+            Assert.Equal(0f, sky.GetFloat("_Blend"));
+        }
+
+        [Fact]
+        public void BatchToolsCloneColliderAndLayerEveryHandle()
+        {
+            var street = new GameObject("Street").AddComponent<BatchHandleControl>();
+            var bases = new Transform[2];
+            for (int i = 0; i < 2; i++)
+            {
+                var lamp = new GameObject("Lamp" + i);
+                lamp.transform.SetParent(street.transform);
+                lamp.AddComponent<BatchHandle>();
+                bases[i] = new GameObject("Base").transform;
+                bases[i].SetParent(lamp.transform);
+            }
+            street.obj_Child = new GameObject("Bulb");
+
+            // A parent name that no handle has changes nothing.
+            street.parentName = "Top";
+            street.SetCloneToChild();
+            Assert.Equal(0, bases[0].childCount);
+
+            street.parentName = street.boxColliderName = street.strLayerObject = "Base";
+            street.SetCloneToChild();
+            street.SetAddBoxCollider();
+            street.SetLayer();
+            foreach (Transform b in bases)
+            {
+                Assert.Equal("Bulb(Clone)", b.GetChild(0).name);
+                Assert.NotNull(b.GetComponent<BoxCollider>());
+                Assert.Equal(LayerMask.NameToLayer("Ground"), b.gameObject.layer);
+            }
+
+            street.DeleteToChild();
+            street.DeleteBoxCollider();
+            Assert.Equal(0, bases[1].childCount);
+            Assert.Null(bases[1].GetComponent<BoxCollider>());
+        }
     }
 }
