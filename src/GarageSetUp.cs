@@ -35,7 +35,7 @@ public class GarageSetUp : MonoBehaviour {
 
         string fileData = fileName + ".txt";
         //File path.  
-        string path = "Assets\\Resources\\GameData\\";
+        string path = "Assets/Resources/GameData/";
 
         //Check if the directory exists. If not, create it.  
         if (!System.IO.Directory.Exists(path)) {

@@ -1,5 +1,7 @@
 // Garage: the showroom car and cameras, browsing, buying, upgrading and painting cars, and
 // choosing a garage, through the screens' buttons down to the saved state.
+using System;
+using System.IO;
 using UnityEngine;
 using WelveVo;
 using Xunit;
@@ -74,6 +76,38 @@ namespace Game.Tests
             Assert.True(camUICar.GetComponent<CamLookAtCar>().enabled);
             Assert.True(Singleton<UICarCamera>.Instance.mainGesture.gameObject.activeSelf);
             Assert.Equal(5.5f, Vector3.Distance(camUICar.transform.position, Singleton<ShowCarControl>.Instance.currentCom.position), 3);
+        }
+    
+        [Fact]
+        public void GarageSetUpSavesTheTableGarageDataReads()
+        {
+            Boot();
+            var setUp = new GameObject("GarageSetUp").AddComponent<GarageSetUp>();
+            for (int i = 0; i < GarageManage.GarageCount; i++) setUp.Data_Garages[i] = GarageData.GetGarageData(i + 1);
+            setUp.Data_Garages[1] = new GarageStruct { senceName = "Seaport", sceneType = SceneType.Seaport, originPosition = new Vector3(1.5f, 2f, -3.25f), originEulerAngles = new Vector3(0f, 90f, 0f) };
+
+            string table = Path.Combine(AppContext.BaseDirectory, "Resources", "GameData", "GarageData.txt");
+            string shipped = File.ReadAllText(table);
+            string work = Directory.CreateTempSubdirectory().FullName;
+            string cwd = Environment.CurrentDirectory;
+            try
+            {
+                Environment.CurrentDirectory = work;
+                setUp.SaveData();
+                File.Copy(Path.Combine(work, "Assets", "Resources", "GameData", "GarageData.txt"), table, true);
+                GarageData.Init();
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                File.WriteAllText(table, shipped);
+            }
+
+            GarageStruct second = GarageData.GetGarageData(2);
+            Assert.Equal(SceneType.Seaport, second.sceneType);
+            Assert.Equal(new Vector3(1.5f, 2f, -3.25f), second.originPosition);
+            Assert.Equal("Mountain", GarageData.GetGarageData(6).senceName);
+            GarageData.Init();
         }
     }
 }
