@@ -221,6 +221,15 @@ public class Platform : MonoBehaviour
 		}
 	}
 
+	public static void ShowFeatureView()
+	{
+		Debug.Log("Platform ShowFeatureView >_<");
+		if (currentActivity != null)
+		{
+			currentActivity.Call ("internalShowFeatureView");
+		}
+	}
+
 	public static void HideFeatureView()
 	{
 		Debug.Log("Platform HideFeatureView >_<");

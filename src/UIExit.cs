@@ -12,9 +12,9 @@ public class UIExit : UISpecialEffectUser
 
 	public  Camera uiCamera ;
 
-	public UISpecialEffectPosition uiSpecialEffectPositionUp;
+	public SpecialEffectPosition uiSpecialEffectPositionUp;
 	
-	public UISpecialEffectPosition uiSpecialEffectPositionDown;
+	public SpecialEffectPosition uiSpecialEffectPositionDown;
 	
 	void Awake ()
 	{

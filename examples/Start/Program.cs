@@ -12,6 +12,8 @@ public static class Program
 
         new GameObject("Platform").AddComponent<Platform>();
         new GameObject("GameDataSetting").AddComponent<GameDataSetting>();
+        new GameObject("PlayMusicControl").AddComponent<PlayMusicControl>();
+        new GameObject("PlaySoundControl").AddComponent<PlaySoundControl>();
 
         Host.Step(seconds * 30, 1f / 30f);
 
