@@ -209,12 +209,12 @@ public class UIControl : Singleton<UIControl>
 
 	public void createRating()
 	{
-		SpecialEffectControl.SetActive(uiRating, false);
+		SpecialEffectControl.SetActive(uiRating, true);
 	}
 	
 	public void createShop()
 	{		
-		SpecialEffectControl.SetActive(uiShop.gameObject, false);	
+		SpecialEffectControl.SetActive(uiShop.gameObject, true);	
 	}
 
 	public void createFlashSale()

@@ -178,8 +178,7 @@ namespace UnityEngine
         public static void LoadLevel(int index) { LoadLevel(index < Levels.Count ? Levels[index] : index.ToString()); }
         public static AsyncOperation LoadLevelAsync(string name)
         {
-            var op = new AsyncOperation();
-            Host.EndScene(name);
+            var op = new AsyncOperation { sceneName = name };
             Host.pendingLoads.Add(op);
             return op;
         }

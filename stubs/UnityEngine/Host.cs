@@ -39,7 +39,14 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++)
             {
                 Time.BeginFrame(frameLength);
-                foreach (AsyncOperation op in pendingLoads.ToArray()) { pendingLoads.Remove(op); op.isDone = true; }
+                foreach (AsyncOperation op in pendingLoads.ToArray())
+                {
+                    // A scene load finishes on the next frame, or waits while its activation is held back.
+                    if (!op.allowSceneActivation) { op.held = true; continue; }
+                    pendingLoads.Remove(op);
+                    if (op.sceneName != null) EndScene(op.sceneName);
+                    op.isDone = true;
+                }
                 List<MonoBehaviour> live = LiveBehaviours();
                 foreach (MonoBehaviour mb in live)
                     if (!mb.started && Runs(mb)) { mb.started = true; Call(mb, "Start", null); }

@@ -394,7 +394,10 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
+        /// <summary>Held at 0.9 while a loaded scene waits for allowSceneActivation, as the engine does.</summary>
+        public float progress { get { return isDone ? 1f : held ? 0.9f : 0f; } }
+        internal string sceneName;
+        internal bool held;
         public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }
     }
