@@ -1,5 +1,6 @@
 // Tests of the city's props: boxes and trees that fall apart and come back, the sea and scene
 // edges, the scenery scripts and the tools the scene is built with.
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,31 @@ namespace Game.Tests
             car.layer = LayerMask.NameToLayer(layer);
             car.transform.position = position;
             return car.AddComponent<BoxCollider>();
+        }
+
+        /// <summary>A contact of the given car collider, as the engine reports it.</summary>
+        private static Collision Contact(Collider car) { return new Collision { collider = car }; }
+
+        /// <summary>The scene's effect holder, built as the scene holds it.</summary>
+        private static SenceEffectControl SceneEffects()
+        {
+            return new GameObject("SenceEffect").AddComponent<SenceEffectControl>();
+        }
+
+        /// <summary>
+        /// A tree, or a tree sample, with a trunk and leaves whose mesh has uvs. A tree built with
+        /// CrashTree is placed in the scene; a sample is a prefab, kept out of the frame loop.
+        /// </summary>
+        private static GameObject Tree(string name, Transform parent, Vector3 position)
+        {
+            var tree = new GameObject(name);
+            tree.transform.SetParent(parent);
+            tree.transform.position = position;
+            new GameObject("Trunk").transform.SetParent(tree.transform);
+            var leaf = new GameObject("Leaf");
+            leaf.transform.SetParent(tree.transform);
+            leaf.AddComponent<MeshFilter>().mesh = new Mesh { uv = new[] { Vector2.zero, Vector2.one } };
+            return tree;
         }
 
         private static GameObject Prop(string name, Transform parent, Vector3 position)
@@ -158,6 +184,80 @@ namespace Game.Tests
             street.DeleteBoxCollider();
             Assert.Equal(0, bases[1].childCount);
             Assert.Null(bases[1].GetComponent<BoxCollider>());
+        }
+
+        [Fact]
+        public void ATreeHitByThePlayerCarShakesThenStandsAgain()
+        {
+            SenceEffectControl effects = SceneEffects();
+            var pool = new GameObject("TreeEffects");
+            pool.SetActive(false);
+            var treeEffects = pool.AddComponent<TreeEffectControl>();
+            var effectPrefab = new GameObject("TreeEffect");
+            effectPrefab.SetActive(false);
+            treeEffects.prefabTreeEffect = effectPrefab.AddComponent<TreeEffect>();
+            treeEffects.prefabTreeEffect.leafDropEffect = new GameObject("LeafDrop");
+            treeEffects.prefabTreeSamples = new TreeSample[2];
+            for (int i = 0; i < 2; i++)
+            {
+                TreeSample sample = Tree("Sample" + i, null, Vector3.zero).AddComponent<TreeSample>();
+                sample.treeType = (TreeType)i;
+                sample.treeLeaf = sample.transform.Find("Leaf");
+                sample.treeTrunk = sample.transform.Find("Trunk");
+            }
+            treeEffects.prefabTreeSamples[0] = GameObject.Find("Sample0").GetComponent<TreeSample>();
+            treeEffects.prefabTreeSamples[1] = GameObject.Find("Sample1").GetComponent<TreeSample>();
+            pool.SetActive(true);
+            effects.m_treeEffectControl = treeEffects;
+
+            var park = new GameObject("Park").AddComponent<CrashTreeControl>();
+            park.treeLeafName = "Leaf";
+            park.treeTrunkName = "Trunk";
+            GameObject oak = Tree("Oak", park.transform, new Vector3(30, 0, 0));
+            oak.AddComponent<CrashTree>().treeType = TreeType.Tree02;
+            Tree("Pine", park.transform, new Vector3(40, 0, 0)).AddComponent<CrashTree>();
+            park.GetCrashTree();
+            park.AssignmenTree();
+            Host.Step();
+
+            Host.Send(oak, "OnCollisionEnter", Contact(PlayerCar(oak.transform.position, "AICar")));
+            Assert.True(oak.transform.Find("Leaf").gameObject.activeSelf);
+
+            BoxCollider car = PlayerCar(oak.transform.position);
+            Host.Send(oak, "OnCollisionEnter", Contact(car));
+            Host.Send(oak, "OnCollisionEnter", Contact(car));
+            Assert.False(oak.transform.Find("Trunk").gameObject.activeSelf);
+            Assert.False(oak.transform.Find("Leaf").gameObject.activeSelf);
+            TreeSample shaking = pool.GetComponentInChildren<TreeSample>();
+            Assert.Equal(TreeType.Tree02, shaking.treeType);
+            Assert.Equal(new Vector3(30, 0, 0), shaking.transform.position);
+            Assert.Single(pool.GetComponentsInChildren<TreeSample>());
+
+            Host.Step(6, 0.25f);
+            Assert.Equal(0.03f, shaking.treeLeaf.GetComponent<MeshFilter>().mesh.uv[0].x, 4);
+            Host.Step(9, 1f);
+            Assert.True(oak.transform.Find("Trunk").gameObject.activeSelf);
+            Assert.True(oak.transform.Find("Leaf").gameObject.activeSelf);
+            Assert.False(shaking);
+            Assert.Equal(Vector2.zero, GameObject.Find("Sample1").transform.Find("Leaf").GetComponent<MeshFilter>().mesh.uv[0]);
+        }
+
+        [Fact]
+        public void CityTreesAreRemovedOnlyAtLowQuality()
+        {
+            FieldInfo cached = typeof(QuailtyManage).GetField("GMemoryQuality", BindingFlags.NonPublic | BindingFlags.Static);
+            foreach (Quality quality in new[] { Quality.Medium, Quality.Low })
+            {
+                cached.SetValue(null, quality);
+                var block = new GameObject("Block");
+                block.SetActive(false);
+                var tree = new GameObject("Tree");
+                tree.transform.SetParent(block.transform);
+                block.AddComponent<City_Tree>().city_Trees = new[] { tree };
+                block.SetActive(true);
+                Assert.Equal(quality == Quality.Medium, (bool)tree);
+            }
+            cached.SetValue(null, Quality.NULL);
         }
     }
 }
