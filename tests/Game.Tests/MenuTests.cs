@@ -41,6 +41,143 @@ namespace Game.Tests
             return built;
         }
 
+        /// <summary>Boots with the given saved balance (the balances are kept between boots otherwise).</summary>
+        private static void BootWith(int gold, int diamonds)
+        {
+            PlayerPrefs.SetInt("GOLDNUM", gold);
+            PlayerPrefs.SetInt("DIAMONDNUM", diamonds);
+            Boot();
+        }
+
+        /// <summary>The launch's sound singletons, their sources set before they wake as a scene sets them.</summary>
+        private static void BuildSound(out AudioSource musicUI, out AudioSource buttonSound)
+        {
+            var music = new GameObject("PlayMusicControl");
+            music.SetActive(false);
+            var musicControl = music.AddComponent<PlayMusicControl>();
+            musicControl.musicUI = musicUI = Widget<AudioSource>("MusicUI");
+            musicControl.musicScene = Widget<AudioSource>("MusicScene");
+            musicUI.loop = musicControl.musicScene.loop = true;
+            music.SetActive(true);
+            var sound = new GameObject("PlaySoundControl").AddComponent<PlaySoundControl>();
+            sound.sound_UIButton = buttonSound = Widget<AudioSource>("Button");
+            buttonSound.clip = new AudioClip { length = 0.2f };
+        }
+
+        [Fact]
+        public void SoundAndMusicFollowTheirSwitches()
+        {
+            Boot();
+            GameData.SetMusicState(true);
+            GameData.SetSoundState(true);
+            BuildSound(out AudioSource musicUI, out AudioSource buttonSound);
+            Widget<MusicSetUp>("MenuMusic");
+            UIButton button = Widget<UIButton>("Button");
+            button.gameObject.AddComponent<UIButtonSound>();
+            Host.Step(1);
+            Assert.True(musicUI.isPlaying);
+
+            UICamera.Click(button.gameObject);
+            Assert.True(buttonSound.isPlaying);
+            Host.Step(10);
+            Assert.False(buttonSound.isPlaying);
+
+            GameData.SetMusicState(false);
+            GameData.SetSoundState(false);
+            UICamera.Click(button.gameObject);
+            Assert.False(musicUI.isPlaying);
+            Assert.False(buttonSound.isPlaying);
+            Assert.Equal(0, PlayerPrefs.GetInt("MUSICSTATE", 1));
+            Assert.Equal(0, PlayerPrefs.GetInt("SOUNDSTATE", 1));
+
+            GameData.SetMusicState(true);
+            Assert.True(musicUI.isPlaying);
+        }
+
+        [Fact]
+        public void QualityFollowsDeviceMemory()
+        {
+            QuailtySet.isSetted = false;
+            QualitySettings.antiAliasing = 8;
+            Widget<QuailtySet>("Quality");
+
+            // The stand-in device has 512 MB of graphics memory and 2 GB of memory.
+            Assert.Equal(Quality.Medium, QuailtyManage.GetGMemoryQuality());
+            Assert.Equal(Quality.High, QuailtyManage.GetCMemoryQuality());
+            Assert.Equal(2, QualitySettings.antiAliasing);
+            Assert.True(QuailtyManage.GetGMemoryQuality() > MemoryQuailty.FourGMemory && QuailtyManage.GetGMemoryQuality() <= MemoryQuailty.SixGMemory);
+
+            QualitySettings.antiAliasing = 8;
+            Widget<QuailtySet>("Again");
+            Assert.Equal(8, QualitySettings.antiAliasing);
+        }
+
+        /// <summary>A shop entrance whose gold and diamond counts each show in seven digit sprites.</summary>
+        private static UIShopEntrance BuildShopEntrance()
+        {
+            var go = new GameObject("ShopEntrance");
+            go.SetActive(false);
+            var entrance = go.AddComponent<UIShopEntrance>();
+            entrance.btnGold = Widget<UIButton>("Gold");
+            entrance.btnDiamond = Widget<UIButton>("Diamond");
+            entrance.goldNum = new GameObject("GoldNum");
+            entrance.diamondNum = new GameObject("DiamondNum");
+            for (int i = 0; i < 7; i++)
+            {
+                Widget<UISprite>("Digit").transform.parent = entrance.goldNum.transform;
+                Widget<UISprite>("Digit").transform.parent = entrance.diamondNum.transform;
+            }
+            go.SetActive(true);
+            return entrance;
+        }
+
+        private static string Digits(GameObject number)
+        {
+            return string.Join(",", Array.ConvertAll(number.GetComponentsInChildren<UISprite>(), s => s.spriteName));
+        }
+
+        [Fact]
+        public void DiamondsArriveOnlyWhenPurchaseIsReported()
+        {
+            BootWith(0, 0);
+            new GameObject("Platform").AddComponent<Platform>();
+            UIShopEntrance entrance = BuildShopEntrance();
+            Assert.Equal("Num_0,,,,,,", Digits(entrance.diamondNum));
+
+            string log = Printed(() => Assert.False(ShopManage.PurchaseMoney(MoneyType.Diamond, 2)));
+            Assert.Contains("diamond_499 was not bought", log);
+            Assert.Equal(0, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
+
+            Platform.Instance.OnPurchaseSuccess("diamond_499");
+            Assert.Equal(90, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
+            Assert.Equal(90, PlayerPrefs.GetInt("DIAMONDNUM", 0));
+            Assert.Equal("Num_0,Num_9,,,,,", Digits(entrance.diamondNum));
+            Assert.True(Platform.IsAdsFree());
+        }
+
+        [Fact]
+        public void GoldCostsDiamondsAndIsRefusedWhenTooFew()
+        {
+            BootWith(0, 90);
+            UIShopEntrance entrance = BuildShopEntrance();
+            string bought = null;
+            ShopManage.MoneyPurchaseDelegate listener = (type, num, index) => bought = type + " " + num + " " + index;
+            ShopManage.RegisterOnMoneyPurchaseListener(listener);
+            try
+            {
+                Assert.False(ShopManage.PurchaseMoney(MoneyType.Gold, 2));
+                Assert.Null(bought);
+                Assert.Equal(90, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
+
+                Assert.True(ShopManage.PurchaseMoney(MoneyType.Gold, 1));
+                Assert.Equal("Gold 15000 1", bought);
+                Assert.Equal(40, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
+                Assert.Equal(15000, PlayerPossessData.GetMoneyNum(MoneyType.Gold));
+                Assert.Equal("Num_0,Num_0,Num_0,Num_5,Num_1,,", Digits(entrance.goldNum));
+            }
+            finally { ShopManage.UnRegisterOnMoneyPurchaseListener(listener); }
+        }
+
         [Fact]
         public void LoadingEnterFillsBarThenOpensScene()
         {
