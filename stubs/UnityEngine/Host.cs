@@ -333,6 +333,8 @@ namespace UnityEngine
         public static void SetTouches(params Touch[] touches) { Input.touches = touches; }
         public static void SetTilt(Vector3 acceleration) { Input.acceleration = acceleration; }
         public static void SetScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
+        /// <summary>Lays the walkable areas of the navigation mesh; none means everywhere is walkable.</summary>
+        public static void SetNavMesh(params Bounds[] walkable) { NavMesh.areas.Clear(); NavMesh.areas.AddRange(walkable); }
 
         /// <summary>Destroys every object and clears time, input and saved preferences.</summary>
         public static void Reset()
@@ -344,6 +346,7 @@ namespace UnityEngine
             SceneBuilders.Clear();
             Time.Reset();
             Input.Reset();
+            NavMesh.areas.Clear();
             Screen.width = 1280;
             Screen.height = 720;
             Application.loadedLevelName = string.Empty;

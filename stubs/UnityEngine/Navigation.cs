@@ -1,5 +1,8 @@
 // Stand-in for the engine's navigation: an agent keeps its destination, speed and path; a path
-// calculation gives the straight line between its ends. Nothing moves by itself.
+// calculation gives the straight line between its ends, and fails when an end lies off the
+// walkable areas a host has laid (with none laid, everywhere is walkable). Nothing moves by itself.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
@@ -13,8 +16,23 @@ namespace UnityEngine
 
     public static class NavMesh
     {
+        /// <summary>Walkable areas laid by Host.SetNavMesh.</summary>
+        internal static readonly List<Bounds> areas = new List<Bounds>();
+
+        private static bool OnMesh(Vector3 position)
+        {
+            if (areas.Count == 0) return true;
+            foreach (Bounds area in areas) if (area.Contains(position)) return true;
+            return false;
+        }
+
         public static bool CalculatePath(Vector3 sourcePosition, Vector3 targetPosition, int areaMask, NavMeshPath path)
         {
+            if (!OnMesh(sourcePosition) || !OnMesh(targetPosition))
+            {
+                path.ClearCorners();
+                return false;
+            }
             path.corners = new[] { sourcePosition, targetPosition };
             path.status = NavMeshPathStatus.PathComplete;
             return true;
