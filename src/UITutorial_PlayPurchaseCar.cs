@@ -25,7 +25,7 @@ public class UITutorial_PlayPurchaseCar : UITutorial {
 	
 	void Update() {
 		//切换界面时，父物体显示与playUI一致
-		if (GlobalData.GetGameLevelType() == GameData.GameLevelType.Ai) {
+		if (GlobalData.GetGameLevelType() == GameLevelType.Ai) {
 			if (thisParent.activeSelf != m_uiPlay.gameObject.activeSelf) {
 				NGUITools.SetActive(thisParent, m_uiPlay.gameObject.activeSelf);
 			}
