@@ -59,7 +59,7 @@ public class ProbabilityTest : MonoBehaviour {
                         Cars[list_Gift[j].carType-1]++;
                         break;
                     case GiftType.TechnologyPoint:
-                        Technologys[(int)list_Gift[j].technologyPointType]++;
+                        Technologys[(int)list_Gift[j].technologyPointType - 1]++;
                         break;
                     default:
                         Debug.Log("What UITreasureBoxOpen????");
@@ -79,7 +79,7 @@ public class ProbabilityTest : MonoBehaviour {
             Debug.Log("Cars" + (i+1) + " = " + Cars[i] / 1000 + " Cars" + (i+2) + " = " + Cars[i+1] / 1000);
         }
 
-        Debug.Log(" Brake = " + Technologys[0] / 1000 + " Control = " + Technologys[1] / 1000 + " Power = " + Technologys[2] / 1000);
+        Debug.Log(" Power = " + Technologys[0] / 1000 + " Control = " + Technologys[1] / 1000 + " Brake = " + Technologys[2] / 1000);
     }
 
 }

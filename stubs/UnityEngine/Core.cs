@@ -249,15 +249,24 @@ namespace UnityEngine
             return sb.ToString();
         }
 
+        /// <summary>Values set since the file was last written; the file is written by Save, a reload or the exit, as the engine writes it on quit.</summary>
+        private static bool dirty;
+
+        static PlayerPrefs()
+        {
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => { if (dirty) Save(); };
+        }
+
         private static void Set(string key, string value)
         {
             Values[key] = value;
-            Save();
+            dirty = true;
         }
 
         public static void Save()
         {
             File.WriteAllLines(FilePath, Values.Select(p => Escape(p.Key) + "\t" + Escape(p.Value)));
+            dirty = false;
         }
 
         public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
@@ -280,11 +289,12 @@ namespace UnityEngine
         public static void DeleteAll()
         {
             values = new Dictionary<string, string>();
+            dirty = false;
             if (File.Exists(FilePath)) File.Delete(FilePath);
         }
 
         /// <summary>Forgets the values in memory, so the next read comes from the file, as after a restart.</summary>
-        public static void Reload() { values = null; }
+        public static void Reload() { if (dirty) Save(); values = null; }
     }
 
     public class TextAsset : Object
