@@ -445,6 +445,7 @@ public class UIScrollView : MonoBehaviour
     }
 
     public void UpdateScrollbars(bool recalculateBounds) { }
+    public void UpdateScrollbars() { UpdateScrollbars(true); }
     public void UpdatePosition() { }
     public void Scroll(float delta) { }
     public void SetDragAmount(float x, float y, bool updateScrollbars) { }

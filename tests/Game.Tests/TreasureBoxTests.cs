@@ -9,6 +9,79 @@ namespace Game.Tests
 {
     public class TreasureBoxTests : GameTest
     {
+        /// <summary>
+        /// A new object carrying T under parent, as a scene holds it.
+        /// </summary>
+        private static T Make<T>(string name, Transform parent = null) where T : Component
+        {
+            var go = new GameObject(name);
+            if (parent != null) go.transform.SetParent(parent);
+            return go.AddComponent<T>();
+        }
+
+        /// <summary>
+        /// The chest opening screen under the shared UIControl, inactive until opened.
+        /// </summary>
+        private static UITreasureBoxOpen OpenScreen(UIControl control)
+        {
+            var screen = new GameObject("UITreasureBoxOpen");
+            screen.SetActive(false);
+            screen.transform.SetParent(control.transform);
+            var open = screen.AddComponent<UITreasureBoxOpen>();
+            open.btnContinue = Make<UIButton>("Continue", screen.transform);
+            open.btnScreen = Make<UIButton>("Screen", screen.transform);
+            open.treasureEffectFloat = Make<SpecialEffectFloat>("Float", screen.transform);
+            open.myScrollView = Make<UIScrollView>("ScrollView", screen.transform);
+            open.myScrollView.gameObject.AddComponent<UIPanel>();
+            open.m_uiGrid = Make<UIGrid>("Grid", open.myScrollView.transform);
+            open.myScrollBar = Make<UIScrollBar>("ScrollBar", screen.transform);
+            open.textureTreasure = Make<UISprite>("Treasure", screen.transform);
+            open.textureTreasureFloor = Make<UITexture>("Floor", screen.transform);
+            var gift = Make<TreasureBoxGiftSingle>("Gift");
+            gift.sprSign = Make<UISprite>("Sign", gift.transform);
+            gift.labNumber = Make<UILabel>("Number", gift.transform);
+            gift.gameObject.AddComponent<UIDragScrollView>();
+            gift.gameObject.AddComponent<SpecialEffectPop>();
+            open.PrefabsTreasureBoxGift = gift;
+            control.uiTreasureBoxOpen = screen;
+            return open;
+        }
+
+        [Fact]
+        public void OpeningAReadyChestCreditsItsGiftsAndShowsThem()
+        {
+            Boot();
+            var control = Make<UIControl>("UIControl");
+            UITreasureBoxOpen open = OpenScreen(control);
+            int gold = PlayerPossessData.GetMoneyNum(MoneyType.Gold);
+            int diamond = PlayerPossessData.GetMoneyNum(MoneyType.Diamond);
+            int power = PlayerPossessData.GetTechnologyPoints(TechnologyPointType.Power);
+
+            TreasureBoxManage.SetCurrentTreasureBox(TreasureBoxGrade.Red);
+            TreasureBoxManage.ReduceTreasureBoxTime((int)TreasureBoxManage.RedTreasureBoxTime);
+            Assert.True(TreasureBoxManage.GetTreasureBoxRemainTime() <= 0);
+            TreasureBoxManage.OpenCurrentTreasureBox();
+            control.createTreasureBoxOpen();
+            Host.Step(150, 0.05f);
+
+            var gifts = TreasureBoxOpenManage.GetListTreasureBoxGifts();
+            Assert.Equal(RedGiftData.GiftCounts, gifts.Count);
+            int goldWon = 0, diamondWon = 0, powerWon = 0;
+            foreach (TreasureBoxGiftStruct g in gifts)
+            {
+                if (g.giftType == GiftType.Money && g.moneyType == MoneyType.Gold) goldWon += g.moneyNum;
+                if (g.giftType == GiftType.Money && g.moneyType == MoneyType.Diamond) diamondWon += g.moneyNum;
+                if (g.giftType == GiftType.TechnologyPoint && g.technologyPointType == TechnologyPointType.Power) powerWon++;
+            }
+            Assert.True(goldWon + diamondWon > 0);
+            Assert.Equal(gold + goldWon, PlayerPossessData.GetMoneyNum(MoneyType.Gold));
+            Assert.Equal(diamond + diamondWon, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
+            Assert.Equal(power + powerWon, PlayerPossessData.GetTechnologyPoints(TechnologyPointType.Power));
+            Assert.Equal(TreasureBoxGrade.NULL, TreasureBoxManage.currentTreasureBox.grade);
+            Assert.Equal(RedGiftData.GiftCounts, open.m_uiGrid.transform.childCount);
+            Assert.True(open.btnContinue.gameObject.activeSelf);
+        }
+
         [Fact]
         public void ProbabilityTestPrintsTheSpread()
         {
