@@ -2,6 +2,8 @@
 // choosing a garage, through the screens' buttons down to the saved state.
 using System;
 using System.IO;
+using System.Linq;
+using CarFactory;
 using UnityEngine;
 using WelveVo;
 using Xunit;
@@ -11,6 +13,46 @@ namespace Game.Tests
     public class GarageTests : GameTest
     {
         private CamUICar camUICar;
+        private UIControl uiControl;
+
+        /// <summary>Boots with a saved car, balances and points, and builds the screens' root.</summary>
+        private void BootGarage(int carID, int gold, int technologyPoints = 0)
+        {
+            PlayerPrefs.SetInt("PLAYERCARID", carID);
+            PlayerPrefs.SetInt("GOLDNUM", gold);
+            PlayerPrefs.SetInt("DIAMONDNUM", 0);
+            foreach (string key in new[] { "POWERPOINTS", "CONTROLPOINTS", "BRAKEPOINTS" }) PlayerPrefs.SetInt(key, technologyPoints);
+            Boot();
+            uiControl = new GameObject("UIRoot").AddComponent<UIControl>();
+        }
+
+        /// <summary>A screen under the root, hidden until UIControl opens it.</summary>
+        private GameObject Screen(string name)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            go.transform.parent = uiControl.transform;
+            return go;
+        }
+
+        private static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.parent = parent.transform;
+            return go.AddComponent<T>();
+        }
+
+        private static T[] Children<T>(GameObject parent, string name, int count) where T : Component
+        {
+            return Enumerable.Range(1, count).Select(i => Child<T>(parent, name + i)).ToArray();
+        }
+
+        private static GameObject[] Objects(GameObject parent, string name, int count)
+        {
+            return Children<UISprite>(parent, name, count).Select(s => s.gameObject).ToArray();
+        }
+
+        private static int Gold { get { return PlayerPossessData.GetMoneyNum(MoneyType.Gold); } }
 
         /// <summary>The garage scene's showroom: the car stand, the camera and its two gestures.</summary>
         private void BuildShowroom()
@@ -108,6 +150,185 @@ namespace Game.Tests
             Assert.Equal(new Vector3(1.5f, 2f, -3.25f), second.originPosition);
             Assert.Equal("Mountain", GarageData.GetGarageData(6).senceName);
             GarageData.Init();
+        }
+    
+        private UICarUpgrade BuildCarUpgrade()
+        {
+            GameObject screen = Screen("UICarUpgrade");
+            var ui = screen.AddComponent<UICarUpgrade>();
+            ui.btnExit = Child<UIButton>(screen, "Exit");
+            ui.btnPowerUpgrade = Child<UIButton>(screen, "Power");
+            ui.btnControlUpgrade = Child<UIButton>(screen, "Control");
+            ui.btnBrakeUpgrade = Child<UIButton>(screen, "Brake");
+            ui.other = new GameObject("Other");
+            var show = screen.AddComponent<CarUpgradeDataShow>();
+            show.sprGradeProgress = Children<UISpriteDynamic>(screen, "Grade", 3);
+            show.labTechnologyPoint = Children<UILabel>(screen, "TechnologyPoint", 3);
+            show.labPrice = Children<UILabel>(screen, "Price", 3);
+            show.goldSigns = Objects(screen, "Gold", 3);
+            show.carPointSigns = Objects(screen, "CarPoint", 3);
+            show.arrowMoves = Children<TweenScale>(screen, "Arrow", 3);
+            show.labCarPointNum = Child<UILabel>(screen, "CarPointNum");
+            uiControl.uiCarUpgrade = screen;
+            return ui;
+        }
+
+        [Fact]
+        public void UpgradeButtonRaisesGradeAndChargesTheTablePrice()
+        {
+            BootGarage(2, 5000, 10);
+            Table_UserCar.RecordPurchaseState(2);
+            UICarUpgrade ui = BuildCarUpgrade();
+            uiControl.createCarUpgrade();
+            Host.Step(10);
+            var show = ui.GetComponent<CarUpgradeDataShow>();
+            Assert.Equal("10/6", show.labTechnologyPoint[0].text);
+            Assert.Equal("4000", show.labPrice[0].text);
+
+            UICamera.Click(ui.btnPowerUpgrade.gameObject);
+            Assert.Equal(2, Table_UserCar.QueryRow(2).powerGrade);
+            Assert.Equal("bcbbbbbb", PlayerPrefs.GetString("Table_UserCar_PowerGrade"));
+            Assert.Equal(1000, Gold);
+            Assert.Equal(4, PlayerPossessData.GetTechnologyPoints(TechnologyPointType.Power));
+            Assert.Equal("4/8", show.labTechnologyPoint[0].text);
+            Assert.True(show.arrowMoves[0].enabled);
+
+            // Too few technology points and too little gold for grade 3: nothing changes.
+            UICamera.Click(ui.btnPowerUpgrade.gameObject);
+            Assert.Equal(2, Table_UserCar.QueryRow(2).powerGrade);
+            Assert.Equal(1000, Gold);
+        }
+
+        [Fact]
+        public void TopGradeIsNotUpgradedOrCharged()
+        {
+            BootGarage(8, 100000, 100);
+            Table_UserCar.RecordTechnologyGrade(TechnologyPointType.Brake, 8, PlayerCarManage.HIGHEST_GRADE);
+            UICarUpgrade ui = BuildCarUpgrade();
+            uiControl.createCarUpgrade();
+            Host.Step(10);
+            var show = ui.GetComponent<CarUpgradeDataShow>();
+            Assert.Equal("Max", show.labPrice[2].text);
+
+            UICamera.Click(ui.btnBrakeUpgrade.gameObject);
+            Assert.Equal(PlayerCarManage.HIGHEST_GRADE, Table_UserCar.QueryRow(8).brakeGrade);
+            Assert.Equal(100000, Gold);
+            Assert.Equal(100, PlayerPossessData.GetTechnologyPoints(TechnologyPointType.Brake));
+        }
+    
+        private UILookCar BuildLookCar(out UIColorUnLock unlock, out CarColorSetting paint)
+        {
+            paint = new GameObject("CarColorSetting").AddComponent<CarColorSetting>();
+            paint.paintColorMaterials = Enumerable.Range(0, 8).Select(i => new Material((Shader)null)).ToArray();
+            paint.cubemap_Scenes = Enumerable.Range(1, 4).Select(i => new Cubemap(64, TextureFormat.ARGB32, false) { name = "Cubemap_" + i }).ToArray();
+            paint.dodgeMainTexs = Enumerable.Range(1, 4).Select(i => new Texture2D(4, 4) { name = "MainTex_" + i }).ToArray();
+
+            var template = new GameObject("CarColorSingle").AddComponent<CarColorSingle>();
+            template.gameObject.AddComponent<UISprite>();
+            template.thisButton = template.gameObject.AddComponent<UIButton>();
+            template.obj_Unlock = new GameObject("Lock");
+            template.obj_Unlock.transform.parent = template.transform;
+
+            GameObject screen = Screen("UILookCar");
+            var ui = screen.AddComponent<UILookCar>();
+            ui.btnBack = Child<UIButton>(screen, "Back");
+            ui.btnNext = Child<UIButton>(screen, "Next");
+            ui.btnLast = Child<UIButton>(screen, "Last");
+            var colors = Child<ScrollViewCarColor>(screen, "Colors");
+            colors.prefab_CarColorSingle = template;
+            Child<UIGrid>(colors.gameObject, "Grid");
+            uiControl.uiLookCar = screen;
+
+            GameObject unlockScreen = Screen("UIColorUnLock");
+            unlock = unlockScreen.AddComponent<UIColorUnLock>();
+            unlock.btnExit = Child<UIButton>(unlockScreen, "Exit");
+            unlock.btnConfirm = Child<UIButton>(unlockScreen, "Confirm");
+            unlock.btnRefuse = Child<UIButton>(unlockScreen, "Refuse");
+            unlock.other = new GameObject("Other");
+            uiControl.uiColorUnlock = unlockScreen;
+            return ui;
+        }
+
+        private CarColorSingle[] Colors(UILookCar ui)
+        {
+            return ui.GetComponentInChildren<UIGrid>().GetComponentsInChildren<CarColorSingle>();
+        }
+
+        [Fact]
+        public void PaintUnlocksAColourForGoldAndWritesItToTheCar()
+        {
+            BootGarage(3, 6000);
+            UILookCar ui = BuildLookCar(out UIColorUnLock unlock, out CarColorSetting paint);
+            uiControl.createLookCar();
+            Host.Step(10);
+            Assert.Equal(4, Colors(ui).Length);
+
+            UICamera.Click(Colors(ui)[1].thisButton.gameObject);
+            Assert.Equal(new Color(200f, 20f, 20f, 255f) / 255, paint.paintColorMaterials[2].GetColor("_ChangeColor"));
+            Assert.Equal("Cubemap_2", paint.paintColorMaterials[2].GetTexture("_CubemapD").name);
+            UICamera.Click(ui.btnBack.gameObject);
+            Host.Step(10);
+            Assert.True(unlock.gameObject.activeSelf);
+
+            UICamera.Click(unlock.btnConfirm.gameObject);
+            Host.Step(10);
+            Assert.Equal(1000, Gold);
+            Assert.Equal("11", PlayerPrefs.GetString("Color_Hummer"));
+            Assert.Equal("bbcbbbbb", PlayerPrefs.GetString("Table_UserCar_CarPaintColorID"));
+            Assert.False(ui.gameObject.activeSelf);
+
+            // Too little gold for the next colour: refused, and leaving puts colour 2 back.
+            uiControl.createLookCar();
+            Host.Step(10);
+            UICamera.Click(Colors(ui)[3].thisButton.gameObject);
+            Assert.Equal(new Color(30f, 30f, 30f, 255f) / 255, paint.paintColorMaterials[2].GetColor("_ChangeColor"));
+            UICamera.Click(ui.btnBack.gameObject);
+            Host.Step(10);
+            UICamera.Click(unlock.btnConfirm.gameObject);
+            Host.Step(10);
+            Assert.True(unlock.gameObject.activeSelf);
+            Assert.Equal(1000, Gold);
+            Assert.Equal("11", PlayerPrefs.GetString("Color_Hummer"));
+
+            UICamera.Click(unlock.btnExit.gameObject);
+            Host.Step(10);
+            Assert.Equal(2, Table_UserCar.QueryRow(3).carPaintColorID);
+            Assert.Equal(new Color(200f, 20f, 20f, 255f) / 255, paint.paintColorMaterials[2].GetColor("_ChangeColor"));
+        }
+    
+        [Fact]
+        public void ChosenGarageIsSavedAndItsSceneLoaded()
+        {
+            BootGarage(1, 0);
+            BuildShowroom();
+            GameObject screen = Screen("UIChangeMap");
+            var ui = screen.AddComponent<UIChangeMap>();
+            ui.btnDriveTraffic = Child<UIButton>(screen, "DriveTraffic");
+            ui.btnDriveFree = Child<UIButton>(screen, "DriveFree");
+            ui.btnBack = Child<UIButton>(screen, "Back");
+            ui.other = new GameObject("Other");
+            ui.m_garageAppear = Child<GarageAppear>(screen, "Appear");
+            ui.m_garageAppear.pointControl = new GameObject("Points");
+            var garages = Child<ScrollViewGarage>(screen, "Garages");
+            UIButton[] buttons = Children<UIButton>(garages.gameObject, "Garage", GarageManage.GarageCount);
+            Host.SceneBuilders[SceneLoadingManage.Loading] = () =>
+            {
+                var loading = new GameObject("UILoading").AddComponent<UILoading>();
+                loading.loadingSprite = new GameObject("Bar").AddComponent<UISprite>();
+                loading.loadingInfo = new GameObject("Info").AddComponent<UILabel>();
+                loading.loadingText = new GameObject("Text").AddComponent<UILabel>();
+            };
+            SpecialEffectControl.SetActive(screen, true);
+            Host.Step(10);
+
+            UICamera.Click(buttons[2].gameObject);
+            Assert.Equal(3, PlayerPrefs.GetInt("CURRENTGARAGEID"));
+            UICamera.Click(ui.btnDriveFree.gameObject);
+            Host.Step(300);
+
+            Assert.Equal(SceneAIType.FreeMode, GlobalData.CurrentSceneAIType);
+            Assert.Equal("Seaport", Application.loadedLevelName);
+            Assert.Equal(SceneType.Seaport, GarageManage.GetCurrentSceneType());
         }
     }
 }
