@@ -129,6 +129,8 @@ public class UIPanel : UIRect
 
     public void Invalidate(bool includeChildren) { }
     public void Refresh() { }
+    /// <summary>Size of the clipped view.</summary>
+    public Vector2 GetViewSize() { return new Vector2(baseClipRegion.z, baseClipRegion.w); }
 
     /// <summary>The panel that holds a transform: the nearest one up its parents.</summary>
     public static UIPanel Find(Transform trans) { return Find(trans, false); }
