@@ -179,6 +179,45 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MoreGamesOpensStoreAndClearsItsSign()
+        {
+            PlayerPrefs.SetInt("MOREGAMESTATE", 1);
+            BootWith(0, 0);
+            new GameObject("Platform").AddComponent<Platform>();
+            var go = new GameObject("MoreGame");
+            go.SetActive(false);
+            UIMoreGame more = go.AddComponent<UIMoreGame>();
+            more.sgin = Widget<UISprite>("Sign");
+            go.SetActive(true);
+            Assert.True(more.sgin.gameObject.activeSelf);
+            int clicks = 0;
+            Action counter = () => clicks++;
+            UIMoreGame.RegisterOnMoreGameClickAction(counter);
+
+            string log = Printed(() => UICamera.Click(go));
+            UIMoreGame.UnRegisterOnMoreGameClickAction(counter);
+
+            Assert.Contains("internalMoreGames", log);
+            Assert.Equal(1, clicks);
+            Assert.False(more.sgin.gameObject.activeSelf);
+            Assert.Equal(0, PlayerPrefs.GetInt("MOREGAMESTATE", 1));
+        }
+
+        [Fact]
+        public void PauseAdWaitsFifteenSecondsAfterLastOne()
+        {
+            var conditions = new RenteTor.FullScreenAdsConditions();
+            Time.timeScale = 0f;
+            Host.Step(14, 1f);
+            Assert.False(conditions.PauseConditionsMet());
+            Host.Step(1, 1f);
+            Assert.True(conditions.PauseConditionsMet());
+            conditions.PauseDisplayed();
+            Assert.False(conditions.PauseConditionsMet());
+            Time.timeScale = 1f;
+        }
+
+        [Fact]
         public void LoadingEnterFillsBarThenOpensScene()
         {
             new GameObject("Platform").AddComponent<Platform>();
