@@ -2,6 +2,7 @@
 // switching, ads and analytics through Platform.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -57,41 +58,178 @@ namespace Game.Tests
             var musicControl = music.AddComponent<PlayMusicControl>();
             musicControl.musicUI = musicUI = Widget<AudioSource>("MusicUI");
             musicControl.musicScene = Widget<AudioSource>("MusicScene");
-            musicUI.loop = musicControl.musicScene.loop = true;
+            musicUI.transform.parent = musicControl.musicScene.transform.parent = music.transform;
+            musicUI.loop = true;
             music.SetActive(true);
             var sound = new GameObject("PlaySoundControl").AddComponent<PlaySoundControl>();
             sound.sound_UIButton = buttonSound = Widget<AudioSource>("Button");
+            buttonSound.transform.parent = sound.transform;
             buttonSound.clip = new AudioClip { length = 0.2f };
         }
 
-        [Fact]
-        public void SoundAndMusicFollowTheirSwitches()
+        private static UIButton Button(string name, Transform parent)
         {
-            Boot();
+            UIButton button = Widget<UIButton>(name);
+            button.transform.parent = parent;
+            return button;
+        }
+
+        /// <summary>A screen as a scene holds it: an inactive child whose fields are set before it wakes.</summary>
+        private static T Screen<T>(string name, Transform parent, Action<T> wire) where T : Component
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            go.transform.parent = parent;
+            T screen = go.AddComponent<T>();
+            wire(screen);
+            return screen;
+        }
+
+        private static SettingStateShow Switch(string name, Transform parent)
+        {
+            SettingStateShow show = Widget<SettingStateShow>(name);
+            show.transform.parent = parent;
+            show.stateOn = new GameObject("On");
+            show.stateOff = new GameObject("Off");
+            return show;
+        }
+
+        /// <summary>The main scene: the showroom, and the UI root with UIControl, the main menu and its popovers.</summary>
+        private static UIControl BuildMainScene()
+        {
+            new GameObject("ShowCar").AddComponent<ShowCarControl>();
+            var cam = new GameObject("Camera") { tag = TagManage.MainCamera };
+            cam.AddComponent<CamLookAtCar>();
+            cam.AddComponent<CamUICar>();
+            var gestures = Widget<UICarCamera>("UICarCamera");
+            gestures.mainGesture = Widget<GestureRecognition>("MainGesture");
+            gestures.lookCarGesture = Widget<GestureRecognition>("LookCarGesture");
+            UIControl control = new GameObject("UIRoot").AddComponent<UIControl>();
+            control.uiCarShow = Screen<Transform>("CarShow", control.transform, t => { }).gameObject;
+            UIMain main = Screen<UIMain>("Main", control.transform, m =>
+            {
+                foreach (string b in new[] { "Start", "Setting", "Sale", "Daily", "Screen" })
+                    typeof(UIMain).GetField("btn" + b).SetValue(m, Button(b, m.transform));
+            });
+            main.m_uiMainSetting = Screen<UIMainSetting>("Setting", main.transform, s =>
+            {
+                s.m_uiMain = main;
+                s.btnMusic = Button("Music", s.transform);
+                s.btnSound = Button("Sound", s.transform);
+                s.btnNotily = Button("Notify", s.transform);
+                s.btnCredits = Button("Credits", s.transform);
+                s.uiCredits = new GameObject("Credits");
+                s.settingStateShowMusic = Switch("MusicState", s.transform);
+                s.settingStateShowSound = Switch("SoundState", s.transform);
+                s.settingStateShowNotily = Switch("NotifyState", s.transform);
+            });
+            main.m_uiMainDailyBonus = Screen<UIMainDailyBonus>("Daily", main.transform, d =>
+            {
+                d.btnExit = Button("Exit", d.transform);
+                d.checkNetworkAccess = new GameObject("NoNetwork");
+            });
+            main.m_uiFlashSale = Screen<UIMainFlashSale>("Sale", main.transform, f =>
+            {
+                f.m_uiMain = main;
+                foreach (string b in new[] { "First", "Second", "Third", "Exit" })
+                    typeof(UIMainFlashSale).GetField("btn" + b).SetValue(f, Button(b, f.transform));
+            });
+            control.uiMain = main.gameObject;
+            return control;
+        }
+
+        private static UIControl LoadMainScene()
+        {
+            UIControl[] control = new UIControl[1];
+            Host.SceneBuilders[SceneLoadingManage.Main] = () => control[0] = BuildMainScene();
+            UIControl.uiControlLoadType = UIControl.UIControlLoadType.Main;
+            // The daily bonus reminds once a run; each test is a fresh run.
+            typeof(DailyBonusManage).GetField("IsRemindRewardState", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            Host.LoadScene(SceneLoadingManage.Main);
+            Host.Step(20);
+            return control[0];
+        }
+
+        private static void PressEscape()
+        {
+            Host.SetKey(KeyCode.Escape, true);
+            Host.Step(1);
+            Host.SetKey(KeyCode.Escape, false);
+            Host.Step(15);
+        }
+
+        [Fact]
+        public void MainMenuButtonsOpenTheirScreens()
+        {
+            BootWith(0, 0);
+            new GameObject("Platform").AddComponent<Platform>();
+            UIControl control = LoadMainScene();
+            UIMain main = control.uiMain.GetComponent<UIMain>();
+
+            // A first launch has a daily bonus waiting, so it pops up over the menu.
+            Assert.True(main.gameObject.activeSelf);
+            Assert.True(main.m_uiMainDailyBonus.gameObject.activeSelf);
+
+            UICamera.Click(main.btnSetting.gameObject);
+            Host.Step(20);
+            Assert.False(main.m_uiMainDailyBonus.gameObject.activeSelf);
+            Assert.True(main.m_uiMainSetting.gameObject.activeSelf);
+
+            UICamera.Click(main.btnSetting.gameObject);
+            Host.Step(20);
+            Assert.False(main.m_uiMainSetting.gameObject.activeSelf);
+
+            UICamera.Click(main.btnDaily.gameObject);
+            Host.Step(20);
+            Assert.True(main.m_uiMainDailyBonus.gameObject.activeSelf);
+            PressEscape();
+            Assert.False(main.m_uiMainDailyBonus.gameObject.activeSelf);
+
+            UICamera.Click(main.btnStart.gameObject);
+            Host.Step(20);
+            Assert.False(main.gameObject.activeSelf);
+            Assert.True(control.uiCarShow.activeSelf);
+        }
+
+        [Fact]
+        public void SettingsSwitchesAreSavedAndHeard()
+        {
+            BootWith(0, 0);
             GameData.SetMusicState(true);
             GameData.SetSoundState(true);
+            new GameObject("Platform").AddComponent<Platform>();
             BuildSound(out AudioSource musicUI, out AudioSource buttonSound);
+            UIControl control = LoadMainScene();
             Widget<MusicSetUp>("MenuMusic");
-            UIButton button = Widget<UIButton>("Button");
-            button.gameObject.AddComponent<UIButtonSound>();
-            Host.Step(1);
+            UIMain main = control.uiMain.GetComponent<UIMain>();
+            UIMainSetting setting = main.m_uiMainSetting;
+            setting.btnMusic.gameObject.AddComponent<UIButtonSound>();
+            UICamera.Click(main.btnSetting.gameObject);
+            Host.Step(20);
             Assert.True(musicUI.isPlaying);
+            Assert.True(setting.settingStateShowMusic.stateOn.activeSelf);
 
-            UICamera.Click(button.gameObject);
+            UICamera.Click(setting.btnMusic.gameObject);
             Assert.True(buttonSound.isPlaying);
-            Host.Step(10);
-            Assert.False(buttonSound.isPlaying);
-
-            GameData.SetMusicState(false);
-            GameData.SetSoundState(false);
-            UICamera.Click(button.gameObject);
             Assert.False(musicUI.isPlaying);
-            Assert.False(buttonSound.isPlaying);
+            Assert.True(setting.settingStateShowMusic.stateOff.activeSelf);
+            UICamera.Click(setting.btnSound.gameObject);
+            UICamera.Click(setting.btnNotily.gameObject);
+            Assert.False(setting.settingStateShowSound.stateOn.activeSelf);
+            Assert.False(setting.settingStateShowNotily.stateOn.activeSelf);
+            Assert.False(Platform.IsNotificationOn());
             Assert.Equal(0, PlayerPrefs.GetInt("MUSICSTATE", 1));
             Assert.Equal(0, PlayerPrefs.GetInt("SOUNDSTATE", 1));
 
-            GameData.SetMusicState(true);
+            // With sound off a button is silent; music comes back where it paused.
+            Host.Step(10);
+            UICamera.Click(setting.btnMusic.gameObject);
+            Assert.False(buttonSound.isPlaying);
             Assert.True(musicUI.isPlaying);
+            Assert.True(setting.settingStateShowMusic.stateOn.activeSelf);
+
+            PressEscape();
+            Assert.False(setting.gameObject.activeSelf);
         }
 
         [Fact]
