@@ -45,5 +45,31 @@ namespace Game.Tests
             Assert.Null(Object.FindObjectOfType<Ach_FristUnlockCar>());      // recycled once done
             Assert.True(AchievementManage.CheckNewAchievementCompleteState());
         }
+
+        [Fact]
+        public void StatisticsCompleteAtTheirTargetAndPayOnce()
+        {
+            Boot();
+            int gold = PlayerPossessData.GetMoneyNum(MoneyType.Gold);
+
+            Assert.False(AchievementManage.GetAchievementReward(45));           // not reached yet
+            AchievementStatisicsRecord.AddInTrialUseTrailerNum(1);
+            Assert.Equal(1, AchievementManage.AchievementCompleteState[44]);
+            Assert.Equal(0, AchievementManage.AchievementCompleteState[45]);    // 1 of 5
+            Assert.True(AchievementManage.GetAchievementReward(45));
+            Assert.False(AchievementManage.GetAchievementReward(45));           // claimed already
+            Assert.Equal(gold + 1000, PlayerPossessData.GetMoneyNum(MoneyType.Gold));
+
+            AchievementStatisicsRecord.SetMaxSpeed(130f);
+            AchievementStatisicsRecord.SetMaxSpeed(110f);                       // the highest stays
+            Assert.Equal(130, AchievementStatisicsRecord.GetMaxSpeed());
+            Assert.Equal(1, AchievementManage.AchievementCompleteState[13]);
+            Assert.Equal(0, AchievementManage.AchievementCompleteState[14]);
+
+            PlayerPrefs.Reload();
+            Boot();
+            Assert.Equal(1, AchievementManage.AchievementGetState[44]);
+            Assert.Equal(130, AchievementStatisicsRecord.GetMaxSpeed());
+        }
     }
 }

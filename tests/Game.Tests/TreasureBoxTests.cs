@@ -83,6 +83,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RewardedVideoCutsFourHoursOnceUntilTheCooldownEnds()
+        {
+            Boot();
+            Platform platform = Platform.Instance;
+            TreasureBoxManage.SetCurrentTreasureBox(TreasureBoxGrade.Red);
+            long remain = TreasureBoxManage.GetTreasureBoxRemainTime();
+            var skip = new GameObject("SkipTime");
+            skip.AddComponent<UISprite>();
+            skip.AddComponent<UIButton>();
+            Make<UILabel>("Hint", skip.transform);
+            var ads = skip.AddComponent<UITreasureBoxFreeMovieAds>();
+            Host.Step(2, 0.05f);
+            Assert.Equal("SKIP 4H", ads.lab_AdMovieHint.text);
+
+            UICamera.Click(skip);
+            Host.Step(2, 0.05f);
+            Assert.InRange(TreasureBoxManage.GetTreasureBoxRemainTime(), remain - 4 * 3600 - 2, remain - 4 * 3600);
+            Assert.False(MovieAdsManage.IsReadyPlayNextMovie());
+            Assert.False(ads.btnSkipTime.isEnabled);
+            Assert.Matches(@"0\d : \d\d", ads.lab_AdMovieHint.text);
+
+            // a second video inside the cooldown is refused
+            ads.SendMessage("OnClick");
+            Assert.InRange(TreasureBoxManage.GetTreasureBoxRemainTime(), remain - 4 * 3600 - 2, remain - 4 * 3600);
+        }
+
+        [Fact]
         public void ProbabilityTestPrintsTheSpread()
         {
             Boot();
