@@ -135,6 +135,12 @@ namespace Game.Tests
                     typeof(UIMainFlashSale).GetField("btn" + b).SetValue(f, Button(b, f.transform));
             });
             control.uiMain = main.gameObject;
+            control.uiExit = Screen<UIExit>("Exit", control.transform, e =>
+            {
+                e.btnBack = Button("Back", e.transform);
+                e.btnConfirm = Button("Confirm", e.transform);
+                e.other = new GameObject("Other");
+            }).gameObject;
             return control;
         }
 
@@ -155,7 +161,37 @@ namespace Game.Tests
             Host.SetKey(KeyCode.Escape, true);
             Host.Step(1);
             Host.SetKey(KeyCode.Escape, false);
-            Host.Step(15);
+            // The hide effect takes 0.2 s, then the handler below becomes live after 0.3 s.
+            Host.Step(20);
+        }
+
+        [Fact]
+        public void BackKeyClosesTopScreenThenAsksToExit()
+        {
+            BootWith(0, 0);
+            new GameObject("Platform").AddComponent<Platform>();
+            UIControl control = LoadMainScene();
+            UIMain main = control.uiMain.GetComponent<UIMain>();
+            UIExit exit = control.uiExit.GetComponent<UIExit>();
+            Assert.True(main.m_uiMainDailyBonus.gameObject.activeSelf);
+
+            PressEscape();
+            Assert.False(main.m_uiMainDailyBonus.gameObject.activeSelf);
+            Assert.False(exit.gameObject.activeSelf);
+
+            PressEscape();
+            Assert.True(exit.gameObject.activeSelf);
+            Assert.True(main.gameObject.activeSelf);
+
+            string log = Printed(PressEscape);
+            Assert.Contains("internalHideFullScreenSmall", log);
+            Assert.False(exit.gameObject.activeSelf);
+            Assert.True(main.gameObject.activeSelf);
+
+            PressEscape();
+            log = Printed(() => UICamera.Click(exit.btnConfirm.gameObject));
+            Assert.Contains("setNotificationAlarm", log);
+            Assert.Contains("Application.Quit", log);
         }
 
         [Fact]
