@@ -330,5 +330,38 @@ namespace Game.Tests
             Assert.Equal("Seaport", Application.loadedLevelName);
             Assert.Equal(SceneType.Seaport, GarageManage.GetCurrentSceneType());
         }
+    
+        [Fact]
+        public void ReflectionCubemapFollowsTheSceneType()
+        {
+            var garage = new Cubemap(64, TextureFormat.ARGB32, false) { name = "Garage" };
+            var city = new Cubemap(64, TextureFormat.ARGB32, false) { name = "City" };
+            var car = new Material((Shader)null);
+            foreach (SceneType sceneType in new[] { SceneType.Main, SceneType.Seaport })
+            {
+                GlobalData.SceneType = sceneType;
+                var setting = new GameObject("CubeMapSetting").AddComponent<CubeMapSetting>();
+                setting.cudeMapMaterials = new[] { car };
+                setting.garageCubemap = garage;
+                setting.cityCubemap = city;
+                Host.Step();
+                Assert.Same(sceneType == SceneType.Main ? garage : city, car.GetTexture("_Cubemap"));
+                Assert.Same(car.GetTexture("_Cubemap"), car.GetTexture("_CubemapR"));
+                UnityEngine.Object.Destroy(setting.gameObject);
+            }
+            GlobalData.SceneType = SceneType.City;
+        }
+
+        [Fact]
+        public void ImageFusionBlendsTwoImages()
+        {
+            var black = new Texture2D(2, 2);
+            black.SetPixels(Enumerable.Repeat(Color.black, 4).ToArray());
+            var white = new Texture2D(2, 2);
+            white.SetPixels(Enumerable.Repeat(Color.white, 4).ToArray());
+            var result = new Texture2D(2, 2);
+            ImageFusion.Fusion(black, white, ref result, 0.25f);
+            Assert.All(result.GetPixels(), c => Assert.Equal(0.25f, c.r, 4));
+        }
     }
 }
