@@ -241,6 +241,14 @@ public partial class UIPlay : Singleton<UIPlay>
         }
 	}
     /// <summary>
+    /// 监听暂停按钮点击回调(Esc 也走这里, 此时 button 为 null)
+    /// </summary>
+    private void OnClickPause(GameObject button)
+    {
+        Singleton<GameControl>.Instance.setPause();
+        m_uiControl.createPause();
+    }
+    /// <summary>
     /// 监听拖车按钮点击回调
     /// </summary>
     private void OnClickTrailer(GameObject button)

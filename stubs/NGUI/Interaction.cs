@@ -504,6 +504,11 @@ public class SpringPanel : MonoBehaviour
     }
 }
 
+/// <summary>Springs an object's local position to a target; scripts switch it off while they move the object.</summary>
+public class SpringPosition : MonoBehaviour
+{
+}
+
 /// <summary>Moves from 'from' to 'to' over its duration on the frame clock, then fires onFinished.</summary>
 public abstract class UITweener : MonoBehaviour
 {

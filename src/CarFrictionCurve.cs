@@ -1,0 +1,33 @@
+/*
+ * The tyre friction curve a car's wheels are given (CarControl and CarSystemData hold one for the
+ * forward and one for the sideways direction). CarWheel turns it into the wheel collider's curve.
+ */
+using System;
+using UnityEngine;
+
+/// <summary>
+/// 车轮摩擦曲线: 滑移达到 extremumSlip 时摩擦最大, 超过 asymptoteSlip 后保持 asymptoteValue
+/// </summary>
+[Serializable]
+public class CarFrictionCurve
+{
+	public float extremumSlip = 1f;
+	public float extremumValue = 1f;
+	public float asymptoteSlip = 2f;
+	public float asymptoteValue = 0.5f;
+	public float stiffness = 1f;
+
+	/// <summary>
+	/// 生成车轮碰撞体的摩擦曲线, 刚度乘以 stiffnessFactor
+	/// </summary>
+	public WheelFrictionCurve ToWheelFrictionCurve(float stiffnessFactor)
+	{
+		WheelFrictionCurve curve = new WheelFrictionCurve();
+		curve.extremumSlip = extremumSlip;
+		curve.extremumValue = extremumValue;
+		curve.asymptoteSlip = asymptoteSlip;
+		curve.asymptoteValue = asymptoteValue;
+		curve.stiffness = stiffness * stiffnessFactor;
+		return curve;
+	}
+}

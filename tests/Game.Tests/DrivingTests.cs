@@ -1,0 +1,497 @@
+// Tests of driving the player car: the start of a drive, its input kinds and assists, its sound,
+// cameras, HUD, pause and the trailer. DriveRig builds the objects a play scene holds, in code.
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Builds the player car, the cameras and the play screen as the play scene holds them.</summary>
+    public static class DriveRig
+    {
+        public static Transform Child(GameObject parent, string name, Vector3 localPosition)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            go.transform.localPosition = localPosition;
+            return go.transform;
+        }
+
+        static CarWheel Wheel(GameObject car, string name, Vector3 at)
+        {
+            return Child(car, name, at).gameObject.AddComponent<CarWheel>();
+        }
+
+        /// <summary>Gives a car object (an inactive one or a prefab) its wheels, parts and camera anchors.</summary>
+        public static void DressCar(GameObject car)
+        {
+            if (car.GetComponent<CarSetting>() != null) return;
+            car.layer = LayerMask.NameToLayer("PlayerCar");
+            car.AddComponent<Rigidbody>().mass = 1200f;
+            CarControl control = car.GetComponent<CarControl>() ?? car.AddComponent<CarControl>();
+            control.carWheelFL = Wheel(car, "WheelFL", new Vector3(-0.8f, 0f, 1.3f));
+            control.carWheelFR = Wheel(car, "WheelFR", new Vector3(0.8f, 0f, 1.3f));
+            control.carWheelBL = Wheel(car, "WheelBL", new Vector3(-0.8f, 0f, -1.3f));
+            control.carWheelBR = Wheel(car, "WheelBR", new Vector3(0.8f, 0f, -1.3f));
+            var lights = Child(car, "Lights", Vector3.zero).gameObject;
+            lights.AddComponent<CarLights>().carForwardLights = Child(lights, "Forward", Vector3.zero);
+            Child(car, "Exhaust", Vector3.zero).gameObject.AddComponent<CarExhaust>();
+            car.AddComponent<CarSetting>();
+            car.AddComponent<CarGearDetect>();
+            car.AddComponent<CarExtremeInputUI>();
+            car.AddComponent<CarVisualShow>();
+            car.AddComponent<CarTrigger>();
+            car.AddComponent<CarAudio>();
+            CarCamera cam = car.AddComponent<CarCamera>();
+            cam.cameraLookPosition = Child(car, "Look", new Vector3(0f, 1f, 0f));
+            cam.cameraLockBack = Child(car, "Back", new Vector3(0f, 2f, -6f));
+            cam.cameraLockInside = Child(car, "Inside", new Vector3(0f, 1f, 0.2f));
+            cam.cameraLockSideView = Child(car, "Side", new Vector3(5f, 1f, 0f));
+            cam.cameraLockSelfAround = Child(car, "Around", Vector3.zero);
+            cam.cameraLockSelfAround.gameObject.AddComponent<CarCameraAround>();
+        }
+
+        public static CarControl NewCar()
+        {
+            var car = new GameObject("PlayerCar");
+            car.SetActive(false);
+            DressCar(car);
+            car.SetActive(true);
+            return car.GetComponent<CarControl>();
+        }
+
+        /// <summary>Puts the car's four wheels on a ground collider, with the given slips.</summary>
+        public static void Ground(CarControl car, float forwardSlip = 0f, float sidewaysSlip = 0f, float rpm = 0f)
+        {
+            Collider ground = (GameObject.Find("Ground") ?? new GameObject("Ground")).GetComponent<BoxCollider>()
+                ?? GameObject.Find("Ground").AddComponent<BoxCollider>();
+            foreach (CarWheel wheel in new[] { car.carWheelFL, car.carWheelFR, car.carWheelBL, car.carWheelBR })
+            {
+                WheelCollider wc = wheel.getWheelCollider();
+                wc.grounded = true;
+                wc.rpm = rpm;
+                wc.groundHit = new WheelHit { point = wheel.transform.position - Vector3.up * 0.5f, normal = Vector3.up, collider = ground, forwardSlip = forwardSlip, sidewaysSlip = sidewaysSlip };
+            }
+        }
+
+        static UIButton Button(GameObject parent, string name)
+        {
+            var go = Child(parent, name, Vector3.zero).gameObject;
+            go.AddComponent<UISprite>();
+            return go.AddComponent<UIButton>();
+        }
+
+        /// <summary>The sound and visual settings every car reads, kept across scenes.</summary>
+        public static CarCommonSetting NewCommonSetting()
+        {
+            var go = new GameObject("CarCommonSetting");
+            CarCommonSetting common = go.AddComponent<CarCommonSetting>();
+            common.m_skidmarks = new GameObject("Skidmarks").AddComponent<Skidmarks>();
+            foreach (var f in typeof(CarCommonSetting).GetFields())
+                if (f.FieldType == typeof(AudioClip)) f.SetValue(common, Resources.Load<AudioClip>("Sounds/" + f.Name));
+            common.carDirArrow = Resources.Load<GameObject>("Prefabs/CarDirArrow");
+            return common;
+        }
+
+        /// <summary>The follow camera with its pivot and child camera, and the scene camera switcher.</summary>
+        public static CamCarControl NewCameras()
+        {
+            var go = new GameObject("CamCarControl");
+            go.SetActive(false);
+            var followGo = Child(go, "Follow", Vector3.zero).gameObject;
+            followGo.AddComponent<Camera>();
+            followGo.AddComponent<CamThroughWall>();
+            CamSmoothFollow follow = followGo.AddComponent<CamSmoothFollow>();
+            follow.camera = followGo.GetComponent<Camera>();
+            follow.pivot = Child(followGo, "Pivot", Vector3.zero);
+            follow.childCamera = Child(follow.pivot.gameObject, "ChildCamera", Vector3.zero);
+            CamCarControl control = go.AddComponent<CamCarControl>();
+            control.m_camSmoothFollow = follow;
+            control.m_camSeeScene = go.AddComponent<CamSeeScene>();
+            control.m_camSeeScene.list_aimPoints = new System.Collections.Generic.List<GameObject>();
+            control.m_camSeeScene.enabled = false;
+            control.m_camWatchScene = go.AddComponent<CamWatchScene>();
+            control.m_camWatchScene.enabled = false;
+            go.SetActive(true);
+            return control;
+        }
+
+        /// <summary>The play screen under the screen switcher, with its pause screen.</summary>
+        public static UIPlay NewHud()
+        {
+            var root = new GameObject("UI Root");
+            root.SetActive(false);
+            UIControl uiControl = root.AddComponent<UIControl>();
+            root.AddComponent<Camera>();
+            root.AddComponent<UICamera>();
+            var playGo = Child(root, "UIPlay", Vector3.zero).gameObject;
+            UIPlay play = playGo.AddComponent<UIPlay>();
+            foreach (var f in typeof(UIPlay).GetFields())
+                if (f.FieldType == typeof(UIButton)) f.SetValue(play, Button(playGo, f.Name));
+            foreach (UIButton b in new[] { play.btnCarESP, play.btnCarTC, play.btnCarABS })
+                Child(b.gameObject, "state", Vector3.zero).gameObject.AddComponent<UISprite>();
+            UIJoyStick joy = play.btnJoyStick.gameObject.AddComponent<UIJoyStick>();
+            joy.target = Child(play.btnJoyStick.gameObject, "Thumb", Vector3.zero);
+
+            var steerGo = Child(playGo, "Steer", Vector3.zero).gameObject;
+            UIPlaySteer steer = steerGo.AddComponent<UIPlaySteer>();
+            steer.obj_UISteerButton = Child(steerGo, "SteerButton", Vector3.zero).gameObject;
+            steer.btnLeft = Button(steer.obj_UISteerButton, "Left");
+            steer.btnRight = Button(steer.obj_UISteerButton, "Right");
+            steer.obj_UISteerWheel = Child(steerGo, "SteerWheel", Vector3.zero).gameObject;
+            steer.obj_UISteerWheelInside = Child(steerGo, "SteerWheelInside", Vector3.zero).gameObject;
+            steer.uiSteerWheel = steer.obj_UISteerWheel.AddComponent<UISteerWheel>();
+            steer.uiSteerWheelInside = steer.obj_UISteerWheelInside.AddComponent<UISteerWheel>();
+            play.uiPlaySteer = steer;
+
+            var speedGo = Child(playGo, "Speed", Vector3.zero).gameObject;
+            UIPlaySpeedShow speed = speedGo.AddComponent<UIPlaySpeedShow>();
+            speed.lab_maxSpeed = Child(speedGo, "Speed", Vector3.zero).gameObject.AddComponent<UILabel>();
+            speed.lab_gearNum = Child(speedGo, "Gear", Vector3.zero).gameObject.AddComponent<UILabel>();
+            speed.spr_maxSpeed = Child(speedGo, "Bar", Vector3.zero).gameObject.AddComponent<UISprite>();
+            play.uiPlaySpeedShow = speed;
+
+            var mapGo = Child(playGo, "SmallMap", Vector3.zero).gameObject;
+            UIPlaySmallMap smallMap = mapGo.AddComponent<UIPlaySmallMap>();
+            smallMap.btnListener = Button(mapGo, "MapButton");
+            play.uiPlaySmallMap = smallMap;
+
+            var pauseGo = Child(root, "UIPause", Vector3.zero).gameObject;
+            pauseGo.SetActive(false);
+            UIPause pause = pauseGo.AddComponent<UIPause>();
+            foreach (var f in typeof(UIPause).GetFields())
+                if (f.FieldType == typeof(UIButton)) f.SetValue(pause, Button(pauseGo, f.Name));
+            Child(pause.btnBack.gameObject, "Label", Vector3.zero).gameObject.AddComponent<UILabel>();
+            pause.settingStateShowMusic = Child(pauseGo, "Music", Vector3.zero).gameObject.AddComponent<SettingStateShow>();
+            pause.settingStateShowSound = Child(pauseGo, "Sound", Vector3.zero).gameObject.AddComponent<SettingStateShow>();
+            pause.backGround = Child(pauseGo, "Background", Vector3.zero).gameObject;
+            uiControl.uiPause = pauseGo;
+            uiControl.uiPlay = playGo;
+            root.SetActive(true);
+            return play;
+        }
+
+        /// <summary>A drive as the play scene starts it: car, cameras, play screen and GameControl.</summary>
+        public static GameControl StartDrive(CarControl sceneCar = null)
+        {
+            NewCommonSetting();
+            NewCameras();
+            NewHud();
+            GameControl game = new GameObject("GameControl").AddComponent<GameControl>();
+            Host.Step(1);
+            return game;
+        }
+    }
+
+    public class DrivingTests : GameTest
+    {
+        [Fact]
+        public void DriveStartsWithTheCarAtTheGarage()
+        {
+            Boot();
+            string path = ResourcesManage.path_PerfabCars[GameData.GetPlayerCarID() - 1];
+            DriveRig.DressCar(((CarControl)Resources.Load(path, typeof(CarControl))).gameObject);
+
+            GameControl game = DriveRig.StartDrive();
+
+            CarControl car = game.currentCarControl;
+            Assert.True(car.gameObject.activeInHierarchy);
+            Assert.Equal(GarageManage.CurrentGarage.originPosition, car.transform.position);
+            Assert.Same(car, UIPlay.Instance.m_carControl);
+            Assert.Same(car.GetComponent<CarCamera>().cameraLookPosition, CamCarControl.Instance.m_camSmoothFollow.target);
+        }
+
+        [Fact]
+        public void PedalsAndArrowsDriveAndSteerTheWheels()
+        {
+            Boot();
+            PlayerPossessData.SetCarExtremeInputType(CarSteerInputType.UISteerButton);
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            DriveRig.Ground(car);
+            UIPlay play = UIPlay.Instance;
+
+            UICamera.Press(play.btnMoveForward.gameObject, true);
+            UICamera.Press(play.uiPlaySteer.btnRight.gameObject, true);
+            Host.Step(10);
+
+            WheelCollider front = car.carWheelFL.getWheelCollider();
+            Assert.Equal(1, car.inputGear);
+            Assert.True(front.motorTorque > 0f);
+            Assert.True(car.carWheelBR.getWheelCollider().motorTorque > 0f);
+            Assert.True(front.steerAngle > 0f && car.carWheelFR.getWheelCollider().steerAngle > front.steerAngle);
+
+            UICamera.Press(play.btnMoveForward.gameObject, false);
+            UICamera.Press(play.btnHandBrake.gameObject, true);
+            Host.Step(2);
+            Assert.Equal(0f, front.motorTorque);
+            Assert.True(car.carWheelBL.getWheelCollider().brakeTorque > front.brakeTorque);
+        }
+
+        [Fact]
+        public void SteeringFollowsTheChosenInputKind()
+        {
+            Boot();
+            PlayerPossessData.SetCarExtremeInputType(CarSteerInputType.UISteerButton);
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            UIPlaySteer steer = UIPlay.Instance.uiPlaySteer;
+            WheelCollider front = car.carWheelFL.getWheelCollider();
+
+            // Keys: A steers left until it is let go.
+            Host.SetKey(KeyCode.A, true);
+            Host.Step(10);
+            Assert.True(front.steerAngle < 0f);
+            Host.SetKey(KeyCode.A, false);
+            Host.Step(30);
+            Assert.Equal(0f, front.steerAngle);
+
+            // Tilt: the phone leaned right steers right; the arrows are hidden.
+            PlayerPossessData.SetCarExtremeInputType(CarSteerInputType.Acceleration);
+            Assert.False(steer.obj_UISteerButton.activeSelf);
+            Host.SetTilt(new Vector3(0.6f, 0f, 0f));
+            Host.Step(30);
+            Assert.True(front.steerAngle > 0f);
+
+            // Wheel: turning the on-screen wheel anticlockwise (to the left) steers left.
+            PlayerPossessData.SetCarExtremeInputType(CarSteerInputType.UISteerWheel);
+            Assert.True(steer.obj_UISteerWheel.activeSelf);
+            Host.Step(1);
+            GameObject wheel = steer.uiSteerWheel.gameObject;
+            UICamera.Press(wheel, true, new Vector2(740f, 360f));
+            UICamera.Drag(wheel, new Vector2(-100f, 100f));
+            Host.Step(30);
+            Assert.True(steer.uiSteerWheel.steerWheelX > 0f);
+            Assert.True(front.steerAngle < 0f);
+        }
+
+        [Fact]
+        public void AssistButtonsSwitchTheBrakeAndTractionHelpers()
+        {
+            Boot();
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            UIPlay play = UIPlay.Instance;
+            WheelCollider front = car.carWheelFL.getWheelCollider();
+
+            // ABS on: a locked, slipping wheel has its brake let go and the light turns red.
+            DriveRig.Ground(car, forwardSlip: 1f);
+            car.transform.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 10f);
+            UICamera.Press(play.btnMoveBack.gameObject, true);
+            Host.Step(20);
+            Assert.True(car.ABSActive);
+            float released = front.brakeTorque;
+            Assert.Equal("Light_red", play.btnCarABS.transform.Find("state").GetComponent<UISprite>().spriteName);
+
+            // ABS off: the same wheel keeps its brake.
+            UICamera.Click(play.btnCarABS.gameObject);
+            Host.Step(2);
+            Assert.False(car.GetComponent<CarSetting>().getCarABS());
+            Assert.Equal("Icon_ABS02", play.btnCarABS.normalSprite);
+            Assert.True(front.brakeTorque > released * 3f);
+
+            // TC and ESP buttons switch CarControl's helpers.
+            UICamera.Click(play.btnCarTC.gameObject);
+            UICamera.Click(play.btnCarESP.gameObject);
+            Assert.False(car.autoMotorMax);
+            Assert.False(car.autoSteerMax);
+        }
+
+        [Fact]
+        public void EngineSoundFollowsWheelSpeedAndTheSoundSwitch()
+        {
+            Boot();
+            GameData.SetSoundState(true);
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            Transform sources = car.transform.Find("AllAudioSource");
+            AudioSource engineOn = sources.Find("Engine Sound On AudioSource").GetComponent<AudioSource>();
+            AudioSource idle = sources.Find("Engine Sound Idle AudioSource").GetComponent<AudioSource>();
+
+            Host.Step(100);
+            Assert.True(engineOn.isPlaying);
+            float idlePitch = engineOn.pitch;
+
+            DriveRig.Ground(car, rpm: 3000f);
+            UICamera.Press(UIPlay.Instance.btnMoveForward.gameObject, true);
+            Host.Step(60);
+            Assert.True(engineOn.pitch > idlePitch + 0.3f);
+            Assert.True(engineOn.volume > 0.5f);
+            Assert.True(idle.volume < 0.5f);
+
+            GameData.SetSoundState(false);
+            Assert.False(engineOn.isPlaying);
+            Host.Step(5);
+            Assert.False(engineOn.isPlaying);
+        }
+
+        [Fact]
+        public void CameraButtonCyclesTheViews()
+        {
+            Boot();
+            PlayerPossessData.SetCarExtremeInputType(CarSteerInputType.UISteerWheel);
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            UIPlay play = UIPlay.Instance;
+            CarCamera carCamera = car.GetComponent<CarCamera>();
+            CamSmoothFollow follow = CamCarControl.Instance.m_camSmoothFollow;
+
+            UICamera.Click(play.btnSwtichCamera.gameObject);
+            Host.Step(1);
+            Assert.Equal(CarCameraType.LockBack, follow.carCameraType);
+            Assert.Equal(carCamera.cameraLockBack.position, follow.transform.position);
+
+            UICamera.Click(play.btnSwtichCamera.gameObject);
+            Assert.Equal(CarCameraType.LockInside, follow.carCameraType);
+            Assert.True(follow.childCamera.gameObject.activeSelf);
+            Assert.True(carCamera.cameraLockInside.gameObject.activeSelf);
+            Assert.True(play.uiPlaySteer.obj_UISteerWheelInside.activeSelf);
+
+            UICamera.Click(play.btnSwtichCamera.gameObject);
+            UICamera.Click(play.btnSwtichCamera.gameObject);
+            Assert.Equal(CarCameraType.FreeTurn, follow.carCameraType);
+            Assert.Same(carCamera.cameraLookPosition, follow.target);
+
+            // Holding the eye stick orbits the car; letting go returns to the view before.
+            UICamera.Press(play.btnJoyStick.gameObject, true);
+            Assert.Equal(CarCameraType.LockSelfAround, follow.carCameraType);
+            Assert.True(carCamera.cameraLockSelfAround.gameObject.activeSelf);
+            UICamera.Press(play.btnJoyStick.gameObject, false);
+            Assert.Equal(CarCameraType.FreeTurn, follow.carCameraType);
+        }
+
+        [Fact]
+        public void PauseFreezesTheCarAndContinueRestoresIt()
+        {
+            Boot();
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            UIPlay play = UIPlay.Instance;
+            UIPause pause = Object.FindObjectOfType<UIControl>().uiPause.GetComponent<UIPause>();
+            Rigidbody body = car.GetComponent<Rigidbody>();
+            body.velocity = new Vector3(3f, 0f, 12f);
+
+            UICamera.Click(play.btnPause.gameObject);
+            Host.Step(30);
+            Assert.True(pause.gameObject.activeSelf);
+            Assert.False(car.enabled);
+            Assert.Equal(Vector3.zero, body.velocity);
+            Assert.False(CamCarControl.Instance.m_camSmoothFollow.enabled);
+
+            TutorialManage.RecordTutorialOperationState();
+            UICamera.Click(pause.btnAcceleration.gameObject);
+            Assert.Equal(CarSteerInputType.Acceleration, PlayerPossessData.GetCarSteerInputType());
+            Assert.Equal("Control_gravity02", pause.btnAcceleration.normalSprite);
+
+            UICamera.Click(pause.btnContinue.gameObject);
+            Assert.True(car.enabled);
+            Assert.Equal(new Vector3(3f, 0f, 12f), body.velocity);
+            Host.Step(30);
+            Assert.False(pause.gameObject.activeSelf);
+            Assert.True(CamCarControl.Instance.m_camSmoothFollow.enabled);
+        }
+
+        [Fact]
+        public void TrailerSetsAStuckCarBackOnItsWheels()
+        {
+            Boot();
+            GlobalData.SetGameLevelType(GameLevelType.Normal);
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            car.transform.position = new Vector3(10f, 0f, 5f);
+            car.transform.eulerAngles = new Vector3(0f, 90f, 170f);
+            car.GetComponent<Rigidbody>().velocity = new Vector3(0f, -2f, 0f);
+            UICamera.Press(UIPlay.Instance.btnMoveForward.gameObject, true);
+            Host.Step(5);
+
+            UICamera.Click(UIPlay.Instance.btnTrailer.gameObject);
+            Host.Step(1);
+
+            Assert.Equal(new Vector3(10f, 1f, 5f), car.transform.position);
+            Assert.True(Vector3.Distance(new Vector3(0f, 90f, 0f), car.transform.eulerAngles) < 0.01f);
+            Assert.Equal(Vector3.zero, car.GetComponent<Rigidbody>().velocity);
+            Assert.Equal(0f, car.inputMotorTorque);
+        }
+
+        [Fact]
+        public void TrialTrailerReturnsToTheLastPathPointAndIsHeard()
+        {
+            Boot();
+            GlobalData.SetGameLevelType(GameLevelType.Trial);
+            CarControl car = DriveRig.NewCar();
+            car.gameObject.AddComponent<BoxCollider>();
+            DriveRig.StartDrive();
+
+            var trialGo = new GameObject("Trial");
+            SmallGameIndivid trial = trialGo.AddComponent<SmallGameIndivid>();
+            trial.smallGameInfoStruct = new SmallGameInfoStruct { smallGameType = SmallGameType.Trial };
+            trial.smallGameInfoStruct.tranSmallCarPosition = DriveRig.Child(trialGo, "Start", new Vector3(0f, 0f, -20f));
+            trial.m_entity = DriveRig.Child(trialGo, "Entity", Vector3.zero).gameObject.AddComponent<SmallGameEntity>();
+            TrialPlayerPathPionts path = DriveRig.Child(trial.m_entity.gameObject, "Path", Vector3.zero).gameObject.AddComponent<TrialPlayerPathPionts>();
+            trial.m_entity.trialPlayerPathPionts = path;
+            for (int i = 0; i < 3; i++)
+            {
+                GameObject point = DriveRig.Child(path.gameObject, "Point_" + i, new Vector3(0f, 0f, 50f * i)).gameObject;
+                point.tag = "PlayerPathPoint";
+                point.AddComponent<BoxCollider>().isTrigger = true;
+                path.list_Points.Add(point);
+                path.list_PointPositions.Add(point.transform.position);
+                path.list_EulerAngles.Add(new Vector3(0f, 15f * i, 0f));
+            }
+            path.pathPointCount = 3;
+            SmallGameControl.SetCurrentSmallGameIndivid(trial);
+            int heard = 0;
+            System.Action listener = () => heard++;
+            CarTrigger.RegisterOnTrialUseTrailerListener(listener);
+            try
+            {
+                // Before any point the trailer goes back to the start.
+                UICamera.Click(UIPlay.Instance.btnTrailer.gameObject);
+                Assert.Equal(new Vector3(0f, 0f, -20f), car.transform.position);
+
+                Host.Send(car.gameObject, "OnTriggerEnter", path.list_Points[1].GetComponent<Collider>());
+                Assert.True(path.list_Points[2].activeSelf);
+                Assert.False(path.list_Points[1].activeSelf);
+
+                // Falling through a death check calls the trailer.
+                car.transform.position = new Vector3(30f, -40f, 70f);
+                var death = new GameObject("DeathCheck").AddComponent<TrialDeathCheck>();
+                Host.Send(death.gameObject, "OnTriggerEnter", car.GetComponent<Collider>());
+
+                Assert.Equal(new Vector3(0f, 0f, 50f), car.transform.position);
+                Assert.True(Vector3.Distance(new Vector3(0f, 15f, 0f), car.transform.eulerAngles) < 0.01f);
+                Assert.Equal(2, heard);
+            }
+            finally
+            {
+                CarTrigger.UnRegisterOnTrialUseTrailerListener(listener);
+                GlobalData.SetGameLevelType(GameLevelType.Normal);
+            }
+        }
+
+        [Fact]
+        public void HudShowsSpeedGearAndMapOfTheCar()
+        {
+            Boot();
+            var mapGo = new GameObject("MiniMap");
+            mapGo.SetActive(false);
+            MiniMapCircle miniMap = mapGo.AddComponent<MiniMapCircle>();
+            miniMap.mat_MiniMap = new Material((Shader)null);
+            miniMap.miniMapParent = DriveRig.Child(mapGo, "Parent", Vector3.zero);
+            miniMap.point = DriveRig.Child(mapGo, "Point", Vector3.zero);
+            mapGo.SetActive(true);
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            UIPlaySpeedShow speed = UIPlay.Instance.uiPlaySpeedShow;
+
+            car.transform.position = new Vector3(210f, 0f, 420f);
+            car.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 20f);
+            Host.Step(40);
+
+            float kmh = car.GetComponent<Rigidbody>().velocity.magnitude * 3.6f;
+            Assert.InRange(int.Parse(speed.lab_maxSpeed.text), (int)kmh - 2, (int)kmh + 2);
+            Assert.Equal("3", speed.lab_gearNum.text);
+            Assert.True(speed.spr_maxSpeed.width > 0);
+            Assert.True(Vector3.Distance(new Vector3(-30f, -60f, 0f), mapGo.transform.localPosition) < 0.001f);
+        }
+    }
+}
