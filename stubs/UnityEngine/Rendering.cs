@@ -206,7 +206,9 @@ namespace UnityEngine
 
     public partial class Mesh : Object
     {
-        public Vector3[] vertices { get; set; } = new Vector3[0];
+        private Vector3[] vertexArray = new Vector3[0];
+        /// <summary>As in the engine, reading gives a copy of the positions and writing stores one.</summary>
+        public Vector3[] vertices { get { return (Vector3[])vertexArray.Clone(); } set { vertexArray = (Vector3[])value.Clone(); } }
         public Vector3[] normals { get; set; } = new Vector3[0];
         public Vector2[] uv { get; set; } = new Vector2[0];
         public Vector2[] uv2 { get; set; } = new Vector2[0];
@@ -214,22 +216,22 @@ namespace UnityEngine
         public Vector4[] tangents { get; set; } = new Vector4[0];
         public int[] triangles { get; set; } = new int[0];
         public Bounds bounds { get; set; }
-        public int vertexCount { get { return vertices.Length; } }
+        public int vertexCount { get { return vertexArray.Length; } }
         public int subMeshCount { get; set; } = 1;
         public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; colors = new Color[0]; }
         public void RecalculateBounds()
         {
-            if (vertices.Length == 0) { bounds = new Bounds(); return; }
-            var b = new Bounds(vertices[0], Vector3.zero);
-            foreach (Vector3 v in vertices) b.Encapsulate(v);
+            if (vertexArray.Length == 0) { bounds = new Bounds(); return; }
+            var b = new Bounds(vertexArray[0], Vector3.zero);
+            foreach (Vector3 v in vertexArray) b.Encapsulate(v);
             bounds = b;
         }
         public void RecalculateNormals()
         {
-            var n = new Vector3[vertices.Length];
+            var n = new Vector3[vertexArray.Length];
             for (int i = 0; i + 2 < triangles.Length; i += 3)
             {
-                Vector3 a = vertices[triangles[i]], b = vertices[triangles[i + 1]], c = vertices[triangles[i + 2]];
+                Vector3 a = vertexArray[triangles[i]], b = vertexArray[triangles[i + 1]], c = vertexArray[triangles[i + 2]];
                 Vector3 face = Vector3.Cross(b - a, c - a);
                 n[triangles[i]] += face; n[triangles[i + 1]] += face; n[triangles[i + 2]] += face;
             }

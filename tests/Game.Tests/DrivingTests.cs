@@ -35,6 +35,21 @@ namespace Game.Tests
             var lights = Child(car, "Lights", Vector3.zero).gameObject;
             lights.AddComponent<CarLights>().carForwardLights = Child(lights, "Forward", Vector3.zero);
             Child(car, "Exhaust", Vector3.zero).gameObject.AddComponent<CarExhaust>();
+            control.m_centerOfMass = Child(car, "CenterOfMass", new Vector3(0f, -0.3f, 0f));
+            var body = Child(car, "Body", Vector3.zero).gameObject;
+            body.AddComponent<MeshFilter>().mesh = new Mesh { vertices = new[] { new Vector3(0f, 0.5f, 2f), new Vector3(0f, 0.5f, -2f) } };
+            CarChassis chassis = Child(car, "Chassis", Vector3.zero).gameObject.AddComponent<CarChassis>();
+            chassis.exteriorCar = body.transform;
+            chassis.interiorCar = Child(chassis.gameObject, "Interior", Vector3.zero);
+            chassis.carWheel = Child(chassis.gameObject, "WheelModels", Vector3.zero);
+            chassis.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            chassis.gameObject.AddComponent<CarChassisTigger>();
+            var inside = Child(chassis.interiorCar.gameObject, "Seat", new Vector3(0f, 1f, 0f)).gameObject;
+            inside.AddComponent<ConfigurableJoint>();
+            inside.AddComponent<KeepOrigin>();
+            inside.AddComponent<CarInsideAdapter>();
+            car.AddComponent<CarArrow>().enabled = false;
+            car.AddComponent<CarDamage>().DeformMeshes = new[] { body.GetComponent<MeshFilter>() };
             car.AddComponent<CarSetting>();
             car.AddComponent<CarGearDetect>();
             car.AddComponent<CarExtremeInputUI>();
@@ -89,6 +104,9 @@ namespace Game.Tests
             foreach (var f in typeof(CarCommonSetting).GetFields())
                 if (f.FieldType == typeof(AudioClip)) f.SetValue(common, Resources.Load<AudioClip>("Sounds/" + f.Name));
             common.carDirArrow = Resources.Load<GameObject>("Prefabs/CarDirArrow");
+            var sparkle = new GameObject("Sparkle");
+            sparkle.AddComponent<ParticleSystem>();
+            common.contactSparkles = new[] { sparkle };
             return common;
         }
 
@@ -492,6 +510,45 @@ namespace Game.Tests
             Assert.Equal("3", speed.lab_gearNum.text);
             Assert.True(speed.spr_maxSpeed.width > 0);
             Assert.True(Vector3.Distance(new Vector3(-30f, -60f, 0f), mapGo.transform.localPosition) < 0.001f);
+        }
+
+        [Fact]
+        public void CarPartsAnswerCrashGroundAndTarget()
+        {
+            Boot();
+            GameData.SetSoundState(true);
+            CarControl car = DriveRig.NewCar();
+            BoxCollider carCollider = car.gameObject.AddComponent<BoxCollider>();
+            DriveRig.StartDrive();
+            Mesh body = car.transform.Find("Body").GetComponent<MeshFilter>().mesh;
+            Vector3 nose = body.vertices[0];
+            var wall = new GameObject("Wall").AddComponent<BoxCollider>();
+
+            Host.Send(car.gameObject, "OnCollisionEnter", new Collision
+            {
+                collider = wall,
+                relativeVelocity = new Vector3(0f, 0f, -20f),
+                contacts = new[] { new ContactPoint { point = car.transform.TransformPoint(nose), normal = Vector3.back, thisCollider = carCollider, otherCollider = wall } },
+            });
+            Assert.InRange(Vector3.Distance(nose, body.vertices[0]), 0.05f, 0.2001f);
+            Assert.True(CarCommonSetting.Instance.contactSparkles[0].GetComponent<ParticleSystem>().isPlaying);
+            Assert.True(car.transform.Find("AllAudioSource/Crash AudioSource").GetComponent<AudioSource>().isPlaying);
+
+            UICamera.Click(UIPlay.Instance.btnRepair.gameObject);
+            Host.Step(120);
+            Assert.True(Vector3.Distance(nose, body.vertices[0]) < 0.001f);
+
+            GameObject chassis = car.transform.Find("Chassis").gameObject;
+            Host.Send(chassis, "OnTriggerEnter", wall);
+            Assert.True(car.tractionHelperAction);
+            Host.Send(chassis, "OnTriggerExit", wall);
+            Assert.False(car.tractionHelperAction);
+
+            car.GetComponent<CarArrow>().SetTargetPosition(car.transform.position + new Vector3(100f, 0f, 0f));
+            Host.Step(1);
+            Transform arrow = car.transform.Find("CarDirArrow(Clone)");
+            Assert.Equal(car.transform.position + 2.1f * Vector3.up, arrow.position);
+            Assert.InRange(arrow.eulerAngles.y, 89f, 91f);
         }
     }
 }
