@@ -32,6 +32,9 @@ namespace Game.Tests
             control.carWheelFR = Wheel(car, "WheelFR", new Vector3(0.8f, 0f, 1.3f));
             control.carWheelBL = Wheel(car, "WheelBL", new Vector3(-0.8f, 0f, -1.3f));
             control.carWheelBR = Wheel(car, "WheelBR", new Vector3(0.8f, 0f, -1.3f));
+            control.frontAntiRollBar = car.AddComponent<CarAntiRollBar>();
+            control.frontAntiRollBar.wheelL = control.carWheelFL;
+            control.frontAntiRollBar.wheelR = control.carWheelFR;
             var lights = Child(car, "Lights", Vector3.zero).gameObject;
             lights.AddComponent<CarLights>().carForwardLights = Child(lights, "Forward", Vector3.zero);
             Child(car, "Exhaust", Vector3.zero).gameObject.AddComponent<CarExhaust>();
@@ -182,6 +185,12 @@ namespace Game.Tests
             pause.settingStateShowMusic = Child(pauseGo, "Music", Vector3.zero).gameObject.AddComponent<SettingStateShow>();
             pause.settingStateShowSound = Child(pauseGo, "Sound", Vector3.zero).gameObject.AddComponent<SettingStateShow>();
             pause.backGround = Child(pauseGo, "Background", Vector3.zero).gameObject;
+            var bigMapGo = Child(root, "UIMap", Vector3.zero).gameObject;
+            bigMapGo.SetActive(false);
+            UIMap bigMap = bigMapGo.AddComponent<UIMap>();
+            bigMap.btnScreen = Button(bigMapGo, "Screen");
+            bigMap.playerPoint = Child(bigMapGo, "PlayerPoint", Vector3.zero);
+            uiControl.uiMap = bigMapGo;
             uiControl.uiPause = pauseGo;
             uiControl.uiPlay = playGo;
             root.SetActive(true);
@@ -549,6 +558,60 @@ namespace Game.Tests
             Transform arrow = car.transform.Find("CarDirArrow(Clone)");
             Assert.Equal(car.transform.position + 2.1f * Vector3.up, arrow.position);
             Assert.InRange(arrow.eulerAngles.y, 89f, 91f);
+        }
+
+        [Fact]
+        public void SmallMapOpensTheBigMapWhileTheDriveWaits()
+        {
+            Boot();
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            car.transform.position = new Vector3(400f, 0f, -800f);
+            car.transform.eulerAngles = new Vector3(0f, 30f, 0f);
+            UIMap map = Object.FindObjectOfType<UIControl>().uiMap.GetComponent<UIMap>();
+
+            UICamera.Click(UIPlay.Instance.uiPlaySmallMap.btnListener.gameObject);
+            Host.Step(30);
+            Assert.True(map.gameObject.activeSelf);
+            Assert.False(car.enabled);
+            Assert.Equal(new Vector3(100f, -200f, 0f), map.playerPoint.localPosition);
+            Assert.InRange(map.playerPoint.localEulerAngles.z, 329.9f, 330.1f);
+
+            UICamera.Click(map.btnScreen.gameObject);
+            Host.Step(30);
+            Assert.False(map.gameObject.activeSelf);
+            Assert.True(car.enabled);
+        }
+
+        [Fact]
+        public void SceneCamerasHandTheViewBackToTheFollowCamera()
+        {
+            Boot();
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            CamCarControl cams = CamCarControl.Instance;
+            for (int i = 0; i < 3; i++)
+            {
+                var aim = new GameObject("Aim" + i);
+                aim.transform.position = new Vector3(0f, 10f, 15f * i);
+                cams.m_camSeeScene.list_aimPoints.Add(aim);
+            }
+
+            cams.OpenSeeScene();
+            Assert.False(cams.m_camSmoothFollow.enabled);
+            Host.Step(10);
+            Assert.InRange(cams.m_camSeeScene.transform.position.z, 1f, 14f);
+            Host.Step(90);
+            Assert.False(cams.m_camSeeScene.enabled);
+            Assert.True(cams.m_camSmoothFollow.enabled);
+
+            cams.m_camWatchScene.watchPosition = new GameObject("Watch").transform;
+            cams.m_camWatchScene.watchPosition.position = new Vector3(0f, 50f, 0f);
+            cams.OpenWatchScene();
+            Host.Step(30);
+            Assert.InRange(cams.m_camWatchScene.transform.position.y, 0.1f, 49f);
+            cams.CloseWatchScene();
+            Assert.True(cams.m_camSmoothFollow.enabled);
         }
     }
 }
