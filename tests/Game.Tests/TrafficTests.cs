@@ -68,11 +68,11 @@ namespace Game.Tests
 
         private static CarControl Player(Vector3 position)
         {
-            var go = new GameObject("PlayerCar");
-            go.layer = LayerMask.NameToLayer("PlayerCar");
-            go.transform.position = position;
-            go.AddComponent<BoxCollider>();
-            return go.AddComponent<CarControl>();
+            DriveRig.NewCommonSetting();
+            CarControl car = DriveRig.NewCar();
+            car.transform.position = position;
+            car.gameObject.AddComponent<BoxCollider>();
+            return car;
         }
 
         /// <summary>A manager in the main game with traffic, born between the given distances.</summary>
