@@ -404,6 +404,16 @@ namespace Game.Tests
             Assert.Equal(Vector3.zero, body.velocity);
             Assert.False(CamCarControl.Instance.m_camSmoothFollow.enabled);
 
+            // While the first-drive tutorial runs, tilt steering is refused with a tip.
+            var tipGo = new GameObject("Tip");
+            UIEffectTip tip = tipGo.AddComponent<UIEffectTip>();
+            tip.lab_Info = tipGo.AddComponent<UILabel>();
+            new GameObject("UIEffect").AddComponent<UIEffect>().uiEffectTip = tip;
+            PlayerPossessData.SetCarExtremeInputType(CarSteerInputType.UISteerButton);
+            UICamera.Click(pause.btnAcceleration.gameObject);
+            Assert.Equal(CarSteerInputType.UISteerButton, PlayerPossessData.GetCarSteerInputType());
+            Assert.Equal(UIEffectTip.tipTutorial, tip.lab_Info.text);
+
             TutorialManage.RecordTutorialOperationState();
             UICamera.Click(pause.btnAcceleration.gameObject);
             Assert.Equal(CarSteerInputType.Acceleration, PlayerPossessData.GetCarSteerInputType());
