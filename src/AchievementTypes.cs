@@ -14,15 +14,16 @@ public enum AchievementType
 }
 
 /// <summary>
-/// 成就状态: not reached, reached but not claimed, claimed
+/// 成就状态: claimed (dark row), not reached (white row), reached but not claimed (blue row with
+/// the claim button); AchievementUIGrid lists the higher values first
 /// </summary>
 public enum AchievementState
 {
-    HangInTheAir = 1,
-    Unreceived = 2,
-    Complete = Unreceived,
-    Received = 3,
+    Received = 1,
     Got = Received,
+    HangInTheAir = 2,
+    Unreceived = 3,
+    Complete = Unreceived,
 }
 
 /// <summary>
