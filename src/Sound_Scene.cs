@@ -108,14 +108,14 @@ public class Sound_Scene : MonoBehaviour
 	IEnumerator PlayCitySound ()
 	{
 		if (null == sound_Fountain) {
-			sound_Fountain = CarAudio.NewAudioSource (transform, "Sound Fountain", 1.5f, 6, 1f, PlaySoundControl.Instance.clip_SceneSprayRe, true, true);
+			sound_Fountain = CarAudio.NewAudioSource (transform, "Sound Fountain", 1.5f, 6, 1f, PlaySoundControl.Instance.clip_SceneSprayRe, true, true, false);
 		}
 		sound_Fountain.Play ();
 		Transform tran_SoundFountain = sound_Fountain.transform;
 		FountainEffectCortrol fountainEffectCortrol = Singleton<SenceEffectControl>.Instance.m_fountainEffectCortrol;
 
 		if (null == sound_FireHydrant) {
-			sound_FireHydrant = CarAudio.NewAudioSource (transform, "Sound FireHydrant", 1.5f, 6, 1f, PlaySoundControl.Instance.clip_SceneSprayRe, true, true);
+			sound_FireHydrant = CarAudio.NewAudioSource (transform, "Sound FireHydrant", 1.5f, 6, 1f, PlaySoundControl.Instance.clip_SceneSprayRe, true, true, false);
 		}
 		Transform tran_SoundFireHydrant = sound_FireHydrant.transform;
 		while (true) {
