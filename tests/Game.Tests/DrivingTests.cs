@@ -623,5 +623,45 @@ namespace Game.Tests
             cams.CloseWatchScene();
             Assert.True(cams.m_camSmoothFollow.enabled);
         }
+
+        [Fact]
+        public void CameraHelpersPlaceTheViews()
+        {
+            Boot();
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            Transform follow = CamCarControl.Instance.m_camSmoothFollow.transform;
+            Host.Step(90);
+            Assert.InRange(follow.position.z, -10.1f, -9.9f);
+            Assert.InRange(follow.position.y, 5f, 6.01f);
+
+            // The main camera culls layers nearer on a medium graphics-memory device (512 MB here).
+            var mainGo = new GameObject("Main") { tag = "MainCamera" };
+            Camera main = mainGo.AddComponent<Camera>();
+            main.orthographic = true;
+            main.orthographicSize = 1f;
+            CamLayerCullDistance cull = mainGo.AddComponent<CamLayerCullDistance>();
+            cull.Reset();
+            var sign = new GameObject("Sign").AddComponent<LookAtCameraYRotationOnly>();
+            mainGo.transform.eulerAngles = new Vector3(0f, 40f, 0f);
+
+            // A picture-in-picture camera framed by two markers on an 800x800 screen.
+            Host.SetScreenSize(800, 800);
+            var pipGo = new GameObject("Pip");
+            pipGo.SetActive(false);
+            UIViewport viewport = pipGo.AddComponent<UIViewport>();
+            viewport.topLeft = DriveRig.Child(new GameObject("TL"), "m", Vector3.zero);
+            viewport.topLeft.position = mainGo.transform.TransformPoint(new Vector3(-0.5f, 0.5f, 1f));
+            viewport.bottomRight = DriveRig.Child(new GameObject("BR"), "m", Vector3.zero);
+            viewport.bottomRight.position = mainGo.transform.TransformPoint(new Vector3(0.5f, -0.5f, 1f));
+            pipGo.SetActive(true);
+            Host.Step(60);
+
+            Assert.Equal(450f, main.layerCullDistances[7], 3);
+            Rect rect = pipGo.GetComponent<Camera>().rect;
+            Assert.Equal(new[] { 0.25f, 0.25f, 0.5f, 0.5f }, new[] { rect.x, rect.y, rect.width, rect.height }, (a, b) => Mathf.Abs(a - b) < 0.001f);
+            Assert.Equal(0.5f, pipGo.GetComponent<Camera>().orthographicSize, 3);
+            Assert.InRange(sign.transform.eulerAngles.y, 39.9f, 40.1f);
+        }
     }
 }
