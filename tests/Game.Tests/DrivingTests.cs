@@ -425,6 +425,15 @@ namespace Game.Tests
             Host.Step(30);
             Assert.False(pause.gameObject.activeSelf);
             Assert.True(CamCarControl.Instance.m_camSmoothFollow.enabled);
+
+            // Back to the menu: the loading scene opens the garage's car show.
+            UICamera.Click(play.btnPause.gameObject);
+            Host.Step(30);
+            UICamera.Click(pause.btnBack.gameObject);
+            Host.Step(30);
+            Assert.Equal(SceneLoadingManage.Loading, Application.loadedLevelName);
+            Assert.Equal(UIControl.UIControlLoadType.CarShow, UIControl.uiControlLoadType);
+            UIControl.uiControlLoadType = UIControl.UIControlLoadType.Main;
         }
 
         [Fact]
