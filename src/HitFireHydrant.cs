@@ -13,7 +13,7 @@ public class HitFireHydrant : AchievementCheck
 	#endregion
 	
 	#region 取消消火栓撞擊監聽
-	private void Destroy()
+	private void OnDestroy()
 	{
 		CrashDetect.UnRegisterCrashListener(OnCrashFireHydrant);
 	}

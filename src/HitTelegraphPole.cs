@@ -13,7 +13,7 @@ public class HitTelegraphPole : AchievementCheck
 	#endregion
 	
 	#region 取消路燈撞擊監聽
-	private void Destroy()
+	private void OnDestroy()
 	{
 		CrashDetect.UnRegisterCrashListener(OnCrashTelegraphPole);
 	}

@@ -259,5 +259,93 @@ namespace Game.Tests
             }
             cached.SetValue(null, Quality.NULL);
         }
+
+        /// <summary>The overlay effects the city's detectors show: the white flash and the water drops.</summary>
+        private static UIEffect OverlayEffects()
+        {
+            var uiCamera = new GameObject("UICamera");
+            uiCamera.AddComponent<Camera>();
+            uiCamera.AddComponent<UICamera>();
+            var water = new GameObject("Water");
+            water.SetActive(false);
+            UIEffectWater drops = water.AddComponent<UIEffectWater>();
+            drops.waterdropCount = 2;
+            drops.waterdrop = new GameObject("Drop");
+            drops.waterdrop.AddComponent<UISprite>();
+            drops.waterdrop.transform.SetParent(water.transform);
+            drops.tram_BottomLeft = water.transform;
+            var ui = new GameObject("UIEffect").AddComponent<UIEffect>();
+            ui.uiEffectWater = drops;
+            ui.uiEffectWhite = new GameObject("White");
+            ui.uiEffectWhite.SetActive(false);
+            return ui;
+        }
+
+        [Fact]
+        public void AHitPropBreaksLooseCountsItsKindAndIsPutBackOnceTheCarIsFar()
+        {
+            Boot();
+            var checks = new GameObject("Achievements");
+            checks.SetActive(false);
+            checks.AddComponent<HitFireHydrant>();
+            checks.AddComponent<HitTelegraphPole>();
+            checks.AddComponent<AchievementCheckControl>();
+            checks.SetActive(true);
+            UIEffect overlay = OverlayEffects();
+            SenceEffectControl effects = SceneEffects();
+            var pool = new GameObject("HydrantEffects");
+            pool.SetActive(false);
+            effects.m_fireHydrantEffectControl = pool.AddComponent<FireHydrantEffectControl>();
+            var spray = new GameObject("Spray");
+            spray.SetActive(false);
+            FireHydrantEffect sprayEffect = spray.AddComponent<FireHydrantEffect>();
+            sprayEffect.partEmit_up = spray.AddComponent<ParticleEmitter>();
+            sprayEffect.partEmit_around = new GameObject("Around").AddComponent<ParticleEmitter>();
+            effects.m_fireHydrantEffectControl.prefabFireHydrantEffect = sprayEffect;
+            effects.m_fireHydrantEffectControl.MaxFireHydrantEffectCount = 2;
+            pool.SetActive(true);
+
+            var street = new GameObject("Street").AddComponent<CrashDetectControl>();
+            GameObject hydrant = Prop("Hydrant", street.transform, new Vector3(0, 0, 20));
+            hydrant.AddComponent<CrashDetect>().crashType = CrashType.FireHydrant;
+            GameObject lamp = Prop("Lamp", street.transform, new Vector3(5, 0, 20));
+            lamp.AddComponent<CrashDetect>().crashType = CrashType.StreetLight;
+            street.GetCrashDetects();
+            street.AssignmenCrashDetects();
+            Host.Step();
+
+            Host.Send(hydrant, "OnTriggerEnter", PlayerCar(hydrant.transform.position, "AICar"));
+            Assert.Null(hydrant.GetComponent<Rigidbody>());
+
+            BoxCollider car = PlayerCar(hydrant.transform.position);
+            Host.Send(hydrant, "OnTriggerEnter", car);
+            Host.Send(hydrant, "OnTriggerEnter", car);
+            Host.Send(lamp, "OnTriggerEnter", car);
+            Assert.Equal(20, hydrant.GetComponent<Rigidbody>().mass);
+            Assert.False(lamp.GetComponent<Collider>().isTrigger);
+            Assert.Equal(1, PlayerPrefs.GetInt("HITFIREHYDRANTNUM"));
+            Assert.Equal(1, PlayerPrefs.GetInt("HITTELEGRAPHPOLENUM"));
+            FireHydrantEffect playing = pool.GetComponentInChildren<FireHydrantEffect>();
+            Assert.Equal(new Vector3(0, 0, 20), playing.transform.position);
+            Assert.Equal(1, playing.partEmit_up.particleCount);
+            Assert.True(overlay.uiEffectWater.gameObject.activeSelf);
+
+            hydrant.transform.position = new Vector3(3, 0, 25);
+            Host.Step(21, 1f);
+            Assert.False(playing.gameObject.activeSelf);
+            Assert.NotNull(hydrant.GetComponent<Rigidbody>());
+            car.transform.position = new Vector3(0, 0, 200);
+            Host.Step(10, 1f);
+            Assert.Null(hydrant.GetComponent<Rigidbody>());
+            Assert.Equal(new Vector3(0, 0, 20), hydrant.transform.position);
+            Assert.True(hydrant.GetComponent<Collider>().isTrigger);
+            Assert.Null(lamp.GetComponent<Rigidbody>());
+
+            // Put back, the hydrant breaks again; a detector that is gone no longer counts.
+            Object.Destroy(checks);
+            Host.Send(hydrant, "OnTriggerEnter", car);
+            Assert.NotNull(hydrant.GetComponent<Rigidbody>());
+            Assert.Equal(1, PlayerPrefs.GetInt("HITFIREHYDRANTNUM"));
+        }
     }
 }
