@@ -304,6 +304,13 @@ namespace Game.Tests
             effects.m_fireHydrantEffectControl.prefabFireHydrantEffect = sprayEffect;
             effects.m_fireHydrantEffectControl.MaxFireHydrantEffectCount = 2;
             pool.SetActive(true);
+            var fountains = new GameObject("Fountains");
+            fountains.SetActive(false);
+            effects.m_fountainEffectCortrol = fountains.AddComponent<FountainEffectCortrol>();
+            effects.m_fountainEffectCortrol.fountainEffectPositions = new[] { new Vector3(50, 0, 50) };
+            var sound = new GameObject("PlaySoundControl").AddComponent<PlaySoundControl>();
+            sound.sound_SceneSpray = new GameObject("Spray").AddComponent<AudioSource>();
+            Transform sceneSound = new GameObject("SceneSound").AddComponent<Sound_Scene>().transform;
 
             var street = new GameObject("Street").AddComponent<CrashDetectControl>();
             GameObject hydrant = Prop("Hydrant", street.transform, new Vector3(0, 0, 20));
@@ -329,6 +336,11 @@ namespace Game.Tests
             Assert.Equal(new Vector3(0, 0, 20), playing.transform.position);
             Assert.Equal(1, playing.partEmit_up.particleCount);
             Assert.True(overlay.uiEffectWater.gameObject.activeSelf);
+            Assert.True(sound.sound_SceneSpray.isPlaying);
+            Assert.Equal(new Vector3(0, 0, 20), sound.sound_SceneSpray.transform.position);
+            AudioSource fountainSound = sceneSound.Find("Sound Fountain").GetComponent<AudioSource>();
+            Assert.Equal(new Vector3(50, 0, 50), fountainSound.transform.position);
+            Assert.True(fountainSound.isPlaying);
 
             hydrant.transform.position = new Vector3(3, 0, 25);
             Host.Step(21, 1f);
@@ -346,6 +358,74 @@ namespace Game.Tests
             Host.Send(hydrant, "OnTriggerEnter", car);
             Assert.NotNull(hydrant.GetComponent<Rigidbody>());
             Assert.Equal(1, PlayerPrefs.GetInt("HITFIREHYDRANTNUM"));
+
+            // Sound off stops the city's sounds.
+            GameData.SetSoundState(false);
+            Assert.False(fountainSound.isPlaying);
+            GameData.SetSoundState(true);
+        }
+
+        [Fact]
+        public void TheSeaPutsTheCarBackAndTheSceneEdgesTipOrSwitchScene()
+        {
+            Boot();
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            UIEffect overlay = OverlayEffects();
+            var tip = new GameObject("Tip");
+            tip.SetActive(false);
+            overlay.uiEffectTip = tip.AddComponent<UIEffectTip>();
+            overlay.uiEffectTip.lab_Info = tip.AddComponent<UILabel>();
+            var sound = new GameObject("PlaySoundControl").AddComponent<PlaySoundControl>();
+            sound.sound_UIIntoSea = new GameObject("IntoSea").AddComponent<AudioSource>();
+            var points = new GameObject("ResetPoints").AddComponent<IntoSeaResetPoint>();
+            points.AddPoint();
+            points.AddPoint();
+            points.list_Points[0].position = new Vector3(0, 1, 0);
+            points.list_Points[1].position = new Vector3(300, 1, 0);
+            points.list_Points[1].eulerAngles = new Vector3(0, 90, 0);
+            var sea = new GameObject("Sea");
+            sea.AddComponent<DetectIntoSea>();
+            sea.AddComponent<Sound_IntoSea>();
+            var edge = new GameObject("Edge").AddComponent<DetectEnterScene>();
+            var sceneType = new GameObject("SceneType");
+            sceneType.SetActive(false);
+            sceneType.AddComponent<SceneTypeSetting>().currentSceneType = SceneType.Seaport;
+            sceneType.SetActive(true);
+            Assert.Equal(SceneType.Seaport, GlobalData.SceneType);
+            Host.Step();
+
+            // A collider on the car's layer with no car above it is let be.
+            Host.Send(sea, "OnTriggerEnter", PlayerCar(new Vector3(280, -5, 0)));
+            Assert.NotEqual(new Vector3(300, 1, 0), car.transform.position);
+
+            BoxCollider body = PlayerCar(Vector3.zero);
+            body.transform.SetParent(car.transform, false);
+            car.transform.position = new Vector3(280, -5, 0);
+            Host.Send(sea, "OnTriggerEnter", body);
+            Assert.Equal(new Vector3(300, 1, 0), car.transform.position);
+            Assert.Equal(90f, car.transform.eulerAngles.y, 3);
+            Assert.True(overlay.uiEffectWhite.activeSelf);
+            Assert.True(sound.sound_UIIntoSea.isPlaying);
+
+            Host.Send(edge.gameObject, "OnCollisionEnter", Contact(body));
+            Assert.Equal(UIEffectTip.tipVersion, overlay.uiEffectTip.lab_Info.text);
+
+            Host.SceneBuilders[SceneLoadingManage.Loading] = () =>
+            {
+                UILoading loading = new GameObject("UILoading").AddComponent<UILoading>();
+                loading.loadingSprite = new GameObject("Bar").AddComponent<UISprite>();
+                loading.loadingInfo = new GameObject("Percent").AddComponent<UILabel>();
+                loading.loadingText = new GameObject("Dots").AddComponent<UILabel>();
+            };
+            var gate = new GameObject("Gate").AddComponent<DetectSwitchScene>();
+            gate.switchScene = SceneType.Mountain;
+            Host.Send(gate.gameObject, "OnTriggerEnter", body);
+            Assert.False(car.enabled);
+            Assert.Equal(SceneLoadingManage.Loading, Application.loadedLevelName);
+            Host.Step(200);
+            Assert.Equal(SceneLoadingManage.Mountain, Application.loadedLevelName);
+            GlobalData.SceneType = SceneType.City;
         }
     }
 }
