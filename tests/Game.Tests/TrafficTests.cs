@@ -66,6 +66,7 @@ namespace Game.Tests
             return path;
         }
 
+        /// <summary>The player car of the driving rig, with a body collider.</summary>
         private static CarControl Player(Vector3 position)
         {
             DriveRig.NewCommonSetting();
@@ -85,7 +86,7 @@ namespace Game.Tests
             manager.maxAICarCount = count;
             manager.minBirthDistance = minDistance;
             manager.maxBirthDistance = maxDistance;
-            manager.setPlayerCar(player);
+            if (player != null) manager.setPlayerCar(player);
             return manager;
         }
 
@@ -117,14 +118,19 @@ namespace Game.Tests
         [Fact]
         public void TrafficAppearsAndIsRecycledAroundThePlayer()
         {
-            Path("Road", Vector3.zero, new Vector3(20, 0, 0), 31);
-            CarControl player = Player(Vector3.zero);
-            Manager(player, 3, 80, 200);
+            Boot();
+            CarControl player = DriveRig.NewCar();
+            Vector3 start = player.transform.position;
+            Path("Road", start, new Vector3(20, 0, 0), 31);
+            Manager(null, 3, 80, 200);
 
+            // The drive starts with the scene's car and hands it to the traffic.
+            Assert.Same(player, DriveRig.StartDrive().currentCarControl);
             Host.Step(5, 0.05f);
             CarAIController[] cars = Cars();
             Assert.Equal(3, cars.Length);
-            Assert.All(cars, car => Assert.InRange(Vector3.Distance(car.transform.position, Vector3.zero), 78f, 202f));
+            Assert.All(cars, car => Assert.Same(player, car.m_PlayerCar));
+            Assert.All(cars, car => Assert.InRange(Vector3.Distance(car.transform.position, start), 78f, 202f));
             Assert.All(cars, car => Assert.Equal(FSMStateID.Running, car.CurrentStateID));
 
             // The engine turns the wheels by the agent's speed.
@@ -135,7 +141,7 @@ namespace Game.Tests
             Assert.NotEqual(Quaternion.identity, show.mesh_wheelBR.rotation);
 
             // The player drives off: the cars left behind are taken back and come again near him.
-            player.transform.position = new Vector3(600, 0, 0);
+            player.transform.position = start + new Vector3(600, 0, 0);
             Host.Step(6, 0.05f);
             CarAIController[] again = Cars();
             Assert.Equal(3, again.Length);
