@@ -6,16 +6,16 @@
 using UnityEngine;
 
 /// <summary>
-/// 防侧翻杆: 按左右车轮的压缩差给车身施力
+/// Anti-roll bar: pushes the body by the difference in its two wheels' compression
 /// </summary>
 public class CarAntiRollBar : MonoBehaviour {
 
 	public CarWheel wheelL;
 	public CarWheel wheelR;
-	public float AntiRoll = 5000f;	// 防侧翻杆的刚度
+	public float AntiRoll = 5000f;	// stiffness of the bar
 
 	[HideInInspector]
-	public float AntiRollFactor = 1f;	// CarControl 每帧设置的系数
+	public float AntiRollFactor = 1f;	// factor CarControl sets each frame
 
 	private Rigidbody m_rigidbody;
 
@@ -30,7 +30,7 @@ public class CarAntiRollBar : MonoBehaviour {
 		WheelCollider colliderL = wheelL.getWheelCollider();
 		WheelCollider colliderR = wheelR.getWheelCollider();
 
-		// 悬挂伸展比例: 0 完全压缩, 1 完全伸展(离地)
+		// suspension travel: 0 fully compressed, 1 fully extended (off the ground)
 		float travelL = 1f;
 		float travelR = 1f;
 		WheelHit hit;

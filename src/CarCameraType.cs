@@ -4,18 +4,18 @@
  */
 
 /// <summary>
-/// 车载相机的视角类型
+/// View types of the player car's camera
 /// </summary>
 public enum CarCameraType
 {
-	/// <summary>自由跟随(可拖动旋转)</summary>
+	/// <summary>Follows behind the car, free to swing</summary>
 	FreeTurn,
-	/// <summary>锁定车后</summary>
+	/// <summary>Locked behind the car</summary>
 	LockBack,
-	/// <summary>车内视角</summary>
+	/// <summary>Inside the car</summary>
 	LockInside,
-	/// <summary>侧面视角</summary>
+	/// <summary>Locked at the car's side</summary>
 	LockSideView,
-	/// <summary>摇杆环视自身</summary>
+	/// <summary>Orbits the car from the eye stick</summary>
 	LockSelfAround,
 }

@@ -6,7 +6,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// 车轮摩擦曲线: 滑移达到 extremumSlip 时摩擦最大, 超过 asymptoteSlip 后保持 asymptoteValue
+/// Tyre friction curve: friction peaks at extremumSlip and stays at asymptoteValue past asymptoteSlip
 /// </summary>
 [Serializable]
 public class CarFrictionCurve
@@ -18,7 +18,7 @@ public class CarFrictionCurve
 	public float stiffness = 1f;
 
 	/// <summary>
-	/// 生成车轮碰撞体的摩擦曲线, 刚度乘以 stiffnessFactor
+	/// The wheel collider's curve, with the stiffness scaled by stiffnessFactor
 	/// </summary>
 	public WheelFrictionCurve ToWheelFrictionCurve(float stiffnessFactor)
 	{

@@ -7,13 +7,13 @@
 using UnityEngine;
 
 /// <summary>
-/// 汽车设置: 位置重置、驱动方式、稳定模式、辅助系统开关与拖车
+/// Car settings: placing, driven axles, stabilizer mode, assists and the trailer
 /// </summary>
 public class CarSetting : MonoBehaviour {
 
 	#region enum
 	/// <summary>
-	/// 稳定模式(决定发动机音效)
+	/// Stabilizer mode (picks the engine sounds)
 	/// </summary>
 	public enum CarStabilizerMode
 	{
@@ -24,7 +24,7 @@ public class CarSetting : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// 驱动方式
+	/// Driven axles
 	/// </summary>
 	public enum TractionAxleType
 	{
@@ -39,14 +39,14 @@ public class CarSetting : MonoBehaviour {
 	public TractionAxleType m_tractionAxleType = TractionAxleType.FourDrive;
 
 	/// <summary>
-	/// 拖车把车抬起的高度
+	/// Height the trailer lifts the car by
 	/// </summary>
 	public float trailerHeight = 1f;
 
 	private CarControl m_carControl;
 
 	/// <summary>
-	/// 车子位置重置事件
+	/// Sent when the car is placed anew
 	/// </summary>
 	private static System.Action OnResetPosition;
 	#endregion
@@ -57,7 +57,7 @@ public class CarSetting : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// 设置驱动方式: 前驱动力全给前轮, 后驱全给后轮, 四驱平分
+	/// Sets the driven axles: front drive gives all motor torque to the front wheels, back drive to the back ones, four-wheel drive shares it
 	/// </summary>
 	public void SetTractionAxleType(TractionAxleType tractionAxleType){
 		m_tractionAxleType = tractionAxleType;
@@ -77,7 +77,7 @@ public class CarSetting : MonoBehaviour {
 
 	#region position
 	/// <summary>
-	/// 把车放到指定位置与朝向并停住; isResetListener 为 true 时通知位置重置的监听者
+	/// Places the car at a position and heading, stopped; with isResetListener the reset-position listeners hear it
 	/// </summary>
 	public void SetPosition(Vector3 position, Vector3 eulerAngles, bool isResetListener){
 		Rigidbody body = GetComponent<Rigidbody>();
@@ -92,7 +92,7 @@ public class CarSetting : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// 把车放到某个物体的位置与朝向
+	/// Places the car at an object's position and heading
 	/// </summary>
 	public void SetPosition(Transform target, bool isResetListener){
 		SetPosition(target.position, target.eulerAngles, isResetListener);
@@ -108,7 +108,7 @@ public class CarSetting : MonoBehaviour {
 
 	#region trailer
 	/// <summary>
-	/// 拖车: 把卡住或翻倒的车抬起 trailerHeight, 摆正车身, 保留车头方向
+	/// Trailer: lifts a stuck or overturned car by trailerHeight and sets it upright, keeping its heading
 	/// </summary>
 	public void UseTrailer(){
 		SetPosition(transform.position + Vector3.up * trailerHeight, new Vector3(0f, transform.eulerAngles.y, 0f), true);

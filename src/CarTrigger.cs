@@ -7,19 +7,19 @@
 using UnityEngine;
 
 /// <summary>
-/// 汽车触发: 试玩模式的路点与拖车
+/// Car triggers: the trial run's path points and trailer
 /// </summary>
 public class CarTrigger : MonoBehaviour {
 
 	private CarSetting m_carSetting;
 
 	/// <summary>
-	/// 最后经过的路点, -1 表示还没经过
+	/// Last path point passed, -1 before any
 	/// </summary>
 	private int currentPathPoint = -1;
 
 	/// <summary>
-	/// 试玩模式使用拖车事件
+	/// Sent when the trailer is used in a trial run
 	/// </summary>
 	private static System.Action OnTrialUseTrailer;
 
@@ -49,7 +49,7 @@ public class CarTrigger : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// 拖车: 回到最后经过的路点(还没经过路点时回到起点)
+	/// Trailer: back to the last path point passed (to the start before any)
 	/// </summary>
 	public void UseTrailer(){
 		TrialPlayerPathPionts trialPlayerPathPionts = SmallGameControl.GetCurrentTrialPlayerPathPionts();

@@ -7,20 +7,20 @@
 using UnityEngine;
 
 /// <summary>
-/// 汽车视觉表现: 轮胎印与打滑程度
+/// Shows the car's tyre slide: skid marks and how hard it skids
 /// </summary>
 public class CarVisualShow : MonoBehaviour {
 
-	public float forwardSkidmarksBegin = 1.5f;	// 纵向滑移超过此值开始留印
-	public float forwardSkidmarksRange = 1f;	// 再超过此范围印记最深
+	public float forwardSkidmarksBegin = 1.5f;	// forward slip where marks begin
+	public float forwardSkidmarksRange = 1f;	// and the range over which they reach full depth
 	public float sidewaysSkidmarksBegin = 1.5f;
 	public float sidewaysSkidmarksRange = 1f;
 	public float skidmarksWidth = 0.5f;
 
 	[HideInInspector]
-	public float totalSkidValue;	// 四个车轮打滑程度之和
+	public float totalSkidValue;	// sum of the four wheels' skid
 	[HideInInspector]
-	public float detalValue;		// 四个车轮打滑程度的平均(0..1)
+	public float detalValue;		// mean skid of the four wheels (0..1)
 
 	private CarControl m_carControl;
 	private CarWheel[] wheels;

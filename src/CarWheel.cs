@@ -6,7 +6,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 汽车车轮: 把 CarControl 给出的动力/刹车滑移换算成车轮碰撞体的扭矩
+/// A car wheel: turns CarControl's motor and brake slip into its wheel collider's torques
 /// </summary>
 [RequireComponent(typeof(WheelCollider))]
 public class CarWheel : MonoBehaviour {
@@ -15,19 +15,19 @@ public class CarWheel : MonoBehaviour {
 	public CarFrictionCurve forwardFrictionCurve = new CarFrictionCurve();
 	public CarFrictionCurve sidewaysFrictionCurve = new CarFrictionCurve();
 
-	public float motorForceFactor = 1f;		// 加速时纵向摩擦的倍数
-	public float brakeForceFactor = 1f;		// 刹车时纵向摩擦的倍数
-	public float sidewaysDriftFriction = 1f;	// 漂移(刹车滑移达到最大)时横向摩擦的倍数
-	public float sidewaysForceFactor = 1f;		// 前后轮各自的横向抓地
-	public float performancePeak = 5f;		// 纵向摩擦最大时的滑移速度
-	public float MaxStaticFriction = 2000f;	// 滑移达到峰值时轮胎能传递的最大力
+	public float motorForceFactor = 1f;		// forward friction factor while driven
+	public float brakeForceFactor = 1f;		// forward friction factor while braked
+	public float sidewaysDriftFriction = 1f;	// sideways friction factor while drifting (brake slip at its maximum)
+	public float sidewaysForceFactor = 1f;		// sideways grip of this axle
+	public float performancePeak = 5f;		// slip speed at the forward friction peak
+	public float MaxStaticFriction = 2000f;	// force the tyre passes at the peak slip
 
 	[HideInInspector]
-	public float inputMotorTorqueSlip;	// CarControl 要求的动力滑移
+	public float inputMotorTorqueSlip;	// motor slip CarControl asks for
 	[HideInInspector]
-	public float inputBrakeTorqueSlip;	// CarControl 要求的刹车滑移
+	public float inputBrakeTorqueSlip;	// brake slip CarControl asks for
 	[HideInInspector]
-	public bool m_onGround;				// 车轮是否着地
+	public bool m_onGround;				// touching the ground
 
 	private WheelCollider m_wheelCollider;
 	private float forwardPeakSlip;
@@ -50,7 +50,7 @@ public class CarWheel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// 由摩擦曲线与 performancePeak 求出纵向摩擦最大与完全打滑时的滑移
+	/// Slips of the forward friction peak and of full sliding, from the curve and performancePeak
 	/// </summary>
 	public void CalculationFrictionPeak(){
 		forwardPeakSlip = performancePeak * forwardFrictionCurve.extremumSlip;
@@ -66,7 +66,7 @@ public class CarWheel : MonoBehaviour {
 		WheelCollider wheelCollider = getWheelCollider();
 		m_onGround = wheelCollider.isGrounded;
 
-		// 峰值滑移时的扭矩 = 最大静摩擦力 × 半径
+		// at the peak slip the torque is the largest static friction force times the radius
 		float torquePerSlip = PublicTools.IsFloatGreaterZero(forwardPeakSlip) ? MaxStaticFriction * wheelCollider.radius / forwardPeakSlip : 0f;
 		wheelCollider.motorTorque = inputMotorTorqueSlip * torquePerSlip;
 		wheelCollider.brakeTorque = inputBrakeTorqueSlip * torquePerSlip;

@@ -6,12 +6,12 @@
 using UnityEngine;
 
 /// <summary>
-/// 轮胎印: 保存最近 maxMarks 段印记
+/// Skid marks: keeps the latest maxMarks sections
 /// </summary>
 public class Skidmarks : MonoBehaviour {
 
 	/// <summary>
-	/// 一段轮胎印
+	/// One section of a skid mark
 	/// </summary>
 	public struct MarkSection
 	{
@@ -19,7 +19,7 @@ public class Skidmarks : MonoBehaviour {
 		public Vector3 normal;
 		public float width;
 		public float intensity;
-		public int lastIndex;	// 同一条印记的上一段, -1 表示新印记
+		public int lastIndex;	// previous section of the same mark, -1 for a new mark
 	}
 
 	public int maxMarks = 1024;
@@ -27,16 +27,16 @@ public class Skidmarks : MonoBehaviour {
 	[HideInInspector]
 	public MarkSection[] skidmarks;
 	[HideInInspector]
-	public int markCount;		// 已铺的段数(不超过 maxMarks)
+	public int markCount;		// sections laid (at most maxMarks)
 
-	private int markIndex;		// 下一段写入的位置
+	private int markIndex;		// where the next section goes
 
 	void Awake(){
 		skidmarks = new MarkSection[maxMarks];
 	}
 
 	/// <summary>
-	/// 在 position 处铺一段印记, 接在 lastIndex 那段之后; 返回这一段的序号, 供下一段接上
+	/// Lays a section at position after the lastIndex one; returns its index for the next section to join
 	/// </summary>
 	public int AddSkidMark(Vector3 position, Vector3 normal, float width, float intensity, int lastIndex){
 		MarkSection section = new MarkSection();

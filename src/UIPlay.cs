@@ -241,7 +241,7 @@ public partial class UIPlay : Singleton<UIPlay>
         }
 	}
     /// <summary>
-    /// 监听暂停按钮点击回调(Esc 也走这里, 此时 button 为 null)
+    /// Pause button clicked (Esc comes here too, with a null button)
     /// </summary>
     private void OnClickPause(GameObject button)
     {

@@ -352,6 +352,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GearBrakeAndDriftCuesPlay()
+        {
+            Boot();
+            GameData.SetSoundState(true);
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            Transform sources = car.transform.Find("AllAudioSource");
+            Rigidbody body = car.GetComponent<Rigidbody>();
+            Host.Step(100);
+
+            // Two upshifts play the gear change; each upshift pops the exhaust.
+            body.velocity = new Vector3(0f, 0f, 20f);
+            Host.Step(12);
+            Assert.True(sources.Find("Exhaust Fire AudioSource").GetComponent<AudioSource>().isPlaying);
+            Assert.False(sources.Find("Gear Shift AudioSource").GetComponent<AudioSource>().isPlaying);
+            body.velocity = new Vector3(0f, 0f, 30f);
+            Host.Step(12);
+            Assert.Equal(4, car.GetComponent<CarGearDetect>().currentGearNum);
+            Assert.True(sources.Find("Gear Shift AudioSource").GetComponent<AudioSource>().isPlaying);
+
+            // Braking with turning wheels sounds the brakes; sliding sideways lays marks and squeals.
+            DriveRig.Ground(car, sidewaysSlip: 3f, rpm: 3000f);
+            UICamera.Press(UIPlay.Instance.btnMoveBack.gameObject, true);
+            Host.Step(15);
+            Assert.True(sources.Find("Brake Sound AudioSource").GetComponent<AudioSource>().volume > 0.05f);
+            AudioSource drift = sources.Find("Wheel Drift Sound AudioSource").GetComponent<AudioSource>();
+            Assert.True(drift.isPlaying && drift.volume > 0.5f);
+            Assert.Equal(4f, car.GetComponent<CarVisualShow>().totalSkidValue);
+            Assert.True(CarCommonSetting.Instance.m_skidmarks.markCount >= 60);
+        }
+
+        [Fact]
         public void CameraButtonCyclesTheViews()
         {
             Boot();
@@ -401,6 +433,7 @@ namespace Game.Tests
             Host.Step(30);
             Assert.True(pause.gameObject.activeSelf);
             Assert.False(car.enabled);
+            Assert.Equal(1f, Time.timeScale);
             Assert.Equal(Vector3.zero, body.velocity);
             Assert.False(CamCarControl.Instance.m_camSmoothFollow.enabled);
 
