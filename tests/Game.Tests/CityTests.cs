@@ -285,6 +285,7 @@ namespace Game.Tests
         public void AHitPropBreaksLooseCountsItsKindAndIsPutBackOnceTheCarIsFar()
         {
             Boot();
+            GameData.SetSoundState(true);
             var checks = new GameObject("Achievements");
             checks.SetActive(false);
             checks.AddComponent<HitFireHydrant>();
@@ -310,6 +311,7 @@ namespace Game.Tests
             effects.m_fountainEffectCortrol.fountainEffectPositions = new[] { new Vector3(50, 0, 50) };
             var sound = new GameObject("PlaySoundControl").AddComponent<PlaySoundControl>();
             sound.sound_SceneSpray = new GameObject("Spray").AddComponent<AudioSource>();
+            new GameObject("SceneType").AddComponent<SceneTypeSetting>();
             Transform sceneSound = new GameObject("SceneSound").AddComponent<Sound_Scene>().transform;
 
             var street = new GameObject("Street").AddComponent<CrashDetectControl>();
@@ -369,6 +371,7 @@ namespace Game.Tests
         public void TheSeaPutsTheCarBackAndTheSceneEdgesTipOrSwitchScene()
         {
             Boot();
+            GameData.SetSoundState(true);
             CarControl car = DriveRig.NewCar();
             DriveRig.StartDrive();
             UIEffect overlay = OverlayEffects();
