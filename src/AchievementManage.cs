@@ -3,7 +3,7 @@
  * value reached, whether the target is met (complete) and whether its reward was claimed (got).
  * Detected achievements complete on their first event; statistics achievements complete when
  * StatisticsType's check for their kind accepts the value reached. A reward is credited once, and
- * only for a complete achievement.
+ * only for a complete achievement. A newly complete achievement is queued on the banner of UIEffect.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -174,5 +174,10 @@ public static class AchievementManage
     private static void SetComplete(int index)
     {
         PlayerPrefs.SetInt("ACHIEVEMENTCOMPLETESTATE_" + (index + 1), AchievementCompleteState[index] = 1);
+        // 成就达成提示
+        if (null != Singleton<UIEffect>.Instance && null != Singleton<UIEffect>.Instance.uiEffectAchievement)
+        {
+            Singleton<UIEffect>.Instance.uiEffectAchievement.setShowAchievement(AchievementData.GetAchievementData()[index].achievementID);
+        }
     }
 }
