@@ -66,6 +66,7 @@ namespace Game.Tests
             Boot();
             TutorialManage.RecordTutorialOperationState();
             GlobalData.SceneType = SceneType.City;
+            GameData.SetSoundState(true);
             var sounds = Make<PlaySoundControl>("PlaySoundControl");
             sounds.sound_UIGetItem = sounds.gameObject.AddComponent<AudioSource>();
             var effect = Make<UIEffect>("UIEffect");
@@ -174,6 +175,7 @@ namespace Game.Tests
         {
             Boot();
             Platform platform = Platform.Instance;
+            TreasureBoxManage.IsCurrentTreasureBoxState = false;    // kept in memory from another test's chest
             TreasureBoxManage.SetCurrentTreasureBox(TreasureBoxGrade.Red);
             long remain = TreasureBoxManage.GetTreasureBoxRemainTime();
             var skip = new GameObject("SkipTime");
@@ -303,15 +305,17 @@ namespace Game.Tests
             UICamera.Click(free.btnOpen.gameObject);
             Assert.Equal(TreasureBoxGrade.NULL, TreasureBoxManage.currentTreasureBox.grade);
             Assert.True(control.uiTreasureBoxOpen.activeSelf);
+            Host.Step(10, 0.05f);
             Assert.Equal(YellowGiftData.GiftCounts, TreasureBoxOpenManage.GetListTreasureBoxGifts().Count);
             Assert.True(PlayerPossessData.GetMoneyNum(MoneyType.Gold) > gold);
 
             // the green chest: half an hour, bought off for one hour's price
             UICamera.Click(free.transform.Find("Slot2").gameObject);
             Host.Step(2, 0.05f);
+            int diamonds = PlayerPossessData.GetMoneyNum(MoneyType.Diamond);   // 30, or more if the gifts held diamonds
             UICamera.Click(free.btnUseDiamond.gameObject);
+            Assert.Equal(diamonds - UITreasureBoxFree.timePriceOfHour, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
             Host.Step(2, 0.05f);
-            Assert.Equal(30 - UITreasureBoxFree.timePriceOfHour, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
             Assert.Equal("Ready", free.lab_OpenBoxTime.text);
         }
 
@@ -336,6 +340,7 @@ namespace Game.Tests
             for (int car = 1; car <= PlayerPossessData.CarTypeCount; car++) carPointsNow += PlayerPossessData.GetCarTypePoints(car);
             Assert.Equal(carPoints + PayGiftData.GiftCounts, carPointsNow);
             Assert.True(control.uiTreasureBoxOpen.activeSelf);
+            Host.Step(10, 0.05f);
 
             string printed = Printed(() => UICamera.Click(box.m_uiTreasureBoxPay.btnPurchaseDiamond.gameObject));
             Assert.Contains("Diamonds Shortage", printed);
