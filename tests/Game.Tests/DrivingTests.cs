@@ -349,6 +349,7 @@ namespace Game.Tests
             Assert.False(engineOn.isPlaying);
             Host.Step(5);
             Assert.False(engineOn.isPlaying);
+            GameData.SetSoundState(true);
         }
 
         [Fact]

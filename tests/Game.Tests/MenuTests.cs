@@ -266,6 +266,7 @@ namespace Game.Tests
 
             PressEscape();
             Assert.False(setting.gameObject.activeSelf);
+            GameData.SetSoundState(true);
         }
 
         [Fact]
