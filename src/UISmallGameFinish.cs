@@ -35,7 +35,7 @@ public class UISmallGameFinish : UISpecialEffectUser {
 	}
 	public void setUIInfo(){
 		labTitle.text = SmallGameControl.GetCurrentSmallGameInfo().smallGameName;
-		sprTitleSign.spriteName = strSignSprName [(int)SmallGameControl.GetCurrentSmallGameInfo ().smallGameType - 1];
+		sprTitleSign.spriteName = strSignSprName [(int)SmallGameControl.GetCurrentSmallGameInfo ().smallGameType];
 		string currentString= string.Empty;
 		string bestString= string.Empty;
 		switch(SmallGameControl.GetCurrentSmallGameInfo().smallGameType){

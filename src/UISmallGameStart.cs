@@ -31,7 +31,7 @@ public class UISmallGameStart : UISpecialEffectUser {
 	}
 	private void InitSmallGameStartUIInfo(){
 		labTitle.text = SmallGameControl.GetCurrentSmallGameInfo().smallGameName;
-		sprTitleSign.spriteName = strSignSprName [(int)SmallGameControl.GetCurrentSmallGameInfo ().smallGameType - 1];
+		sprTitleSign.spriteName = strSignSprName [(int)SmallGameControl.GetCurrentSmallGameInfo ().smallGameType];
 		switch(SmallGameControl.GetCurrentSmallGameInfo().smallGameType){
 			case SmallGameType.Destruction:
 				labScore.text = string.Empty + SmallGameControl.GetPlayerScore();
