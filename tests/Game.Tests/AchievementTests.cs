@@ -27,10 +27,19 @@ namespace Game.Tests
         {
             Boot();
             Detectors(typeof(Ach_FristUnlockCar), typeof(PossessCarNumber), typeof(AcquireTreasureBox), typeof(Ach_FristEnterNewZone));
+            var effect = new GameObject("UIEffect").AddComponent<UIEffect>();
+            var banner = new GameObject("UIEffectAchievement");
+            banner.SetActive(false);
+            banner.transform.SetParent(effect.transform);
+            effect.uiEffectAchievement = banner.AddComponent<UIEffectAchievement>();
+            effect.uiEffectAchievement.lab_AchievementInfo = new GameObject("Info").AddComponent<UILabel>();
             Host.Step(1, 0.02f);
 
             PlayerPossessData.AddMoneyNum(MoneyType.Gold, 1000000);
             Assert.Equal(0, PlayerCarManage.PurchaseCarOfMoney(2));
+            Host.Step(1, 0.02f);
+            Assert.True(banner.activeSelf);
+            Assert.Equal("Unlock a new car once", effect.uiEffectAchievement.lab_AchievementInfo.text);
             TreasureBoxManage.AddMyTreasureBox(TreasureBoxGrade.Green, Vector3.zero, 1);
             GlobalData.SceneType = SceneType.Seaport;
             Host.LoadScene("Seaport");
