@@ -72,7 +72,12 @@ namespace UnityEngine
             foreach (var p in source.scales) scales[p.Key] = p.Value;
             foreach (var p in source.vectors) vectors[p.Key] = p.Value;
         }
-        public Material(string contents) { }
+        /// <summary>A material compiled from shader text: its shader takes the name quoted in the text.</summary>
+        public Material(string contents)
+        {
+            int start = contents.IndexOf('"') + 1;
+            shader = new Shader { name = start > 0 ? contents.Substring(start, contents.IndexOf('"', start) - start) : string.Empty };
+        }
 
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = 2000;
