@@ -1,5 +1,5 @@
-// Tests of the city's props: boxes and trees that fall apart and come back, the sea and scene
-// edges, the scenery scripts and the tools the scene is built with.
+// Tests of the city's props: street props, boxes and trees that fall apart and come back, the sea
+// and scene edges, the scenery scripts and the tools the scene is built with.
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -26,10 +26,7 @@ namespace Game.Tests
             return new GameObject("SenceEffect").AddComponent<SenceEffectControl>();
         }
 
-        /// <summary>
-        /// A tree, or a tree sample, with a trunk and leaves whose mesh has uvs. A tree built with
-        /// CrashTree is placed in the scene; a sample is a prefab, kept out of the frame loop.
-        /// </summary>
+        /// <summary>A tree, or a tree sample, with a trunk and leaves whose mesh has uvs.</summary>
         private static GameObject Tree(string name, Transform parent, Vector3 position)
         {
             var tree = new GameObject(name);
@@ -42,6 +39,7 @@ namespace Game.Tests
             return tree;
         }
 
+        /// <summary>A street prop whose collider is a trigger until it is hit.</summary>
         private static GameObject Prop(string name, Transform parent, Vector3 position)
         {
             var prop = new GameObject(name);
