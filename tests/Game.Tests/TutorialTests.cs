@@ -84,5 +84,75 @@ namespace Game.Tests
             Restart();
             Assert.Null(Object.FindObjectOfType<UITutorial>());
         }
+
+        private static T Step<T>(TutorialUIControl ui, int id, int nextUI) where T : UITutorial
+        {
+            T step = Prefab<T>(typeof(T).Name);
+            step.uiTutorialID = id;
+            step.nextUITurorialID = nextUI;
+            ui.perfabTutorials.Add(step);
+            return step;
+        }
+
+        [Fact]
+        public void TheCityTutorialRunsFromTheCrashThroughTheDrivingButtons()
+        {
+            Boot();
+            CarControl car = DriveRig.NewCar();
+            new GameObject("UIEffect").AddComponent<UIEffect>();
+            var ui = new GameObject("TutorialUI").AddComponent<TutorialUIControl>();
+            Step<UITutorial_Forward>(ui, 1, 2);
+            Step<UITutorial_Right>(ui, 2, 3);
+            Step<UITutorial_Repair>(ui, 3, 4);
+            Step<UITutorial_Trailer>(ui, 4, -1);
+            var scene = new GameObject("TutorialScene").AddComponent<TutorialScenelControl>();
+            var crash = Prefab<SceneTutorial_AICar>("AICar");
+            crash.sceneTutorialID = 7;
+            crash.nextUITurorialID = 1;
+            crash.cameraPosition = DriveRig.Child(scene.gameObject, "Camera", new Vector3(0f, 20f, 0f));
+            crash.carFromPosition = DriveRig.Child(scene.gameObject, "From", new Vector3(10f, 0f, 0f));
+            crash.carToPosition = DriveRig.Child(scene.gameObject, "To", new Vector3(30f, 0f, 0f));
+            scene.perfabTutorials.Add(crash);
+            scene.operationTutorialID = 7;
+            DriveRig.StartDrive();
+            UIPlay play = UIPlay.Instance;
+            car.GetComponent<CarArrow>().SetTargetPosition(new Vector3(0f, 0f, 500f));
+
+            // The opening scene: the play screen hides and the car waits at its start for an AI car.
+            Host.Step(20);
+            Assert.False(play.gameObject.activeSelf);
+            Assert.True(CamCarControl.Instance.m_camWatchScene.enabled);
+            Assert.Equal(crash.carFromPosition.position, car.transform.position);
+            Assert.NotNull(car.GetComponent<TutorialPlayerCar>());
+            var wall = new GameObject("Wall").AddComponent<BoxCollider>();
+            Host.Send(car.gameObject, "OnCollisionEnter", new Collision { collider = wall });
+            Assert.NotNull(Object.FindObjectOfType<SceneTutorial_AICar>());
+            var aiCar = new GameObject("AICar") { layer = LayerManage.AICar }.AddComponent<BoxCollider>();
+            Host.Send(car.gameObject, "OnCollisionEnter", new Collision { collider = aiCar });
+            Host.Step(10);
+            Assert.Null(Object.FindObjectOfType<SceneTutorial_AICar>());
+            Assert.Null(car.GetComponent<TutorialPlayerCar>());
+            Assert.True(play.gameObject.activeSelf);
+            Assert.Equal(crash.carToPosition.position, car.transform.position);
+
+            // Then each driving button in turn.
+            Assert.Equal(1, Object.FindObjectOfType<UITutorial>().uiTutorialID);
+            UICamera.Press(play.btnMoveForward.gameObject, true);
+            UICamera.Press(play.btnMoveForward.gameObject, false);
+            Host.Step(2);
+            Assert.Equal(2, Object.FindObjectOfType<UITutorial>().uiTutorialID);
+            UICamera.Press(play.uiPlaySteer.btnRight.gameObject, true);
+            UICamera.Press(play.uiPlaySteer.btnRight.gameObject, false);
+            Host.Step(2);
+            UICamera.Click(play.btnRepair.gameObject);
+            Host.Step(2);
+            Assert.Equal(4, Object.FindObjectOfType<UITutorial>().uiTutorialID);
+            Assert.True(TutorialManage.GetTutorialOperationState());
+            UICamera.Click(play.btnTrailer.gameObject);
+            Host.Step(2);
+            Assert.Null(Object.FindObjectOfType<UITutorial>());
+            Assert.False(TutorialManage.GetTutorialOperationState());
+            Assert.Equal(0, PlayerPrefs.GetInt("TUTORIALOPERATIONSTATE", 1));
+        }
     }
 }
