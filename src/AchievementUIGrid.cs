@@ -40,7 +40,7 @@ public class AchievementUIGrid : UIGrid
 	}
 
 	[ContextMenu("Execute")]
-	public virtual void Reposition ()
+	public override void Reposition ()
 	{
 		// If the grid is not yet initialised during play, this only flags mReposition and returns,
 		// so the layout waits until initialisation.

@@ -22,6 +22,16 @@ namespace Game.Tests
             return go.AddComponent<AchievementCheckControl>();
         }
 
+        /// <summary>
+        /// A new object carrying T under parent, as a scene holds it.
+        /// </summary>
+        private static T Make<T>(string name, Transform parent = null) where T : Component
+        {
+            var go = new GameObject(name);
+            if (parent != null) go.transform.SetParent(parent);
+            return go.AddComponent<T>();
+        }
+
         [Fact]
         public void DetectorsRecordFirstEventsAndStatistics()
         {
@@ -79,6 +89,79 @@ namespace Game.Tests
             Boot();
             Assert.Equal(1, AchievementManage.AchievementGetState[44]);
             Assert.Equal(130, AchievementStatisicsRecord.GetMaxSpeed());
+        }
+
+        /// <summary>
+        /// The achievement list under the shared UIControl, inactive until opened, with the row
+        /// prefab the scene gives it.
+        /// </summary>
+        private static UIAchievement ListScreen(UIControl control)
+        {
+            var screen = new GameObject("UIAchievement");
+            screen.SetActive(false);
+            screen.transform.SetParent(control.transform);
+            var list = screen.AddComponent<UIAchievement>();
+            list.btnBack = Make<UIButton>("Back", screen.transform);
+            list.other = new GameObject("Other");
+            list.m_uiScrollView = Make<UIScrollView>("ScrollView", screen.transform);
+            list.m_uiScrollView.gameObject.AddComponent<UIPanel>();
+            list.m_uiCrid = Make<AchievementUIGrid>("Grid", list.m_uiScrollView.transform);
+            list.m_uiCrid.arrangement = UIGrid.Arrangement.Vertical;
+            list.m_scrollViewAppear = screen.AddComponent<ScrollViewAppear>();
+            list.m_scrollViewAppear.m_uiCrid = list.m_uiCrid;
+            list.m_scrollViewAppear.m_uiScrollView = list.m_uiScrollView;
+
+            var row = new GameObject("AchievementSingle");
+            row.SetActive(false);
+            var single = row.AddComponent<AchievementSingle>();
+            single.btnReward = Make<UIButton>("Reward", row.transform);
+            single.btnReward.gameObject.AddComponent<UIButtonAchievement>();
+            single.spr_infoFloor = Make<UISprite>("InfoFloor", row.transform);
+            single.spr_statusFloor = Make<UISprite>("StatusFloor", row.transform);
+            single.lab_achevementInfo = Make<UILabel>("Info", row.transform);
+            single.lab_status = Make<UILabel>("Status", row.transform);
+            single.lab_RrewardInfo = Make<UILabel>("RewardInfo", row.transform);
+            single.spr_rewardSign = Make<UISprite>("RewardSign", row.transform);
+            single.m_uiDragScrollView = row.AddComponent<UIDragScrollView>();
+            single.m_buttonUIDragScrollView = single.btnReward.gameObject.AddComponent<UIDragScrollView>();
+            row.SetActive(true);
+            list.achievementSingle = row;
+            control.uiAchievement = screen;
+            return list;
+        }
+
+        [Fact]
+        public void ListShowsFiftyAchievementsAndPaysAClaimOnce()
+        {
+            Boot();
+            var control = Make<UIControl>("UIControl");
+            UIAchievement list = ListScreen(control);
+            AchievementDetectRecord.RecordAchievement(AchievementDetectType.FirstDrift);
+            AchievementStatisicsRecord.AddPowerUpgradeNum(2);
+            int gold = PlayerPossessData.GetMoneyNum(MoneyType.Gold);
+
+            list.CreateAchevementSingles();
+            control.createAchievement();
+            Host.Step(3, 0.05f);
+
+            BetterList<Transform> grid = list.m_uiCrid.GetChildList();
+            Assert.Equal(50, grid.size);
+            var rows = new System.Collections.Generic.List<Transform>(grid);
+            rows.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));   // top of the list first
+            AchievementSingle first = rows[0].GetComponent<AchievementSingle>();
+            Assert.Equal(3, first.dataAchievement.achievementID);       // the claimable one leads
+            Assert.Equal(AchievementState.Unreceived, first.achevementState);
+            Assert.Equal("Achiev_Button", first.btnReward.normalSprite);
+            Assert.Equal("1/1", first.lab_status.text);
+            Assert.Equal(23, rows[1].GetComponent<AchievementSingle>().dataAchievement.achievementID); // 2 of 5 next
+            Assert.Equal("2/5", rows[1].GetComponent<AchievementSingle>().lab_status.text);
+
+            UICamera.Click(first.btnReward.gameObject);
+            Assert.Equal(gold + 1500, PlayerPossessData.GetMoneyNum(MoneyType.Gold));
+            Assert.Equal(AchievementState.Received, first.achevementState);
+            UICamera.Click(first.btnReward.gameObject);                  // a second claim pays nothing
+            Assert.Equal(gold + 1500, PlayerPossessData.GetMoneyNum(MoneyType.Gold));
+            Assert.False(AchievementManage.GetAchievementReward(3));
         }
     }
 }
