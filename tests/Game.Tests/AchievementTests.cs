@@ -22,16 +22,6 @@ namespace Game.Tests
             return go.AddComponent<AchievementCheckControl>();
         }
 
-        /// <summary>
-        /// A new object carrying T under parent, as a scene holds it.
-        /// </summary>
-        private static T Make<T>(string name, Transform parent = null) where T : Component
-        {
-            var go = new GameObject(name);
-            if (parent != null) go.transform.SetParent(parent);
-            return go.AddComponent<T>();
-        }
-
         [Fact]
         public void DetectorsRecordFirstEventsAndStatistics()
         {
@@ -101,11 +91,11 @@ namespace Game.Tests
             screen.SetActive(false);
             screen.transform.SetParent(control.transform);
             var list = screen.AddComponent<UIAchievement>();
-            list.btnBack = Make<UIButton>("Back", screen.transform);
+            list.btnBack = TreasureBoxTests.Make<UIButton>("Back", screen.transform);
             list.other = new GameObject("Other");
-            list.m_uiScrollView = Make<UIScrollView>("ScrollView", screen.transform);
+            list.m_uiScrollView = TreasureBoxTests.Make<UIScrollView>("ScrollView", screen.transform);
             list.m_uiScrollView.gameObject.AddComponent<UIPanel>();
-            list.m_uiCrid = Make<AchievementUIGrid>("Grid", list.m_uiScrollView.transform);
+            list.m_uiCrid = TreasureBoxTests.Make<AchievementUIGrid>("Grid", list.m_uiScrollView.transform);
             list.m_uiCrid.arrangement = UIGrid.Arrangement.Vertical;
             list.m_scrollViewAppear = screen.AddComponent<ScrollViewAppear>();
             list.m_scrollViewAppear.m_uiCrid = list.m_uiCrid;
@@ -114,14 +104,14 @@ namespace Game.Tests
             var row = new GameObject("AchievementSingle");
             row.SetActive(false);
             var single = row.AddComponent<AchievementSingle>();
-            single.btnReward = Make<UIButton>("Reward", row.transform);
+            single.btnReward = TreasureBoxTests.Make<UIButton>("Reward", row.transform);
             single.btnReward.gameObject.AddComponent<UIButtonAchievement>();
-            single.spr_infoFloor = Make<UISprite>("InfoFloor", row.transform);
-            single.spr_statusFloor = Make<UISprite>("StatusFloor", row.transform);
-            single.lab_achevementInfo = Make<UILabel>("Info", row.transform);
-            single.lab_status = Make<UILabel>("Status", row.transform);
-            single.lab_RrewardInfo = Make<UILabel>("RewardInfo", row.transform);
-            single.spr_rewardSign = Make<UISprite>("RewardSign", row.transform);
+            single.spr_infoFloor = TreasureBoxTests.Make<UISprite>("InfoFloor", row.transform);
+            single.spr_statusFloor = TreasureBoxTests.Make<UISprite>("StatusFloor", row.transform);
+            single.lab_achevementInfo = TreasureBoxTests.Make<UILabel>("Info", row.transform);
+            single.lab_status = TreasureBoxTests.Make<UILabel>("Status", row.transform);
+            single.lab_RrewardInfo = TreasureBoxTests.Make<UILabel>("RewardInfo", row.transform);
+            single.spr_rewardSign = TreasureBoxTests.Make<UISprite>("RewardSign", row.transform);
             single.m_uiDragScrollView = row.AddComponent<UIDragScrollView>();
             single.m_buttonUIDragScrollView = single.btnReward.gameObject.AddComponent<UIDragScrollView>();
             row.SetActive(true);
@@ -134,7 +124,7 @@ namespace Game.Tests
         public void ListShowsFiftyAchievementsAndPaysAClaimOnce()
         {
             Boot();
-            var control = Make<UIControl>("UIControl");
+            var control = TreasureBoxTests.Make<UIControl>("UIControl");
             UIAchievement list = ListScreen(control);
             AchievementDetectRecord.RecordAchievement(AchievementDetectType.FirstDrift);
             AchievementStatisicsRecord.AddPowerUpgradeNum(2);

@@ -12,7 +12,7 @@ namespace Game.Tests
         /// <summary>
         /// A new object carrying T under parent, as a scene holds it.
         /// </summary>
-        private static T Make<T>(string name, Transform parent = null) where T : Component
+        internal static T Make<T>(string name, Transform parent = null) where T : Component
         {
             var go = new GameObject(name);
             if (parent != null) go.transform.SetParent(parent);
