@@ -154,5 +154,28 @@ namespace Game.Tests
             Assert.False(TutorialManage.GetTutorialOperationState());
             Assert.Equal(0, PlayerPrefs.GetInt("TUTORIALOPERATIONSTATE", 1));
         }
+
+        [Fact]
+        public void ThePurchaseTutorialWaitsUntilTheSecondCarIsAffordable()
+        {
+            Boot();
+            TutorialManage.RecordTutorialOperationState();
+            var ui = new GameObject("TutorialUI").AddComponent<TutorialUIControl>();
+            Step<UITutorial_PurchaseCarDetect>(ui, 19, 20);
+            Step<UITutorial_HintAppear>(ui, 20, -1).hintAppearType = UITutorial_HintAppear.HintAppearType.Trigger;
+            ui.purchaseTutorialID = 19;
+            int price = WelveVo.Table_Car.PurchasePriceMoneyNum(2);
+            PlayerPossessData.ReduceMoneyNum(MoneyType.Gold, PlayerPossessData.GetMoneyNum(MoneyType.Gold));
+            PlayerPossessData.AddMoneyNum(MoneyType.Gold, price - 1);
+            Assert.True(PlayerPossessData.GetCarTypePoints(2) < WelveVo.Table_Car.PurchasePriceCarPoint(2));
+
+            // One coin short: the step keeps waiting.
+            Host.Step(2);
+            Assert.Equal(19, Object.FindObjectOfType<UITutorial>().uiTutorialID);
+            PlayerPossessData.AddMoneyNum(MoneyType.Gold, 1);
+            Host.Step(2);
+            Assert.Equal(20, Object.FindObjectOfType<UITutorial>().uiTutorialID);
+            Assert.False(TutorialManage.GetTutorialPurchaseState());
+        }
     }
 }
