@@ -98,6 +98,7 @@ namespace Game.Tests
         public void TheCityTutorialRunsFromTheCrashThroughTheDrivingButtons()
         {
             Boot();
+            PlayerPossessData.SetCarExtremeInputType(CarSteerInputType.UISteerButton);
             CarControl car = DriveRig.NewCar();
             new GameObject("UIEffect").AddComponent<UIEffect>();
             var ui = new GameObject("TutorialUI").AddComponent<TutorialUIControl>();
