@@ -135,6 +135,20 @@ namespace Game.Tests
                     typeof(UIMainFlashSale).GetField("btn" + b).SetValue(f, Button(b, f.transform));
             });
             control.uiMain = main.gameObject;
+            control.uiRating = Screen<UIRating>("Rating", control.transform, r =>
+            {
+                r.btnRate = Button("Rate", r.transform);
+                r.btnExit = Button("Later", r.transform);
+            }).gameObject;
+            control.uiShop = Screen<UIShop>("Shop", control.transform, shop =>
+            {
+                shop.btnExit = Button("Exit", shop.transform);
+                shop.btnGoldTab = Button("GoldTab", shop.transform);
+                shop.btnDiamondTab = Button("DiamondTab", shop.transform);
+                shop.uiGold = new GameObject("Gold");
+                shop.uiDiamond = new GameObject("Diamond");
+                shop.other = new GameObject("Other");
+            }).gameObject;
             control.uiExit = Screen<UIExit>("Exit", control.transform, e =>
             {
                 e.btnBack = Button("Back", e.transform);
@@ -312,22 +326,46 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DiamondsArriveOnlyWhenPurchaseIsReported()
+        public void ShopDiamondsArriveOnlyWhenPurchaseIsReported()
         {
+            // Every flash sale is over, so the shop opens at once.
+            PlayerPrefs.SetInt("ISFINISHFLASHSALESTATE", 1);
             BootWith(0, 0);
             new GameObject("Platform").AddComponent<Platform>();
-            UIShopEntrance entrance = BuildShopEntrance();
-            Assert.Equal("Num_0,,,,,,", Digits(entrance.diamondNum));
+            UIControl control = LoadMainScene();
+            PressEscape();
+            UIEffect effect = Widget<UIEffect>("UIEffect");
+            effect.uiEffectGetShow = Screen<UIEffectGetShow>("GetShow", effect.transform, g =>
+            {
+                g.sprSign = Widget<UISprite>("Sign");
+                g.labNumber = Widget<UILabel>("Number");
+            });
+            UIShop shop = control.uiShop.GetComponent<UIShop>();
+            UIShop.moneyType = MoneyType.Diamond;
+            control.createShop();
+            Host.Step(20);
+            Assert.True(shop.uiDiamond.activeSelf);
+            UICamera.Click(shop.btnGoldTab.gameObject);
+            Assert.True(shop.uiGold.activeSelf);
+            Assert.False(shop.uiDiamond.activeSelf);
+            UICamera.Click(shop.btnDiamondTab.gameObject);
+            Assert.True(shop.uiDiamond.activeSelf);
 
             string log = Printed(() => Assert.False(ShopManage.PurchaseMoney(MoneyType.Diamond, 2)));
             Assert.Contains("diamond_499 was not bought", log);
             Assert.Equal(0, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
+            Assert.False(effect.uiEffectGetShow.gameObject.activeSelf);
 
             Platform.Instance.OnPurchaseSuccess("diamond_499");
             Assert.Equal(90, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
             Assert.Equal(90, PlayerPrefs.GetInt("DIAMONDNUM", 0));
-            Assert.Equal("Num_0,Num_9,,,,,", Digits(entrance.diamondNum));
+            Assert.Equal("+ X 90", effect.uiEffectGetShow.labNumber.text);
+            Assert.True(effect.uiEffectGetShow.gameObject.activeSelf);
             Assert.True(Platform.IsAdsFree());
+
+            UICamera.Click(shop.btnExit.gameObject);
+            Host.Step(20);
+            Assert.False(shop.gameObject.activeSelf);
         }
 
         [Fact]
@@ -390,6 +428,82 @@ namespace Game.Tests
             conditions.PauseDisplayed();
             Assert.False(conditions.PauseConditionsMet());
             Time.timeScale = 1f;
+        }
+
+        [Fact]
+        public void RatingPausesHandsOffAndResumes()
+        {
+            BootWith(0, 0);
+            new GameObject("Platform").AddComponent<Platform>();
+            UIControl control = LoadMainScene();
+            PressEscape();
+            Widget<GameControl>("GameControl").enabled = false;
+            string events = string.Empty;
+            Action paused = () => events += "pause ", resumed = () => events += "resume ";
+            GameControl.RegisterOnPauseListener(paused);
+            GameControl.RegisterOnResumeListener(resumed);
+            try
+            {
+                control.createRating();
+                Host.Step(20);
+                Assert.True(control.uiRating.activeSelf);
+                Assert.Equal("pause ", events);
+
+                // The back key does not close it.
+                PressEscape();
+                Assert.True(control.uiRating.activeSelf);
+
+                string log = Printed(() => UICamera.Click(control.uiRating.GetComponent<UIRating>().btnRate.gameObject));
+                Assert.Contains("internalRating", log);
+                Assert.Equal("pause resume ", events);
+                Host.Step(20);
+                Assert.False(control.uiRating.activeSelf);
+            }
+            finally
+            {
+                GameControl.UnRegisterOnPauseListener(paused);
+                GameControl.UnRegisterOnResumeListener(resumed);
+            }
+        }
+
+        [Fact]
+        public void BackToMainDropsDrivingObjects()
+        {
+            Boot();
+            DriveRig.NewCommonSetting();
+            CarControl car = DriveRig.NewCar();
+            UnityEngine.Object.DontDestroyOnLoad(car.gameObject);
+            Widget<_DayNightControl>("DayNight").enabled = false;
+            BuildLoadingScene();
+            Host.SceneBuilders[SceneLoadingManage.Main] = () => Widget<DeleteDontDestroyOnLoad>("Delete");
+
+            UILoading.LoadScene(SceneLoadingManage.Main);
+            Assert.True(car != null && SingletonDontDestroy<CarCommonSetting>.Instance != null);
+            Host.Step(200);
+
+            Assert.Equal(SceneLoadingManage.Main, Application.loadedLevelName);
+            Assert.True(car == null);
+            Assert.True(SingletonDontDestroy<CarCommonSetting>.Instance == null);
+            Assert.True(SingletonDontDestroy<_DayNightControl>.Instance == null);
+        }
+
+        [Fact]
+        public void AnalyticsEventsReachActivityNamedByTitle()
+        {
+            new GameObject("Platform").AddComponent<Platform>();
+            string log = Printed(() =>
+            {
+                FlurryManage.FlurryRecord(FlurryTitleID.Store, (int)FlurryStoreNameID.Levelup_Brake_Purchase, 4, 2);
+                FlurryManage.FlurryRecord(FlurryTitleID.SmallGame, (int)FlurrySmallGameID.Start_Count, (int)SmallGameType.Trial, 3);
+                FlurryManage.FlurryRecord(FlurryTitleID.View, (int)FlurryViewNameID.Ads_Show, 9);
+                FlurryManage.FlurryRecord(FlurryTitleID.Guide, (int)FlurryGuideNameID.Process, 13);
+            });
+
+            Assert.Contains("[Analytics] Store | Levelup_Brake_Purchase | Car_4_Lv_2", log);
+            Assert.Contains("[Analytics] SmallGame | Start_Count | Trial_3", log);
+            Assert.Contains("[Analytics] View | Ads_Show | Ads_Movie", log);
+            // A tutorial step past the last is not recorded.
+            Assert.DoesNotContain("Guide", log);
         }
 
         [Fact]
