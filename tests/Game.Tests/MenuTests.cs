@@ -277,6 +277,10 @@ namespace Game.Tests
             Assert.False(buttonSound.isPlaying);
             Assert.True(musicUI.isPlaying);
             Assert.True(setting.settingStateShowMusic.stateOn.activeSelf);
+            UICamera.Click(setting.btnSound.gameObject);
+            UICamera.Click(setting.btnMusic.gameObject);
+            Assert.True(buttonSound.isPlaying);
+            UICamera.Click(setting.btnMusic.gameObject);
 
             PressEscape();
             Assert.False(setting.gameObject.activeSelf);
