@@ -14,6 +14,7 @@ public static class Program
         new GameObject("GameDataSetting").AddComponent<GameDataSetting>();
         new GameObject("PlayMusicControl").AddComponent<PlayMusicControl>();
         new GameObject("PlaySoundControl").AddComponent<PlaySoundControl>();
+        new GameObject("FlurryControl").AddComponent<FlurryControl>();
 
         Host.Step(seconds * 30, 1f / 30f);
 

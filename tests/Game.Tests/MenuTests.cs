@@ -511,6 +511,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AdsClicksAndPurchasesAreRecordedForAnalytics()
+        {
+            BootWith(0, 90);
+            new GameObject("Platform").AddComponent<Platform>();
+            Widget<FlurryControl>("FlurryControl");
+            UIMoreGame more = Widget<UIMoreGame>("MoreGame");
+            Host.Step(1);
+
+            string log = Printed(() =>
+            {
+                UICamera.Click(more.gameObject);
+                Platform.ShowFullScreenExitSmall();
+                Assert.False(ShopManage.PurchaseMoney(MoneyType.Diamond, 1));
+                Assert.True(ShopManage.PurchaseMoney(MoneyType.Gold, 1));
+            });
+
+            Assert.Contains("[Analytics] View | MoreGame_Click | Click_Count", log);
+            Assert.Contains("[Analytics] View | Ads_Show | Ads_Our", log);
+            Assert.Contains("[Analytics] View | Ads_Show | Ads_All", log);
+            Assert.Contains("[Analytics] Charge | Glod_Buy | Glod_Pack1", log);
+            // Billing answers unpaid, so no diamond purchase is recorded.
+            Assert.DoesNotContain("Diamond_Buy", log);
+        }
+
+        [Fact]
         public void LoadingEnterFillsBarThenOpensScene()
         {
             new GameObject("Platform").AddComponent<Platform>();
