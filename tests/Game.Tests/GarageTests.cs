@@ -363,5 +363,139 @@ namespace Game.Tests
             ImageFusion.Fusion(black, white, ref result, 0.25f);
             Assert.All(result.GetPixels(), c => Assert.Equal(0.25f, c.r, 4));
         }
+    
+        private UICarShow BuildCarShow(out UIButton[] cars)
+        {
+            BuildShowroom();
+            GameObject achievements = Screen("UIAchievement");
+            var uiAchievement = achievements.AddComponent<UIAchievement>();
+            uiAchievement.btnBack = Child<UIButton>(achievements, "Back");
+            uiAchievement.m_uiCrid = Child<AchievementUIGrid>(achievements, "Grid");
+            uiAchievement.achievementSingle = new GameObject("AchievementSingle");
+            uiControl.uiAchievement = achievements;
+
+            GameObject shop = Screen("UIShop");
+            var uiShop = shop.AddComponent<UIShop>();
+            foreach (var field in typeof(UIShop).GetFields().Where(f => f.FieldType == typeof(UIButton)))
+                field.SetValue(uiShop, Child<UIButton>(shop, field.Name));
+            uiShop.uiGold = new GameObject("Gold");
+            uiShop.uiDiamond = new GameObject("Diamond");
+            uiShop.other = new GameObject("Other");
+            uiControl.uiShop = shop;
+
+            GameObject newCar = Screen("UIGetNewCar");
+            var getNewCar = newCar.AddComponent<UIGetNewCar>();
+            getNewCar.btnConfirm = Child<UIButton>(newCar, "Confirm");
+            getNewCar.labCarName = Child<UILabel>(newCar, "CarName");
+
+            GameObject screen = Screen("UICarShow");
+            var ui = screen.AddComponent<UICarShow>();
+            foreach (var field in typeof(UICarShow).GetFields().Where(f => f.FieldType == typeof(UIButton)))
+                field.SetValue(ui, Child<UIButton>(screen, field.Name));
+            ui.m_uiGetNewCar = getNewCar;
+            var data = ui.carDataShow = Child<CarDataShow>(screen, "CarData");
+            data.sprPowerProgress = Child<UISpriteDynamic>(screen, "Power");
+            data.sprControlProgress = Child<UISpriteDynamic>(screen, "Control");
+            data.sprBrakeProgress = Child<UISpriteDynamic>(screen, "Brake");
+            data.labPurchaseGoldNum = Child<UILabel>(screen, "GoldNum");
+            data.labPurchaseCarPointNum = Child<UILabel>(screen, "CarPointNum");
+            data.labCarPointNum = Child<UILabel>(screen, "HasCarPoint");
+            data.spr_MoneyType = Child<UISprite>(screen, "MoneyType");
+            GameObject[] shown = Objects(screen, "Shown", 4);
+            data.purchaseGold = shown[0];
+            data.purchaseCarPoint = shown[1];
+            data.upgrade = shown[2];
+            data.carPoint = shown[3];
+
+            var scroll = Child<ScrollViewShowCar>(screen, "Cars");
+            scroll.gameObject.AddComponent<UIPanel>();
+            scroll.gameObject.AddComponent<UIScrollView>();
+            scroll.tran_StartPosition = new GameObject("Start").transform;
+            GameObject grid = Child<UIGrid>(scroll.gameObject, "Grid").gameObject;
+            cars = Children<UIButton>(grid, "Car", GameData.MAX_CAR_COUNT);
+            foreach (UIButton car in cars)
+            {
+                car.gameObject.AddComponent<UISprite>();
+                Child<UISprite>(car.gameObject, "luck");
+            }
+            ui.carLockShow = grid.AddComponent<CarLockShow>();
+
+            var box = Child<UICarShowTreasureBox>(screen, "TreasureBox");
+            box.btnTreasureBox = Child<UIButton>(box.gameObject, "Open");
+            box.labTrasureBoxNum = Child<UILabel>(box.gameObject, "Num");
+            box.labTime = Child<UILabel>(box.gameObject, "Time");
+            box.timefloor = new GameObject("TimeFloor");
+            box.m_uiCarShow = ui;
+            Child<UICarShowAchievement>(screen, "Achievement").sign = new GameObject("Sign");
+            uiControl.uiCarShow = screen;
+            return ui;
+        }
+
+        [Fact]
+        public void BrowsingTheCarsChoosesThePlayerCar()
+        {
+            BootGarage(1, 0);
+            UICarShow ui = BuildCarShow(out UIButton[] cars);
+            uiControl.createCarShow();
+            Host.Step(10);
+            Assert.True(ui.btnStart.isEnabled);
+            Assert.True(ui.carDataShow.upgrade.activeSelf);
+            Assert.Equal("Car_selected", cars[0].normalSprite);
+
+            UICamera.Click(ui.btnLast.gameObject);
+            Assert.Equal(8, GameData.GetPlayerCarID());
+            UICamera.Click(ui.btnNext.gameObject);
+            Assert.Equal(1, GameData.GetPlayerCarID());
+            UICamera.Click(cars[1].gameObject);
+            Host.Step(10);
+
+            Assert.Equal(2, PlayerPrefs.GetInt("PLAYERCARID"));
+            Assert.Equal("CarShow_RollsRoyce(Clone)", Singleton<ShowCarControl>.Instance.currentCom.name);
+            Assert.Equal("Car_bg", cars[0].normalSprite);
+            Assert.Equal("Car_selected", cars[1].normalSprite);
+            Assert.False(ui.btnStart.isEnabled);
+            Assert.True(ui.carDataShow.purchaseGold.activeSelf);
+            Assert.Equal("20000", ui.carDataShow.labPurchaseGoldNum.text);
+            Assert.Equal("0/10", ui.carDataShow.labPurchaseCarPointNum.text);
+            Assert.True(cars[1].transform.Find("luck").gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void BuyingACarWithGoldDiamondsAndRatingPoints()
+        {
+            PlayerPrefs.SetInt("CARTYPEPOINTS3", 15);
+            BootGarage(2, 25000);
+            PlayerPossessData.AddMoneyNum(MoneyType.Diamond, 500);
+            UICarShow ui = BuildCarShow(out UIButton[] cars);
+            uiControl.createCarShow();
+            Host.Step(10);
+
+            UICamera.Click(ui.btnPurchaseGold.gameObject);
+            Host.Step(10);
+            Assert.Equal(5000, Gold);
+            Assert.Equal("bbaaaaaa", PlayerPrefs.GetString("Table_UserCar_PurchaseState"));
+            Assert.True(ui.m_uiGetNewCar.gameObject.activeSelf);
+            Assert.Equal("RollsRoyce", ui.m_uiGetNewCar.labCarName.text);
+            Assert.True(ui.btnStart.isEnabled);
+            UICamera.Click(ui.m_uiGetNewCar.btnConfirm.gameObject);
+            Host.Step(10);
+            Assert.False(ui.m_uiGetNewCar.gameObject.activeSelf);
+
+            // Car 3 costs 40000 gold: refused, and the shop is asked for gold.
+            UICamera.Click(ui.btnNext.gameObject);
+            UICamera.Click(ui.btnPurchaseGold.gameObject);
+            Assert.Equal(5000, Gold);
+            Assert.Equal(0, Table_UserCar.QueryRow(3).purchaseState);
+            Assert.Equal(MoneyType.Gold, UIShop.moneyType);
+
+            UICamera.Click(ui.btnPurchaseCarPoint.gameObject);
+            Assert.Equal(1, Table_UserCar.QueryRow(3).purchaseState);
+            Assert.Equal(0, PlayerPossessData.GetCarTypePoints(3));
+
+            UICamera.Click(ui.btnNext.gameObject);
+            UICamera.Click(ui.btnPurchaseGold.gameObject);
+            Assert.Equal(200, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
+            Assert.Equal("bbbbaaaa", PlayerPrefs.GetString("Table_UserCar_PurchaseState"));
+        }
     }
 }
