@@ -26,6 +26,7 @@ namespace Game.Tests
             GameDataSetting.ISGameDataSetting = false;
             WelveVo.Table_UserCar.Data_UserCar.Clear();
             AchievementData.Data_Achievements.Clear();
+            FlashSaleData.firstFlashSale.Clear(); FlashSaleData.secondFlashSale.Clear(); FlashSaleData.thirdFlashSale.Clear();
             ((IDictionary)typeof(WelveVo.Table_CarColor).GetField("map_CarColor", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             var launch = new GameObject("GameDataSetting");
             launch.AddComponent<GameDataSetting>();

@@ -126,6 +126,7 @@ namespace Game.Tests
             main.m_uiMainDailyBonus = Screen<UIMainDailyBonus>("Daily", main.transform, d =>
             {
                 d.btnExit = Button("Exit", d.transform);
+                d.btnGet = Button("Get", d.transform);
                 d.checkNetworkAccess = new GameObject("NoNetwork");
             });
             main.m_uiFlashSale = Screen<UIMainFlashSale>("Sale", main.transform, f =>
@@ -158,7 +159,7 @@ namespace Game.Tests
             return control;
         }
 
-        private static UIControl LoadMainScene()
+        internal static UIControl LoadMainScene()
         {
             UIControl[] control = new UIControl[1];
             Host.SceneBuilders[SceneLoadingManage.Main] = () => control[0] = BuildMainScene();
