@@ -94,6 +94,8 @@ namespace Game.Tests
         [Fact]
         public void DailyBonusIsClaimedOnceADay()
         {
+            // Claimed days ago, so a Platform outliving the test leaves no claim for today.
+            AndroidActivity.Clock = () => 1_800_000_000L - 2 * 86400;
             BootWith(100, 0);
             UIMain main = MenuTests.LoadMainScene().uiMain.GetComponent<UIMain>();
             UIEffect effect = NewEffects();
@@ -115,7 +117,7 @@ namespace Game.Tests
             Assert.True(daily.gameObject.activeSelf);
 
             // The next day's bonus is 150 diamonds.
-            AndroidActivity.Clock = () => 1_800_000_000L + 86400;
+            AndroidActivity.Clock = () => 1_800_000_000L - 86400;
             UICamera.Click(daily.btnGet.gameObject);
             Assert.Equal(150, PlayerPrefs.GetInt("DIAMONDNUM"));
             Assert.Equal(250, PlayerPossessData.GetMoneyNum(MoneyType.Gold));
