@@ -339,7 +339,9 @@ namespace UnityEngine
         /// <summary>Destroys every object and clears time, input and saved preferences.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in scene.ToArray()) DestroyNow(go);
+            // A script's OnDestroy may create an object (a singleton asked for again); that goes too.
+            for (int round = 0; round < 10 && scene.Count > 0; round++)
+                foreach (GameObject go in scene.ToArray()) DestroyNow(go);
             scene.Clear();
             pendingDestroy.Clear();
             pendingLoads.Clear();

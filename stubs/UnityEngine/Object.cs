@@ -435,7 +435,7 @@ namespace UnityEngine
             switch (waitingOn)
             {
                 case WaitForEndOfFrame _: return endOfFrame;
-                case WaitForSeconds _: return !endOfFrame && Time.time >= resumeAt;
+                case WaitForSeconds _: return !endOfFrame && Time.time >= resumeAt && Time.frameCount >= resumeFrame;
                 case Coroutine c: return !endOfFrame && c.done;
                 case AsyncOperation op: return !endOfFrame && op.isDone;
                 default: return !endOfFrame && Time.frameCount >= resumeFrame;

@@ -131,19 +131,21 @@ namespace Game.Tests
 
             Host.Step(1, 1f);
             Assert.Equal(_DayNightControl.SceneState.Day, dayNight.currentSceneState);
-            Assert.Equal(0.5f, sky.GetFloat("_Blend"), 3);
+            Assert.Equal(0f, sky.GetFloat("_Blend"));
             Assert.Equal(120f, wheel.transform.eulerAngles.y, 2);
             Assert.Equal(4f, boat.transform.position.z, 3);
             Assert.Equal(0.2f, water.GetComponent<Renderer>().material.GetTextureOffset("_MainTex").x, 3);
             Assert.False(shown.gameObject.activeSelf);
 
+            Host.Step(1, 1f);
+            Assert.Equal(0.5f, sky.GetFloat("_Blend"), 3);
             Host.Step(3, 1f);
             Assert.Equal(_DayNightControl.SceneState.Night, dayNight.currentSceneState);
             Assert.Equal(1f, sky.GetFloat("_Blend"));
             Host.Step(3, 1f);
             Assert.Equal(_DayNightControl.SceneState.Day, dayNight.currentSceneState);
             // The boat turned back after five seconds.
-            Assert.Equal(8f, boat.transform.position.z, 3);
+            Assert.Equal(6f, boat.transform.position.z, 3);
             Assert.Equal(0f, sky.GetFloat("_Blend"));
         }
 
