@@ -55,6 +55,7 @@ public static class PlayerPossessData {
 		powerPoints = PlayerPrefs.GetInt("POWERPOINTS", powerPoints);
 		controlPoints = PlayerPrefs.GetInt("CONTROLPOINTS", controlPoints);
 		brakePoints = PlayerPrefs.GetInt("BRAKEPOINTS", brakePoints);
+		carSteerInputType = (CarSteerInputType)PlayerPrefs.GetInt("CARSTEERINPUTTYPE", (int)carSteerInputType);
 
 
 		for (int i = 0; i < CarTypeCount; i++) {
@@ -234,8 +235,9 @@ public static class PlayerPossessData {
 	// 设置赛车操控类型(触屏+重力，UI按键)
 	public static void SetCarExtremeInputType(CarSteerInputType _carSteerInputType){
 		
-		// The steering choice is kept only in memory. Listeners are told after it changes.
+		// The steering choice is saved like the balances. Listeners are told after it changes.
 		carSteerInputType = _carSteerInputType;
+		PlayerPrefs.SetInt("CARSTEERINPUTTYPE", (int)carSteerInputType);
 
 		if(null != OnChangeCarSteerInputType)
 			OnChangeCarSteerInputType ();

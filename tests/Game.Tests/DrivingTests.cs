@@ -451,6 +451,7 @@ namespace Game.Tests
             TutorialManage.RecordTutorialOperationState();
             UICamera.Click(pause.btnAcceleration.gameObject);
             Assert.Equal(CarSteerInputType.Acceleration, PlayerPossessData.GetCarSteerInputType());
+            Assert.Equal((int)CarSteerInputType.Acceleration, PlayerPrefs.GetInt("CARSTEERINPUTTYPE"));
             Assert.Equal("Control_gravity02", pause.btnAcceleration.normalSprite);
 
             UICamera.Click(pause.btnContinue.gameObject);
