@@ -46,15 +46,7 @@ public static class AchievementManage
     /// </summary>
     public static bool CheckDetectCompleteState(AchievementDetectType detectType)
     {
-        List<AchievementStruct> data = AchievementData.GetAchievementData();
-        for (int i = 0; i < data.Count; i++)
-        {
-            if (data[i].achievementType == AchievementType.Detect && data[i].detectType == detectType && AchievementCompleteState[i] == 0)
-            {
-                return false;
-            }
-        }
-        return true;
+        return AllComplete(a => a.achievementType == AchievementType.Detect && a.detectType == detectType);
     }
 
     /// <summary>
@@ -62,10 +54,18 @@ public static class AchievementManage
     /// </summary>
     public static bool CheckStatisticsCompleteState(AchievementStatisticsType statisticsType)
     {
+        return AllComplete(a => a.achievementType == AchievementType.Statistics && a.statisticsType == statisticsType);
+    }
+
+    /// <summary>
+    /// True when every achievement that matches is complete
+    /// </summary>
+    private static bool AllComplete(System.Predicate<AchievementStruct> match)
+    {
         List<AchievementStruct> data = AchievementData.GetAchievementData();
         for (int i = 0; i < data.Count; i++)
         {
-            if (data[i].achievementType == AchievementType.Statistics && data[i].statisticsType == statisticsType && AchievementCompleteState[i] == 0)
+            if (match(data[i]) && AchievementCompleteState[i] == 0)
             {
                 return false;
             }

@@ -1,6 +1,8 @@
 // Base of the tests: clears the engine stand-in's objects and saved preferences, and lets the game
 // boot again as it does at launch, through an object carrying GameDataSetting.
+using System;
 using System.Collections;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -31,6 +33,17 @@ namespace Game.Tests
             var launch = new GameObject("GameDataSetting");
             launch.AddComponent<GameDataSetting>();
             return launch;
+        }
+
+        /// <summary>Runs an action and returns what the game printed meanwhile.</summary>
+        protected static string Printed(Action action)
+        {
+            TextWriter before = Console.Out;
+            var text = new StringWriter();
+            Console.SetOut(text);
+            try { action(); }
+            finally { Console.SetOut(before); }
+            return text.ToString();
         }
     }
 }

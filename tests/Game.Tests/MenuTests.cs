@@ -1,7 +1,6 @@
 // Menus: screens and the back key through UIControl, settings, the shop, loading and scene
 // switching, ads and analytics through Platform.
 using System;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -10,17 +9,6 @@ namespace Game.Tests
 {
     public class MenuTests : GameTest
     {
-        /// <summary>Runs an action and returns what the game printed meanwhile.</summary>
-        private static string Printed(Action action)
-        {
-            TextWriter before = Console.Out;
-            var text = new StringWriter();
-            Console.SetOut(text);
-            try { action(); }
-            finally { Console.SetOut(before); }
-            return text.ToString();
-        }
-
         private static T Widget<T>(string name) where T : Component
         {
             return new GameObject(name).AddComponent<T>();

@@ -1,7 +1,6 @@
 // Treasure boxes: finding one in the city, free chests counting down, paid chests, and opening
 // with the gifts credited to the balances.
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -254,19 +253,6 @@ namespace Game.Tests
             return box;
         }
 
-        /// <summary>
-        /// What the game printed while act ran.
-        /// </summary>
-        private static string Printed(Action act)
-        {
-            TextWriter console = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try { act(); }
-            finally { Console.SetOut(console); }
-            return output.ToString();
-        }
-
         [Fact]
         public void FreeChestCountsDownSpeedsUpAndOpens()
         {
@@ -351,21 +337,14 @@ namespace Game.Tests
         public void ProbabilityTestPrintsTheSpread()
         {
             Boot();
-            TextWriter console = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try
+            string output = Printed(() =>
             {
                 new GameObject("ProbabilityTest").AddComponent<ProbabilityTest>();
                 Host.Step(1, 0.02f);
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
+            });
             Console.WriteLine(output);
-            Assert.Contains("Cars7 = ", output.ToString());
-            Assert.Contains(" Power = ", output.ToString());
+            Assert.Contains("Cars7 = ", output);
+            Assert.Contains(" Power = ", output);
         }
     }
 }
