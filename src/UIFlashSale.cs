@@ -105,6 +105,7 @@ public class UIFlashSale : UISpecialEffectUser
     }
     public override void HelpShowFront()
     {
+        FlashSaleManage.GetRemindTime();
         SetInfo();
     }
 

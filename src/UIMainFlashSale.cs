@@ -113,6 +113,7 @@ public class UIMainFlashSale : UISpecialEffectUser
 	
 	public override void HelpShowFront()
 	{
+		FlashSaleManage.GetRemindTime();
 		SetInfo();
 	}
 	

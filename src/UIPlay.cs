@@ -247,6 +247,11 @@ public partial class UIPlay : Singleton<UIPlay>
     {
         Singleton<GameControl>.Instance.setPause();
         m_uiControl.createPause();
+        if (fullScreenAdsConditions.PauseConditionsMet())
+        {
+            Platform.ShowFullScreenSmall();
+            fullScreenAdsConditions.PauseDisplayed();
+        }
     }
     /// <summary>
     /// 监听拖车按钮点击回调

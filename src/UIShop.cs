@@ -11,6 +11,8 @@ public class UIShop : UISpecialEffectUser
 	public GameObject other;
 	
 	UIControl m_uiControl;
+	UIButton[] btnGoldPacks;
+	UIButton[] btnDiamondPacks;
 	public static MoneyType moneyType = MoneyType.Gold;
 
 	void Awake()
@@ -19,6 +21,16 @@ public class UIShop : UISpecialEffectUser
 		UIEventListener.Get(btnExit.gameObject).onClick += OnClickExit;
 		UIEventListener.Get(btnGoldTab.gameObject).onClick += OnClickGoldTab;
 		UIEventListener.Get(btnDiamondTab.gameObject).onClick += OnClickDiamondTab;
+		btnGoldPacks = uiGold.GetComponentsInChildren<UIButton>(true);
+		btnDiamondPacks = uiDiamond.GetComponentsInChildren<UIButton>(true);
+		foreach(UIButton btnPack in btnGoldPacks)
+		{
+			UIEventListener.Get(btnPack.gameObject).onClick += OnClickGoldPack;
+		}
+		foreach(UIButton btnPack in btnDiamondPacks)
+		{
+			UIEventListener.Get(btnPack.gameObject).onClick += OnClickDiamondPack;
+		}
 	}
 	void OnEnable()
 	{
@@ -74,6 +86,19 @@ public class UIShop : UISpecialEffectUser
 			
 			moneyType = MoneyType.Diamond;
 		}
+	}
+	
+	void OnClickGoldPack(GameObject button)
+	{
+		if(!ShopManage.PurchaseMoney(MoneyType.Gold, System.Array.IndexOf(btnGoldPacks, button.GetComponent<UIButton>()) + 1))
+		{
+			Platform.ToastLong("Diamonds Shortage");
+		}
+	}
+	
+	void OnClickDiamondPack(GameObject button)
+	{
+		ShopManage.PurchaseMoney(MoneyType.Diamond, System.Array.IndexOf(btnDiamondPacks, button.GetComponent<UIButton>()) + 1);
 	}
 	
 	void setPanelInfo()

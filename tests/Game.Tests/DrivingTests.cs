@@ -472,6 +472,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PauseShowsTheFullScreenAdOnceInFifteenSeconds()
+        {
+            Boot();
+            new GameObject("Platform").AddComponent<Platform>();
+            DriveRig.NewCar();
+            DriveRig.StartDrive();
+            UIPlay play = UIPlay.Instance;
+            UIPause pause = Object.FindObjectOfType<UIControl>().uiPause.GetComponent<UIPause>();
+            Host.Step(70, 1f);
+
+            string log = Printed(() => UICamera.Click(play.btnPause.gameObject));
+            Assert.Contains("Hide Admob FullScreen", log);
+            Host.Step(30);
+            UICamera.Click(pause.btnContinue.gameObject);
+            Host.Step(10, 1f);
+            log = Printed(() => UICamera.Click(play.btnPause.gameObject));
+            Assert.True(pause.gameObject.activeSelf);
+            Assert.DoesNotContain("ShowFullScreenSmall", log);
+        }
+
+        [Fact]
         public void TrailerSetsAStuckCarBackOnItsWheels()
         {
             Boot();

@@ -385,6 +385,37 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ShopPackButtonsBuyGoldOrGoToBilling()
+        {
+            PlayerPrefs.SetInt("ISFINISHFLASHSALESTATE", 1);
+            BootWith(0, 140);
+            new GameObject("Platform").AddComponent<Platform>();
+            UIControl control = LoadMainScene();
+            UIEffect effect = OffersTests.NewEffects();
+            UIShop shop = control.uiShop.GetComponent<UIShop>();
+            UIButton[] gold = { Button("Pack1", shop.uiGold.transform), Button("Pack2", shop.uiGold.transform) };
+            UIButton[] diamond = { Button("Pack1", shop.uiDiamond.transform), Button("Pack2", shop.uiDiamond.transform) };
+            UIShop.moneyType = MoneyType.Gold;
+            control.createShop();
+            Host.Step(20);
+
+            UICamera.Click(gold[1].gameObject);
+            Assert.Equal(40, PlayerPrefs.GetInt("DIAMONDNUM"));
+            Assert.Equal(31000, PlayerPrefs.GetInt("GOLDNUM"));
+            Assert.Equal("+ X 31000", effect.uiEffectGetShow.labNumber.text);
+            string log = Printed(() => UICamera.Click(gold[0].gameObject));
+            Assert.Contains("[Toast] Diamonds Shortage", log);
+            Assert.Equal(40, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
+            Assert.Equal(31000, PlayerPossessData.GetMoneyNum(MoneyType.Gold));
+
+            UICamera.Click(shop.btnDiamondTab.gameObject);
+            log = Printed(() => { UICamera.Click(diamond[0].gameObject); UICamera.Click(diamond[1].gameObject); });
+            Assert.Contains("diamond_199 was not bought", log);
+            Assert.Contains("diamond_499 was not bought", log);
+            Assert.Equal(40, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
+        }
+
+        [Fact]
         public void MoreGamesOpensStoreAndClearsItsSign()
         {
             PlayerPrefs.SetInt("MOREGAMESTATE", 1);

@@ -18,7 +18,7 @@ namespace Game.Tests
         private static UIButton Button(string name, Transform parent) { return Child<UIButton>(name, parent); }
 
         /// <summary>The effects holder of the UI root, with its reward pop-up and tip.</summary>
-        private static UIEffect NewEffects()
+        internal static UIEffect NewEffects()
         {
             UIEffect effect = new GameObject("UIEffect").AddComponent<UIEffect>();
             effect.uiEffectGetShow = Child<UIEffectGetShow>("GetShow", effect.transform, false);
@@ -89,6 +89,32 @@ namespace Game.Tests
             Assert.True(FlashSaleManage.ISFinishFlashSale());
             Platform.Instance.OnPurchaseSuccess("unknown_sku");
             Assert.Equal(255, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
+        }
+
+        [Fact]
+        public void FlashSaleShownMovesOnFromAnOfferPastItsTime()
+        {
+            // The second offer lasts two days and began fifty hours ago.
+            PlayerPrefs.SetString("CURRENTFLASHSALESTARTTIME", (TimeManage.GetServerTime() - 50 * 3600).ToString());
+            BootWith(0, 0);
+            UIMain main = MenuTests.LoadMainScene().uiMain.GetComponent<UIMain>();
+            UIMainFlashSale sale = main.m_uiFlashSale;
+            sale.secondFlashSale = Child<Transform>("Second", sale.transform).gameObject;
+            sale.thirdFlashSale = Child<Transform>("Third", sale.transform).gameObject;
+
+            UICamera.Click(main.btnSale.gameObject);
+            Host.Step(20);
+            Assert.True(sale.thirdFlashSale.activeSelf);
+            Assert.False(sale.secondFlashSale.activeSelf);
+
+            // The third offer is still running when the screen shows again.
+            UICamera.Click(main.btnSale.gameObject);
+            Host.Step(20);
+            UICamera.Click(main.btnSale.gameObject);
+            Host.Step(20);
+            Assert.True(sale.gameObject.activeSelf);
+            Assert.True(sale.thirdFlashSale.activeSelf);
+            Assert.Equal(3, FlashSaleManage.GetCurrentFlashSaleIndex());
         }
 
         [Fact]
