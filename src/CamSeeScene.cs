@@ -19,9 +19,17 @@ public class CamSeeScene : MonoBehaviour
 
 	float time;
 	float timeFollowSpeed;
+	// The scene's own points, flown when the current game has no trial path.
+	List<GameObject> list_sceneAimPoints;
+
+	void Awake()
+	{
+		list_sceneAimPoints = list_aimPoints;
+	}
 
 	void OnEnable()
 	{
+		list_aimPoints = list_sceneAimPoints;
 		if(null != SmallGameControl.GetCurrentTrialCameraPathPionts())
 		{
 			list_aimPoints = SmallGameControl.GetCurrentTrialCameraPathPionts().list_Points;

@@ -290,6 +290,11 @@ public class CarAIController : AdvancedFSM
         if (collision.gameObject.layer == LayerMask.NameToLayer("PlayerCar"))
         {
             nextTransition = Transition.ImpactedByPlayer;
+            // In safe driving each car counts as one hit per travel, on its first collision.
+            if (GameLevelType.SafeDriving == GlobalData.GetGameLevelType() && 0 == OnCollisionEnterCount++)
+            {
+                SmallGameControl.AddToHitTimes();
+            }
         }
         if (collision.gameObject.layer == LayerMask.NameToLayer("AICar"))
         {

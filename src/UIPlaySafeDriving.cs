@@ -58,7 +58,10 @@ public class UIPlaySafeDriving : MonoBehaviour {
 		isRunning = false; 
 		Singleton<GameControl>.Instance.setPause();
 		
-		SmallGameControl.SetCurrentPlayerCrossTime(pastTime);
+		//a lost run records no time
+		if(SmallGameControl.GetRemainToHitTimes() > 0){
+			SmallGameControl.SetCurrentPlayerCrossTime(pastTime);
+		}
 		
 		m_uiPlay.setPlaySmallGameType(false);
 		m_uiPlay.setActive(false);

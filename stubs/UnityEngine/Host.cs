@@ -64,18 +64,19 @@ namespace UnityEngine
 
         private static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy; }
 
-        private static List<MonoBehaviour> LiveBehaviours()
+        private static List<MonoBehaviour> LiveBehaviours(bool inactiveToo = false)
         {
             var list = new List<MonoBehaviour>();
             foreach (GameObject go in scene.ToArray())
-                if (!go.destroyed && go.activeInHierarchy)
+                if (!go.destroyed && (inactiveToo || go.activeInHierarchy))
                     foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour mb && mb.awoken) list.Add(mb);
             return list;
         }
 
+        /// <summary>Invoke fires on inactive objects and disabled behaviours too, as the engine's does.</summary>
         private static void RunInvokes()
         {
-            foreach (MonoBehaviour mb in LiveBehaviours())
+            foreach (MonoBehaviour mb in LiveBehaviours(true))
                 foreach (InvokeCall call in mb.invokes.ToArray())
                 {
                     if (call.due > Time.time || mb.destroyed) continue;

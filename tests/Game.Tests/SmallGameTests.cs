@@ -356,5 +356,90 @@ namespace Game.Tests
             Assert.Same(decision.success, decision.decisionShow.mainTexture);
             Assert.Equal(gold + 300, PlayerPossessData.GetMoneyNum(MoneyType.Gold));
         }
+
+        [Fact]
+        public void RammingTrafficCarsUsesUpTheHitsOncePerCarAndLosesTheRun()
+        {
+            Boot();
+            GameControl game = SmallGameRig.Build();
+            IndividSafeDriving safe = SmallGameRig.Game<IndividSafeDriving>();
+            TrafficTests.BuildAICarPrefabs();
+            new GameObject("AICarManager").AddComponent<AICarManager>();
+            AISafeDriving traffic = ((EntitySafeDriving)safe.perfabEntity).aiSafeDriving;
+            traffic.list_AIPathPoints = new[] { TrafficTests.Path("Course", new Vector3(100, 0, 200), new Vector3(20, 0, 0), 6) };
+            traffic.maxAICarCount = 3;
+            SmallGameRig.Start(SmallGameRig.Enter(safe));
+            CarAIController[] cars = Object.FindObjectsOfType<CarAIController>();
+            Assert.Equal(3, cars.Length);
+            var hit = new Collision { collider = SmallGameRig.Collider(game.smallGameCar.gameObject) };
+            UILabel remain = UIPlay.Instance.uiPlaySafeDriving.labRemainToHit;
+
+            // The same car rammed twice is one hit; a second car makes two.
+            Host.Send(cars[0].gameObject, "OnCollisionEnter", hit);
+            Host.Send(cars[0].gameObject, "OnCollisionEnter", hit);
+            Host.Step(2);
+            Assert.Equal("2", remain.text);
+            Host.Send(cars[1].gameObject, "OnCollisionEnter", hit);
+            Host.Step(2);
+            Assert.Equal("1", remain.text);
+            Host.Send(cars[2].gameObject, "OnCollisionEnter", hit);
+            Host.Step(10);
+            UISmallGameDecision decision = Object.FindObjectOfType<UISmallGameDecision>();
+            Assert.Same(decision.failed, decision.decisionShow.mainTexture);
+        }
+
+        [Fact]
+        public void ALostSafeDrivingRunKeepsTheSavedBestAndAWonRunRecordsIt()
+        {
+            Boot();
+            PlayerPrefs.SetFloat("SafeDriving1", 50f);
+            SmallGameRig.Build();
+            IndividSafeDriving safe = SmallGameRig.Game<IndividSafeDriving>();
+            SmallGameRig.Start(SmallGameRig.Enter(safe));
+            for (int i = 0; i < 3; i++) SmallGameControl.AddToHitTimes();
+            Host.Step(10);
+            UICamera.Click(Object.FindObjectOfType<UISmallGameDecision>().btnScreen.gameObject);
+            Host.Step(10);
+            UISmallGameFinish finish = Object.FindObjectOfType<UISmallGameFinish>();
+            Assert.Equal("0:50:000", finish.labBestScore.text);
+            UICamera.Click(finish.btnBack.gameObject);
+            Host.Step(10);
+            Assert.Equal(50f, PlayerPrefs.GetFloat("SafeDriving1"));
+
+            SmallGameRig.Start(SmallGameRig.Enter(safe));
+            Host.Step(30);
+            SmallGameRig.Send(safe.m_entity.GetComponentInChildren<FinishCheck>(), "OnTriggerEnter");
+            Host.Step(10);
+            UICamera.Click(Object.FindObjectOfType<UISmallGameDecision>().btnScreen.gameObject);
+            Host.Step(10);
+            UICamera.Click(finish.btnBack.gameObject);
+            Host.Step(10);
+            Assert.InRange(PlayerPrefs.GetFloat("SafeDriving1"), 1f, 2f);
+        }
+
+        [Fact]
+        public void ADestructionGameFliesThroughTheScenesPointsBeforeAndAfterATrial()
+        {
+            Boot();
+            SmallGameRig.Build();
+            CamSeeScene see = CamCarControl.Instance.m_camSeeScene;
+            var scene = new GameObject("ScenePoints");
+            see.list_aimPoints.Add(DriveRig.Child(scene, "Point_0", new Vector3(0, 100, 0)).gameObject);
+            see.list_aimPoints.Add(DriveRig.Child(scene, "Point_1", new Vector3(0, 100, 300)).gameObject);
+            IndividTrial trial = SmallGameRig.Game<IndividTrial>();
+            var path = SmallGameRig.Part<TrialCameraPathPionts>(trial.perfabEntity, "CameraPath");
+            for (int i = 0; i < 2; i++)
+                path.list_Points.Add(SmallGameRig.Part<Transform>(path, "Point_" + i).gameObject);
+            path.list_Points[1].transform.localPosition = new Vector3(0, 0, 300);
+            IndividDestruction destruction = SmallGameRig.Game<IndividDestruction>();
+
+            foreach (SmallGameIndivid game in new SmallGameIndivid[] { destruction, trial, destruction })
+            {
+                Host.Step(10);
+                UISmallGameStart start = SmallGameRig.Enter(game);
+                Assert.Equal(game == trial ? 0f : 100f, see.transform.position.y, 3);
+                UICamera.Click(start.btnBack.gameObject);
+            }
+        }
     }
 }

@@ -21,7 +21,7 @@ namespace Game.Tests
 
         /// <summary>The traffic car prefabs as Resources hands them out: body, agent, four wheels,
         /// a front trigger and a renderer that reports its visibility.</summary>
-        private static void BuildAICarPrefabs()
+        internal static void BuildAICarPrefabs()
         {
             foreach (string path in ResourcesManage.path_PerfabAICars)
             {
@@ -48,7 +48,7 @@ namespace Game.Tests
         }
 
         /// <summary>A waypoint set from start, one waypoint each step, facing along the steps.</summary>
-        private static AIPathPoints Path(string name, Vector3 start, Vector3 step, int count, Transform parent = null)
+        internal static AIPathPoints Path(string name, Vector3 start, Vector3 step, int count, Transform parent = null)
         {
             var go = new GameObject(name);
             go.transform.SetParent(parent);

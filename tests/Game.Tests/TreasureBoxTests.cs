@@ -201,7 +201,7 @@ namespace Game.Tests
         /// The chest window under the shared UIControl, with its Free and Pay tabs and one slot
         /// button whose delegate picks slot index (as the scene wires it).
         /// </summary>
-        private static UITreasureBox ChestScreen(UIControl control)
+        internal static UITreasureBox ChestScreen(UIControl control)
         {
             var screen = new GameObject("UITreasureBox");
             screen.SetActive(false);

@@ -178,5 +178,25 @@ namespace Game.Tests
             Assert.Equal(20, Object.FindObjectOfType<UITutorial>().uiTutorialID);
             Assert.False(TutorialManage.GetTutorialPurchaseState());
         }
+
+        [Fact]
+        public void ExitingTheChestScreenLeadsToTheNextStepAfterAMoment()
+        {
+            Boot();
+            var control = TreasureBoxTests.Make<UIControl>("UIControl");
+            UITreasureBox box = TreasureBoxTests.ChestScreen(control);
+            control.createTreasureBox();
+            var ui = new GameObject("TutorialUI").AddComponent<TutorialUIControl>();
+            Step<UITutorial_ExitTreasureBox>(ui, 30, 31);
+            Step<UITutorial_HintAppear>(ui, 31, -1).hintAppearType = UITutorial_HintAppear.HintAppearType.Trigger;
+            ui.operationTutorialID = 30;
+            Host.Step(2);
+
+            UICamera.Click(box.btnExit.gameObject);
+            Host.Step(6);
+            Assert.Null(Object.FindObjectOfType<UITutorial>());
+            Host.Step(6);
+            Assert.Equal(31, Object.FindObjectOfType<UITutorial>().uiTutorialID);
+        }
     }
 }
