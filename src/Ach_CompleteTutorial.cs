@@ -2,22 +2,23 @@ using UnityEngine;
 
 /// <summary>
 /// 教程通關
-/// 觸發條件 : UIConfirmMessage 跳转教學场景 按鈕按下
+/// 觸發條件 : a scene load once TutorialManage records the tutorial finished
 /// </summary>
 public class Ach_CompleteTutorial : AchievementCheck
 {
-	#region UI部件
-	private UIButton btnExit;
-	private UIButton btnConfirm;
+	#region 實現初始化, 每次加載場景時調用
+	public override void InitCheck()
+	{
+		if (!TutorialManage.GetTutorialOperationState()) {
+			OnCompleteListener(null);
+		}
+	}
 	#endregion
 	
 	#region 事件
-	#region  跳轉教學場景 按鈕事件
+	#region  Tutorial finished
 	private void OnCompleteListener(GameObject button)
 	{
-		UIEventListener.Get(btnExit.gameObject).onClick -= OnCompleteListener;
-		UIEventListener.Get(btnConfirm.gameObject).onClick -= OnCompleteListener;
-
 		//記錄成就完成, UIAchievementResult會監聽成就的完成
 		AchievementDetectRecord.RecordAchievement(AchievementDetectType.CompleteTeaching);
 		

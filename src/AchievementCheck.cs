@@ -1,7 +1,7 @@
 /*
  * Base of the achievement detectors. Each detector sits under an AchievementCheckControl, which
- * sets thisControl, calls InitCheck after every scene load and takes the detector back (recycle)
- * once its event has been recorded.
+ * sets thisControl, calls InitCheck after every scene load but the loading scene's and takes the
+ * detector back (recycle) once its event has been recorded.
  */
 using UnityEngine;
 

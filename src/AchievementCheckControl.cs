@@ -1,6 +1,7 @@
 /*
  * Keeps the achievement detectors found under it across scenes, gives each one its control, calls
- * their InitCheck after every scene load and removes a detector that is done (recycle).
+ * their InitCheck after every scene load but the loading scene's and removes a detector that is
+ * done (recycle).
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -31,6 +32,11 @@ public class AchievementCheckControl : MonoBehaviour
 
 	private void OnLevelWasLoaded(int level)
 	{
+		// The loading scene holds no SceneTypeSetting or UIControl; the scene it loads runs the checks
+		if (Application.loadedLevelName == SceneLoadingManage.Loading)
+		{
+			return;
+		}
 		InitChecks();
 	}
 

@@ -126,11 +126,15 @@ public static class AchievementManage
     }
 
     /// <summary>
-    /// 获取成就进度
+    /// 获取成就进度, driving time in hours as its targets
     /// </summary>
     public static int GetAchievementStatus(int achievementID)
     {
         int index = IndexOf(achievementID);
+        if (index >= 0 && AchievementData.GetAchievementData()[index].statisticsType == AchievementStatisticsType.DrivingTime)
+        {
+            return AchievementStatisicsRecord.GetDrivingTime();
+        }
         return index < 0 ? 0 : (int)achievementStatus[index];
     }
 

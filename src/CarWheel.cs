@@ -1,7 +1,8 @@
 /*
  * One wheel of the player car. CarControl sets its friction curves and factors at Start and the
- * motor and brake slip it wants each physics step; the wheel turns them into the torque, brake
- * torque and friction of its WheelCollider, and records whether it touches the ground.
+ * motor and brake slip it wants each physics step; the wheel turns them into the torque and
+ * friction of its WheelCollider, gives it the brake slip as brake torque, in CarControl's units
+ * as CarAudio reads it, and records whether it touches the ground.
  */
 using UnityEngine;
 
@@ -69,7 +70,7 @@ public class CarWheel : MonoBehaviour {
 		// at the peak slip the torque is the largest static friction force times the radius
 		float torquePerSlip = PublicTools.IsFloatGreaterZero(forwardPeakSlip) ? MaxStaticFriction * wheelCollider.radius / forwardPeakSlip : 0f;
 		wheelCollider.motorTorque = inputMotorTorqueSlip * torquePerSlip;
-		wheelCollider.brakeTorque = inputBrakeTorqueSlip * torquePerSlip;
+		wheelCollider.brakeTorque = inputBrakeTorqueSlip;
 
 		float forwardFactor = 1f;
 		if(PublicTools.IsFloatGreaterZero(Mathf.Abs(inputMotorTorqueSlip))){

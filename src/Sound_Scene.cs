@@ -9,7 +9,7 @@ public class Sound_Scene : MonoBehaviour
 	Vector3 fireHydrantPosition;
 
 	SceneType sceneType = SceneType.City;
-	float timeSoundFireHydrant = 15f;
+	float timeSoundFireHydrant = float.MaxValue;	// seconds since a hydrant was hit
 	public float minIntervalTime = 15f;
 	public float maxIntervalTime = 30f;
 
@@ -119,6 +119,7 @@ public class Sound_Scene : MonoBehaviour
 		}
 		Transform tran_SoundFireHydrant = sound_FireHydrant.transform;
 		while (true) {
+			timeSoundFireHydrant += Time.deltaTime;
 			tran_SoundFountain.position = fountainEffectCortrol.fountainEffectPositions [fountainEffectCortrol.currentIndex];
 			if (timeSoundFireHydrant <= 15f) {
 				tran_SoundFireHydrant.position = fireHydrantPosition;

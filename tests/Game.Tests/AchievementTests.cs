@@ -55,6 +55,46 @@ namespace Game.Tests
             Assert.True(AchievementManage.CheckNewAchievementCompleteState());
         }
 
+        /// <summary>A scene's SceneTypeSetting, as the scene holds it when it loads.</summary>
+        private static void SceneOfType(string scene, SceneType type)
+        {
+            Host.SceneBuilders[scene] = () =>
+            {
+                var go = new GameObject("SceneType");
+                go.SetActive(false);
+                go.AddComponent<SceneTypeSetting>().currentSceneType = type;
+                go.SetActive(true);
+            };
+        }
+
+        [Fact]
+        public void DrivingTimeInTheCityIsSavedBackInTheGarageThroughTheLoadingScene()
+        {
+            Boot();
+            Host.SceneBuilders[SceneLoadingManage.Loading] = () =>
+            {
+                UILoading loading = new GameObject("UILoading").AddComponent<UILoading>();
+                loading.loadingSprite = new GameObject("Bar").AddComponent<UISprite>();
+                loading.loadingInfo = new GameObject("Percent").AddComponent<UILabel>();
+                loading.loadingText = new GameObject("Dots").AddComponent<UILabel>();
+            };
+            SceneOfType(SceneLoadingManage.City, SceneType.City);
+            SceneOfType(SceneLoadingManage.Main, SceneType.Main);
+            Detectors(typeof(DrivingTime));
+            Host.Step();
+
+            UILoading.LoadScene(SceneLoadingManage.City);
+            Host.Step(200);
+            Host.Step(1, 62 * 60f);                                     // 62 minutes in the city
+            UILoading.LoadScene(SceneLoadingManage.Main);
+            Host.Step(200);
+
+            Assert.Equal(SceneLoadingManage.Main, Application.loadedLevelName);
+            Assert.InRange(PlayerPrefs.GetInt("DRIVINGTIME"), 62 * 60, 62 * 60 + 10);
+            Assert.Equal(1, AchievementManage.AchievementCompleteState[48]);  // Hours driven 1
+            Assert.Equal(0, AchievementManage.AchievementCompleteState[49]);
+        }
+
         [Fact]
         public void StatisticsCompleteAtTheirTargetAndPayOnce()
         {
@@ -152,6 +192,42 @@ namespace Game.Tests
             UICamera.Click(first.btnReward.gameObject);                  // a second claim pays nothing
             Assert.Equal(gold + 1500, PlayerPossessData.GetMoneyNum(MoneyType.Gold));
             Assert.False(AchievementManage.GetAchievementReward(3));
+        }
+
+        /// <summary>Opens the achievement list and returns the row of an achievement.</summary>
+        private static AchievementSingle ShownRow(int achievementID)
+        {
+            var control = TreasureBoxTests.Make<UIControl>("UIControl");
+            UIAchievement list = ListScreen(control);
+            list.CreateAchevementSingles();
+            control.createAchievement();
+            Host.Step(3, 0.05f);
+            return System.Array.Find(list.m_uiCrid.GetComponentsInChildren<AchievementSingle>(), a => a.dataAchievement.achievementID == achievementID);
+        }
+
+        [Fact]
+        public void ListShowsDrivingTimeInHours()
+        {
+            Boot();
+            AchievementStatisicsRecord.AddDrivingTime(3722);
+
+            Assert.Equal("1/5", ShownRow(50).lab_status.text);          // Hours driven 2
+        }
+
+        [Fact]
+        public void FinishedTutorialIsRecordedAtTheNextSceneLoad()
+        {
+            Boot();
+            Detectors(typeof(Ach_CompleteTutorial));
+            Host.Step();
+            Host.LoadScene(SceneLoadingManage.City);
+            Assert.Equal(0, AchievementManage.AchievementCompleteState[9]);   // still in the tutorial
+
+            new GameObject("TutorialUI").AddComponent<TutorialUIControl>().LoadNextTutorial(-1, -1);
+            Host.LoadScene(SceneLoadingManage.Main);
+
+            Assert.Equal(1, AchievementManage.AchievementCompleteState[9]);
+            Assert.Equal("1/1", ShownRow(10).lab_status.text);
         }
     }
 }

@@ -368,6 +368,47 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HydrantSprayPlaysFifteenSecondsAfterAHit()
+        {
+            Boot();
+            GameData.SetSoundState(true);
+            OverlayEffects();
+            SenceEffectControl effects = SceneEffects();
+            var spray = new GameObject("Spray");
+            spray.SetActive(false);
+            FireHydrantEffect sprayEffect = spray.AddComponent<FireHydrantEffect>();
+            sprayEffect.partEmit_up = spray.AddComponent<ParticleEmitter>();
+            sprayEffect.partEmit_around = spray.AddComponent<ParticleEmitter>();
+            var pool = new GameObject("HydrantEffects");
+            pool.SetActive(false);
+            effects.m_fireHydrantEffectControl = pool.AddComponent<FireHydrantEffectControl>();
+            effects.m_fireHydrantEffectControl.prefabFireHydrantEffect = sprayEffect;
+            pool.SetActive(true);
+            var fountains = new GameObject("Fountains");
+            fountains.SetActive(false);
+            effects.m_fountainEffectCortrol = fountains.AddComponent<FountainEffectCortrol>();
+            effects.m_fountainEffectCortrol.fountainEffectPositions = new[] { new Vector3(50, 0, 50) };
+            new GameObject("PlaySoundControl").AddComponent<PlaySoundControl>().sound_SceneSpray = new GameObject("Spray").AddComponent<AudioSource>();
+            new GameObject("SceneType").AddComponent<SceneTypeSetting>();
+            Transform sceneSound = new GameObject("SceneSound").AddComponent<Sound_Scene>().transform;
+            var street = new GameObject("Street").AddComponent<CrashDetectControl>();
+            GameObject hydrant = Prop("Hydrant", street.transform, new Vector3(0, 0, 20));
+            hydrant.AddComponent<CrashDetect>().crashType = CrashType.FireHydrant;
+            street.GetCrashDetects();
+            street.AssignmenCrashDetects();
+            Host.Step(30);
+            AudioSource hydrantSound = sceneSound.Find("Sound FireHydrant").GetComponent<AudioSource>();
+            Assert.False(hydrantSound.isPlaying);                         // no hydrant hit yet
+
+            Host.Send(hydrant, "OnTriggerEnter", PlayerCar(hydrant.transform.position));
+            Host.Step(14, 1f);
+            Assert.True(hydrantSound.isPlaying);
+            Assert.Equal(new Vector3(0, 0, 20), hydrantSound.transform.position);
+            Host.Step(2, 1f);
+            Assert.False(hydrantSound.isPlaying);
+        }
+
+        [Fact]
         public void TheSeaPutsTheCarBackAndTheSceneEdgesTipOrSwitchScene()
         {
             Boot();

@@ -385,6 +385,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BrakeSoundFollowsThePedal()
+        {
+            Boot();
+            GameData.SetSoundState(true);
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            AudioSource brake = car.transform.Find("AllAudioSource/Brake Sound AudioSource").GetComponent<AudioSource>();
+            GameObject pedal = UIPlay.Instance.btnMoveBack.gameObject;
+            car.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 10f);
+            DriveRig.Ground(car, rpm: 50f);
+            Host.Step(5);
+
+            UICamera.Press(pedal, true);
+            Host.Step(2);                                               // a light touch
+            Assert.InRange(brake.volume, 0.001f, 0.02f);
+            Host.Step(30);                                              // pressed down
+            Assert.Equal(0.1f, brake.volume, 3);
+            UICamera.Press(pedal, false);
+            Host.Step(30);
+            Assert.Equal(0f, brake.volume);
+        }
+
+        [Fact]
         public void CameraButtonCyclesTheViews()
         {
             Boot();
