@@ -36,10 +36,14 @@ public class UIShopEntrance : MonoBehaviour
 	
 	void OnClickGold(GameObject button)
 	{
+		UIShop.moneyType = MoneyType.Gold;
+		m_uiControl.createShop();
 	}
 	
 	void OnClickDiamond(GameObject button)
 	{
+		UIShop.moneyType = MoneyType.Diamond;
+		m_uiControl.createShop();
 	}
 	
 	void setPanelInfo()

@@ -295,10 +295,11 @@ namespace Game.Tests
         }
 
         /// <summary>A shop entrance whose gold and diamond counts each show in seven digit sprites.</summary>
-        private static UIShopEntrance BuildShopEntrance()
+        private static UIShopEntrance BuildShopEntrance(Transform parent = null)
         {
             var go = new GameObject("ShopEntrance");
             go.SetActive(false);
+            go.transform.parent = parent;
             var entrance = go.AddComponent<UIShopEntrance>();
             entrance.btnGold = Widget<UIButton>("Gold");
             entrance.btnDiamond = Widget<UIButton>("Diamond");
@@ -334,8 +335,8 @@ namespace Game.Tests
                 g.labNumber = Widget<UILabel>("Number");
             });
             UIShop shop = control.uiShop.GetComponent<UIShop>();
-            UIShop.moneyType = MoneyType.Diamond;
-            control.createShop();
+            UIShopEntrance entrance = BuildShopEntrance(control.uiMain.transform);
+            UICamera.Click(entrance.btnDiamond.gameObject);
             Host.Step(20);
             Assert.True(shop.uiDiamond.activeSelf);
             UICamera.Click(shop.btnGoldTab.gameObject);
@@ -359,6 +360,10 @@ namespace Game.Tests
             UICamera.Click(shop.btnExit.gameObject);
             Host.Step(20);
             Assert.False(shop.gameObject.activeSelf);
+            UICamera.Click(entrance.btnGold.gameObject);
+            Host.Step(20);
+            Assert.True(shop.uiGold.activeSelf);
+            Assert.False(shop.uiDiamond.activeSelf);
         }
 
         [Fact]
