@@ -107,7 +107,8 @@ public class CamCarControl : Singleton<CamCarControl>
 	/// </summary>
 	void OnResumeGame()
 	{
-		if(m_camSmoothFollow.carCameraType == CarCameraType.FreeTurn)
+		// The intro fly-through and the spectator view keep the view until they are closed.
+		if(m_camSmoothFollow.carCameraType == CarCameraType.FreeTurn && !m_camSeeScene.enabled && !m_camWatchScene.enabled)
 		m_camSmoothFollow.enabled = true;
 	}
 		/// <summary>

@@ -49,7 +49,8 @@ public class CarArrow : MonoBehaviour
 
 	public void ShowDirArrow()
 	{
-		enabled = true;
+		// Updates run only while there is an arrow: none before SetTargetPosition or after CloseDirArrow.
+		enabled = null != arrow;
 		if(arrow)
 		{
 			arrow.gameObject.SetActive(true);

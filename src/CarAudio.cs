@@ -212,8 +212,8 @@ public class CarAudio : MonoBehaviour {
 		crashMentalClip = SingletonDontDestroy<CarCommonSetting>.Instance.CrashMental;
 
 		// With sound on, the engine goes through the start sequence. With sound off, it is marked
-		// running without that sequence, so when sound comes back ApplyEngineSound starts the
-		// loops directly.
+		// running, with full fuel, without that sequence, so when sound comes back ApplyEngineSound
+		// starts the loops directly.
 		if(soundState)
 		{
 			KillOrStartEngine();
@@ -221,6 +221,7 @@ public class CarAudio : MonoBehaviour {
 		else
 		{
 			engineRunning = true;
+			fuelInput = 1f;
 		}
 	}
 
@@ -298,7 +299,7 @@ public class CarAudio : MonoBehaviour {
 		{
 			engineSoundOn.pitch = Mathf.Lerp (engineSoundOn.pitch, 0, Time.deltaTime * 50);
 			engineSoundOff.pitch = Mathf.Lerp (engineSoundOff.pitch, 0, Time.deltaTime * 50);
-			engineSoundIdle.pitch = Mathf.Lerp (engineSoundOff.pitch, 0, Time.deltaTime * 50);
+			engineSoundIdle.pitch = Mathf.Lerp (engineSoundIdle.pitch, 0, Time.deltaTime * 50);
 			
 			if(engineSoundOn.pitch <= 0.1f && engineSoundOff.pitch <= 0.1f && engineSoundIdle.pitch <= 0.1f)
 			{

@@ -60,6 +60,7 @@ public class CarAITriggerForwardPark : CarAITrigger
             trafficLight = other.transform.gameObject.GetComponent<TrafficLight>();
             if (null != trafficLight)
             {
+                trafficLight.OnOpenRoad -= TrafficLightOnOpenRoad;
                 trafficLight.OnOpenRoad += TrafficLightOnOpenRoad;
             }
 
@@ -102,6 +103,18 @@ public class CarAITriggerForwardPark : CarAITrigger
         if (other.gameObject.layer == LayerMask.NameToLayer("AICar"))
         {
             m_CarAIController.SetNextTransition(Transition.EveryNormal);
+        }
+    }
+
+    /// <summary>
+    /// A car taken back to the pool, or destroyed, no longer waits for the light it met.
+    /// </summary>
+    private void OnDisable()
+    {
+        if (null != trafficLight)
+        {
+            trafficLight.OnOpenRoad -= TrafficLightOnOpenRoad;
+            trafficLight = null;
         }
     }
 

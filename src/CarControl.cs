@@ -505,12 +505,12 @@ public class CarControl : MonoBehaviour {
 		float frontSideSlip = frontLeftWheelHit.sidewaysSlip + frontRightWheelHit.sidewaysSlip;
 		float backSideSlip = backLeftWheelHit.sidewaysSlip + backRightWheelHit.sidewaysSlip;
 		
-		if ( Mathf.Abs(frontSideSlip) >= ESPThreshold ){
+		if ( Mathf.Abs(backSideSlip) >= ESPThreshold ){
 			overSteering = true;
 		}else{
 			overSteering = false;
 		}
-		if ( Mathf.Abs(backSideSlip) >= ESPThreshold && !overSteering ){
+		if ( Mathf.Abs(frontSideSlip) >= ESPThreshold && !overSteering ){
 			underSteering = true;
 		}else{
 			underSteering = false;
@@ -554,7 +554,7 @@ public class CarControl : MonoBehaviour {
 					}
 				}				
 				if( 3 == wheelOnGroundNum || 4 == wheelOnGroundNum ){
-					rigidbody.AddRelativeForce( rigidbody.mass * brakeHelperStrength * -velocityRelativeTransform, ForceMode.Impulse);
+					rigidbody.AddRelativeForce( rigidbody.mass * brakeHelperStrength * -velocityRelativeTransform, ForceMode.Force);
 				}
 			}
 		}

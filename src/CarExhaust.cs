@@ -50,9 +50,9 @@ public class CarExhaust : MonoBehaviour
                 if (!particles[i].isPlaying)
                 {
                     particles[i].Play();
-                    time = 0;
                 }
             }
+            time = 0;
             isPlaySound = true;
         }
     }

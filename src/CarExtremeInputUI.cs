@@ -71,7 +71,7 @@ public class CarExtremeInputUI : CarExtremeInput<CarExtremeInputUI>
         speedSideways = Vector3.Dot(m_carControl.rigidbody.velocity, m_carControl.transform.right);
         float speedSquare = speedForward * speedForward;
 
-        if (speedSquare < GEARSPEEDMIN && speedForward < SPEEDMIN && speedSideways < SPEEDMIN)
+        if (speedSquare < GEARSPEEDMIN && speedForward < SPEEDMIN && Mathf.Abs(speedSideways) < SPEEDMIN)
         {
             m_carControl.inputGear = 0;
             m_bBrakeRelease = true;

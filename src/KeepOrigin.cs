@@ -23,7 +23,7 @@ public class KeepOrigin : MonoBehaviour {
 	void FixedUpdate()
 	{
 
-		transform.localPosition = Vector3.Slerp(transform.localPosition , this.originPosition, speed * Time.deltaTime);
+		transform.localPosition = Vector3.Lerp(transform.localPosition , this.originPosition, speed * Time.deltaTime);
 
 		transform.localRotation = Quaternion.Slerp(transform.localRotation , this.originRotation, speed * Time.deltaTime);
 

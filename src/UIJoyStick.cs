@@ -64,6 +64,8 @@ public class UIJoyStick : MonoBehaviour {
 		if (enabled && NGUITools.GetActive(gameObject) && target != null)
 		{
 			mPressed = pressed;
+			// Only one spring runs at a time, and none while the stick is held.
+			StopCoroutine("SpringPositionUpdate");
 
 			if (pressed)
 			{
@@ -143,6 +145,7 @@ public class UIJoyStick : MonoBehaviour {
 
 	public void resetPos(){
 		joyStickPosX = 0f;
+		joyStickPosY = 0f;
 		target.transform.localPosition = Vector3.zero;
 	}
 	/// <summary>

@@ -324,6 +324,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void StabilityAndBrakeHelpersCorrectTheSlidingAxleAndStopTheCar()
+        {
+            Boot();
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+            Rigidbody body = car.GetComponent<Rigidbody>();
+
+            // Only the front axle slides past the threshold: the car understeers and one rear wheel brakes.
+            DriveRig.Ground(car, sidewaysSlip: 6f);
+            foreach (CarWheel wheel in new[] { car.carWheelBL, car.carWheelBR })
+            {
+                WheelHit hit = wheel.getWheelCollider().groundHit;
+                hit.sidewaysSlip = 0f;
+                wheel.getWheelCollider().groundHit = hit;
+            }
+            Host.Step(2);
+            Assert.True(car.carWheelBL.getWheelCollider().brakeTorque > car.carWheelBR.getWheelCollider().brakeTorque + 0.5f);
+
+            // Braking at walking pace slows the car down without throwing it backwards.
+            DriveRig.Ground(car);
+            body.velocity = new Vector3(0f, 0f, 0.3f);
+            UICamera.Press(UIPlay.Instance.btnMoveBack.gameObject, true);
+            Host.Step(3);
+            Assert.InRange(body.velocity.z, 0f, 0.29f);
+        }
+
+        [Fact]
         public void EngineSoundFollowsWheelSpeedAndTheSoundSwitch()
         {
             Boot();
@@ -350,6 +377,21 @@ namespace Game.Tests
             Host.Step(5);
             Assert.False(engineOn.isPlaying);
             GameData.SetSoundState(true);
+        }
+
+        [Fact]
+        public void EngineOfACarBornWithSoundOffRevsOnceSoundIsOn()
+        {
+            Boot();
+            GameData.SetSoundState(false);
+            CarControl car = DriveRig.NewCar();
+            DriveRig.StartDrive();
+
+            GameData.SetSoundState(true);
+            DriveRig.Ground(car, rpm: 3000f);
+            UICamera.Press(UIPlay.Instance.btnMoveForward.gameObject, true);
+            Host.Step(60);
+            Assert.True(car.transform.Find("AllAudioSource/Engine Sound On AudioSource").GetComponent<AudioSource>().pitch > 1.2f);
         }
 
         [Fact]
@@ -440,6 +482,31 @@ namespace Game.Tests
             Assert.True(carCamera.cameraLockSelfAround.gameObject.activeSelf);
             UICamera.Press(play.btnJoyStick.gameObject, false);
             Assert.Equal(CarCameraType.FreeTurn, follow.carCameraType);
+        }
+
+        [Fact]
+        public void EyeStickStaysUnderAHeldFingerAndResetsToTheCentre()
+        {
+            Boot();
+            DriveRig.NewCar();
+            DriveRig.StartDrive();
+            GameObject stick = UIPlay.Instance.btnJoyStick.gameObject;
+            UIJoyStick joy = UIPlay.Instance.vision_JoyStick;
+            UIPlay.Instance.transform.parent.position = new Vector3(0f, 0f, -10f);   // the interface camera 10 in front of the touch plane
+            Vector2 finger = new Vector2(Screen.width * 0.5f + 40f, Screen.height * 0.5f + 60f);
+
+            // Let go and pressed again before the stick has sprung back, then held still.
+            UICamera.Press(stick, true, finger);
+            UICamera.Press(stick, false, finger);
+            Host.Step(1);
+            UICamera.Press(stick, true, finger);
+            float y = joy.joyStickPosY;
+            Host.Step(10);
+            Assert.True(y > 0f);
+            Assert.Equal(y, joy.joyStickPosY);
+
+            joy.resetPos();
+            Assert.Equal(0f, joy.joyStickPosY);
         }
 
         [Fact]
@@ -651,6 +718,9 @@ namespace Game.Tests
             Host.Send(chassis, "OnTriggerExit", wall);
             Assert.False(car.tractionHelperAction);
 
+            // Shown before it has a target, the arrow stays off.
+            car.GetComponent<CarArrow>().ShowDirArrow();
+            Host.Step(1);
             car.GetComponent<CarArrow>().SetTargetPosition(car.transform.position + new Vector3(100f, 0f, 0f));
             Host.Step(1);
             Transform arrow = car.transform.Find("CarDirArrow(Clone)");
@@ -696,6 +766,8 @@ namespace Game.Tests
             }
 
             cams.OpenSeeScene();
+            GameControl.Instance.setPause();                            // a pause during the fly-through
+            GameControl.Instance.setResume();
             Assert.False(cams.m_camSmoothFollow.enabled);
             Host.Step(10);
             Assert.InRange(cams.m_camSeeScene.transform.position.z, 1f, 14f);

@@ -348,10 +348,12 @@ namespace Game.Tests
             Assert.Equal(20f, lights[0].transform.position.y);
             Assert.Equal(0f, lights[1].transform.position.y);
 
-            // Both cars meet the closed light and wait at it.
+            // Both cars meet the closed light and wait at it, the first one twice.
             foreach (CarAIController car in cars) Host.Send(Trigger(car).gameObject, "OnTriggerEnter", lights[1].GetComponent<Collider>());
+            Host.Send(Trigger(cars[0]).gameObject, "OnTriggerEnter", lights[1].GetComponent<Collider>());
             Host.Step(1, 0.5f);
             Assert.All(cars, car => Assert.Equal(FSMStateID.Parking, car.CurrentStateID));
+            Assert.Equal(2, lights[1].OnOpenRoad.GetInvocationList().Length);
 
             // After the horizontal time the vertical roads open and the cars drive on.
             Host.Step(60, 0.5f);
@@ -362,6 +364,11 @@ namespace Game.Tests
             // After both times the cycle starts again.
             Host.Step(42, 0.5f);
             Assert.Equal(RoadCurrentState.ON, lights[0].roadCurrentState);
+
+            // A car taken back while it waits no longer waits for that light.
+            Host.Send(Trigger(cars[0]).gameObject, "OnTriggerEnter", lights[1].GetComponent<Collider>());
+            Object.FindObjectOfType<AICarManager>().recycleAll();
+            Assert.Null(lights[1].OnOpenRoad);
         }
 
         [Fact]
