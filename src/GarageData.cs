@@ -4,6 +4,7 @@
  * GarageManage.GarageCount lines in all, with no header.
  */
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -53,8 +54,8 @@ public static class GarageData
 			// Columns are scene name, scene type number, position x, y, z in columns 2 to 4, and
 			// Euler angles in columns 5 to 7.
 			Data_Garages[i].sceneType = (SceneType)Int32.Parse(stringArray[1]);
-			Data_Garages[i].originPosition = new Vector3(float.Parse(stringArray[2]), float.Parse(stringArray[3]), float.Parse(stringArray[4]));
-			Data_Garages[i].originEulerAngles = new Vector3(float.Parse(stringArray[5]), float.Parse(stringArray[6]), float.Parse(stringArray[7]));
+			Data_Garages[i].originPosition = new Vector3(float.Parse(stringArray[2], CultureInfo.InvariantCulture), float.Parse(stringArray[3], CultureInfo.InvariantCulture), float.Parse(stringArray[4], CultureInfo.InvariantCulture));
+			Data_Garages[i].originEulerAngles = new Vector3(float.Parse(stringArray[5], CultureInfo.InvariantCulture), float.Parse(stringArray[6], CultureInfo.InvariantCulture), float.Parse(stringArray[7], CultureInfo.InvariantCulture));
 		}
 	}
 

@@ -417,7 +417,7 @@ public class Platform : MonoBehaviour
 	public static int GetBonusCount()
 	{
 		long now = GetServerTime();
-		if(now == -1)
+		if(now <= 0)
 		{
 			return -1;
 		}
@@ -440,7 +440,7 @@ public class Platform : MonoBehaviour
 	public static void SetBonusCount()
 	{
 		long now = GetServerTime();
-		if(now == -1)
+		if(now <= 0)
 		{
 			return;
 		}
@@ -519,6 +519,7 @@ public class Platform : MonoBehaviour
         tex.ReadPixels( new Rect( 0, 0, width, height ), 0, 0 );
         tex.Apply();
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(tex);
 
         string imagePath = Application.persistentDataPath + "/" + DateTime.Now.ToFileTime () + ".png";
         File.WriteAllBytes(imagePath, screenshot);

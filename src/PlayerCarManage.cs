@@ -224,9 +224,8 @@ public static class PlayerCarManage
 
 	public static bool UnlockCarColor(int carID,int printColorID){
 		
-		// The check is strictly greater than 5000, so a balance of exactly 5000 gold cannot unlock
-		// a colour.
-		if (PlayerPossessData.GetMoneyNum(MoneyType.Gold) > UNLOCKGLODNUM) {
+		// A balance of at least 5000 gold unlocks a colour.
+		if (PlayerPossessData.GetMoneyNum(MoneyType.Gold) >= UNLOCKGLODNUM) {
 			PlayerPossessData.ReduceMoneyNum(MoneyType.Gold,UNLOCKGLODNUM);
 			Table_UserCarColor.RecordCarColorUnlockState(carID,printColorID);
 

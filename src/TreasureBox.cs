@@ -17,7 +17,7 @@ public class TreasureBox : MonoBehaviour {
 			return;	
 		}
 		
-		if (TreasureBoxManage.IsFullMyreasureBox ()) {
+		if (TreasureBoxManage.IsFullMyreasureBox () && other.gameObject.layer == LayerMask.NameToLayer ("PlayerCar")) {
 			Singleton<UIEffect>.Instance.uiEffectTip.Play(UIEffectTip.TipType.TreasureBox);
 			return;
 		}

@@ -86,6 +86,7 @@ public static class TreasureBoxManage {
 			currentTreasureBox.grade = grade;
 			currentTreasureBoxGrade = (int)grade;
 			openingBoxStartTime = TimeManage.GetServerTime();
+			IsCurrentTreasureBoxState = false;
 			//保存数据
 			SaveMyTreasureBoxData();
 		}

@@ -51,6 +51,7 @@ public static class TreasureBoxOpenManage {
 	
 	public static void OpenTreasureBox(TreasureBoxGrade treasureBoxGrade)
 	{
+		list_TreasureBoxGifts.Clear();
 		switch(treasureBoxGrade)
 		{
 		case TreasureBoxGrade.Green:

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 
 public class TreasureBoxPoints : MonoBehaviour {
 	//索引
@@ -119,9 +120,9 @@ public class TreasureBoxPoints : MonoBehaviour {
 		for(int i=0; i<pointCount; i++)
 		{
 			temp = (int)list_TreasureBoxGrades[i] + "," 
-				+ list_TreasureBoxPositions[i].x.ToString("0.00") + "," 
-				+ list_TreasureBoxPositions[i].y.ToString("0.00") + "," 
-				+ list_TreasureBoxPositions[i].z.ToString("0.00") + "," 
+				+ list_TreasureBoxPositions[i].x.ToString("0.00", CultureInfo.InvariantCulture) + "," 
+				+ list_TreasureBoxPositions[i].y.ToString("0.00", CultureInfo.InvariantCulture) + "," 
+				+ list_TreasureBoxPositions[i].z.ToString("0.00", CultureInfo.InvariantCulture) + "," 
 				+ list_TreasureBoxGroup[i];
 			
 			sw.WriteLine(temp);

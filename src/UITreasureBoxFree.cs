@@ -72,10 +72,10 @@ public class UITreasureBoxFree : MonoBehaviour
         // Tutorial mode reads a separate timer; LateUpdate picks the same source for the price it
         // displays.
         long remainTime = TutorialManage.GetTutorialOperationState() ? TreasureBoxManage.GetTutorialTreasureBoxRemainTime() : TreasureBoxManage.GetTreasureBoxRemainTime();
-        int hour = (int)(remainTime / (60 * 60));
+        int hour = (int)((remainTime - 1) / (60 * 60));
 
-        // Whole hours plus one: 5400 s left gives hour 1, a price of 24 diamonds and a cut of 7200
-        // s.
+        // Started hours, as the price label counts them: 5400 s left gives hour 1, a price of 24
+        // diamonds and a cut of 7200 s; 3600 s gives hour 0, 12 diamonds and a cut of 3600 s.
         int price = (hour + 1) * timePriceOfHour;
         if (PlayerPossessData.GetMoneyNum(MoneyType.Diamond) >= price)
         {

@@ -36,6 +36,10 @@ public class UITutorial_OpenTreasureBox : UITutorial {
 		}
 	}
 	
+	void OnDestroy() {
+		TreasureBoxManage.UnRegisterOnOpenTreasureBoxListener(OnOpenTreasureBox);
+	}
+	
 	void OnOpenTreasureBox(TreasureBoxGrade grade) {
 		TreasureBoxManage.UnRegisterOnOpenTreasureBoxListener(OnOpenTreasureBox);
 		thisControl.Recycle(this);

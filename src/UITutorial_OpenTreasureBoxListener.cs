@@ -6,6 +6,10 @@ public class UITutorial_OpenTreasureBoxListener : UITutorial {
 		UITreasureBoxOpen.RegisterOnFinishPopListener(FinishOpenTreasureBox);
 	}
 
+	void OnDestroy() {
+		UITreasureBoxOpen.UnRegisterOnFinishPopListener(FinishOpenTreasureBox);
+	}
+
 	void FinishOpenTreasureBox() {
 		UITreasureBoxOpen.UnRegisterOnFinishPopListener(FinishOpenTreasureBox);
 		thisControl.Recycle(this);

@@ -31,7 +31,9 @@ public class UITutorial_PurchaseCarClick : UITutorial {
 	void OnDestroy() {
 		PlayerPossessData.UnRegisterOnMoneyChangeListener(OnMoneyAndCarPointChange);
 		PlayerPossessData.UnRegisterOnCarPointChangeListener(OnMoneyAndCarPointChange);
-		UIEventListener.Get(btnCar.gameObject).onClick -= OnClickBtnCar;
+		if (null != btnCar) {
+			UIEventListener.Get(btnCar.gameObject).onClick -= OnClickBtnCar;
+		}
 	}
 
 	void OnMoneyAndCarPointChange() {

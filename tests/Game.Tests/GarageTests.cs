@@ -1,6 +1,7 @@
 // Garage: the showroom car and cameras, browsing, buying, upgrading and painting cars, and
 // choosing a garage, through the screens' buttons down to the saved state.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using CarFactory;
@@ -120,6 +121,15 @@ namespace Game.Tests
             Assert.Equal(5.5f, Vector3.Distance(camUICar.transform.position, Singleton<ShowCarControl>.Instance.currentCom.position), 3);
         }
     
+        /// <summary>A culture that writes decimals with a comma, as many devices' locales do.</summary>
+        internal static CultureInfo CommaDecimals()
+        {
+            var culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            culture.NumberFormat.NumberDecimalSeparator = ",";
+            culture.NumberFormat.NumberGroupSeparator = ".";
+            return culture;
+        }
+
         [Fact]
         public void GarageSetUpSavesTheTableGarageDataReads()
         {
@@ -132,9 +142,11 @@ namespace Game.Tests
             string shipped = File.ReadAllText(table);
             string work = Directory.CreateTempSubdirectory().FullName;
             string cwd = Environment.CurrentDirectory;
+            CultureInfo culture = CultureInfo.CurrentCulture;
             try
             {
                 Environment.CurrentDirectory = work;
+                CultureInfo.CurrentCulture = CommaDecimals();
                 setUp.SaveData();
                 File.Copy(Path.Combine(work, "Assets", "Resources", "GameData", "GarageData.txt"), table, true);
                 GarageData.Init();
@@ -142,6 +154,7 @@ namespace Game.Tests
             finally
             {
                 Environment.CurrentDirectory = cwd;
+                CultureInfo.CurrentCulture = culture;
                 File.WriteAllText(table, shipped);
             }
 

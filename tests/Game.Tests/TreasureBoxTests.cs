@@ -1,6 +1,8 @@
 // Treasure boxes: finding one in the city, free chests counting down, paid chests, and opening
 // with the gifts credited to the balances.
 using System;
+using System.Globalization;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -303,6 +305,55 @@ namespace Game.Tests
             Assert.Equal(diamonds - UITreasureBoxFree.timePriceOfHour, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
             Host.Step(2, 0.05f);
             Assert.Equal("Ready", free.lab_OpenBoxTime.text);
+        }
+
+        [Fact]
+        public void AChestStartedAfterAnIdlePollCountsDownAndWholeHoursCostTheShownPrice()
+        {
+            Boot();
+            TutorialManage.RecordTutorialOperationState();
+            var control = Make<UIControl>("UIControl");
+            UITreasureBox box = ChestScreen(control);
+            UITreasureBoxFree free = box.m_uiTreasureBoxFree;
+            TreasureBoxManage.AddMyTreasureBox(TreasureBoxGrade.Yellow, Vector3.zero, 1);
+            PlayerPossessData.AddMoneyNum(MoneyType.Diamond, 48 - PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
+            control.createTreasureBox();
+            UICamera.Click(box.btnFree.gameObject);
+            Host.Step(2, 0.05f);
+
+            TreasureBoxManage.GetTreasureBoxRemainTime();   // polled while no chest runs
+            UICamera.Click(free.transform.Find("Slot1").gameObject);
+            Host.Step(2, 0.05f);
+            Assert.Matches(@"0[34] : \d\d : \d\d", free.lab_OpenBoxTime.text);
+
+            // four whole hours left: the 48 diamonds shown pay for them
+            Assert.Equal("X 48", free.lab_DiamondConsume.text);
+            UICamera.Click(free.btnUseDiamond.gameObject);
+            Assert.Equal(0, PlayerPossessData.GetMoneyNum(MoneyType.Diamond));
+            Host.Step(2, 0.05f);
+            Assert.Equal("Ready", free.lab_OpenBoxTime.text);
+        }
+
+        [Fact]
+        public void PointsAreSavedWithDotDecimalsUnderACommaLocale()
+        {
+            var points = Make<TreasureBoxPoints>("TreasureBoxPoints");
+            points.AddPoint();
+            points.list_TreasureBoxPositions[0] = new Vector3(1.5f, 2f, -3.25f);
+            string cwd = Environment.CurrentDirectory;
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                Environment.CurrentDirectory = Directory.CreateTempSubdirectory().FullName;
+                CultureInfo.CurrentCulture = GarageTests.CommaDecimals();
+                points.SaveData();
+                Assert.Equal(new[] { "1", "1,1.50,2.00,-3.25,1" }, File.ReadAllLines(@"Assets\Resources\GameData\TreasureBoxPoints_City.txt"));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
