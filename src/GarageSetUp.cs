@@ -49,21 +49,20 @@ public class GarageSetUp : MonoBehaviour {
         }
 
         //Write data.  
-        using (System.IO.StreamWriter file = new System.IO.StreamWriter(path + fileData)) {
+        using System.IO.StreamWriter file = new System.IO.StreamWriter(path + fileData);
 
-            // Each line holds the scene name, the scene type as its integer, then position x, y, z and
-            // Euler angles x, y, z with two decimals each. Data_Garages needs at least GarageCount
-            // entries.
-            string text = string.Empty;
-            for (int i = 0; i < GarageManage.GarageCount; i++) {
-				text = Data_Garages [i].senceName + "," + ((int)Data_Garages[i].sceneType).ToString() + "," + Data_Garages [i].originPosition.x.ToString ("0.00", CultureInfo.InvariantCulture) + "," + 
-					Data_Garages [i].originPosition.y.ToString ("0.00", CultureInfo.InvariantCulture) + "," + Data_Garages [i].originPosition.z.ToString ("0.00", CultureInfo.InvariantCulture)+ "," + 
-					Data_Garages [i].originEulerAngles.x.ToString ("0.00", CultureInfo.InvariantCulture) + "," + Data_Garages [i].originEulerAngles.y.ToString ("0.00", CultureInfo.InvariantCulture) + "," + Data_Garages [i].originEulerAngles.z.ToString ("0.00", CultureInfo.InvariantCulture);
-                file.WriteLine(text);
-            }
-            file.Flush();
-            file.Close();
+        // Each line holds the scene name, the scene type as its integer, then position x, y, z and
+        // Euler angles x, y, z with two decimals each. Data_Garages needs at least GarageCount
+        // entries.
+        string text = string.Empty;
+        for (int i = 0; i < GarageManage.GarageCount; i++) {
+			text = Data_Garages [i].senceName + "," + ((int)Data_Garages[i].sceneType).ToString() + "," + Data_Garages [i].originPosition.x.ToString ("0.00", CultureInfo.InvariantCulture) + "," + 
+				Data_Garages [i].originPosition.y.ToString ("0.00", CultureInfo.InvariantCulture) + "," + Data_Garages [i].originPosition.z.ToString ("0.00", CultureInfo.InvariantCulture)+ "," + 
+				Data_Garages [i].originEulerAngles.x.ToString ("0.00", CultureInfo.InvariantCulture) + "," + Data_Garages [i].originEulerAngles.y.ToString ("0.00", CultureInfo.InvariantCulture) + "," + Data_Garages [i].originEulerAngles.z.ToString ("0.00", CultureInfo.InvariantCulture);
+            file.WriteLine(text);
         }
+        file.Flush();
+        file.Close();
         Debug.Log("Succeed!");
     }
 }

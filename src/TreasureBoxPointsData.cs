@@ -6,6 +6,7 @@
  * array and count, and the getters return them as shared references.
  */
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -124,9 +125,9 @@ public static class TreasureBoxPointsData {
                 // Columns are grade number, then x, y and z, then group ID.
                 Data_TreasureBoxPoints[i].treasureBoxGrade = (TreasureBoxGrade)Int32.Parse(stringArray[0]);
                 Data_TreasureBoxPoints[i].position = new Vector3(
-                    float.Parse(stringArray[1]),
-                    float.Parse(stringArray[2]),
-                    float.Parse(stringArray[3])
+                    float.Parse(stringArray[1], CultureInfo.InvariantCulture),
+                    float.Parse(stringArray[2], CultureInfo.InvariantCulture),
+                    float.Parse(stringArray[3], CultureInfo.InvariantCulture)
                     );
                 Data_TreasureBoxPoints[i].groupID = Int32.Parse(stringArray[4]);
             }

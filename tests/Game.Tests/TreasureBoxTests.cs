@@ -335,7 +335,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PointsAreSavedWithDotDecimalsUnderACommaLocale()
+        public void PointsAreSavedAndLoadedWithDotDecimalsUnderACommaLocale()
         {
             var points = Make<TreasureBoxPoints>("TreasureBoxPoints");
             points.AddPoint();
@@ -348,6 +348,8 @@ namespace Game.Tests
                 CultureInfo.CurrentCulture = GarageTests.CommaDecimals();
                 points.SaveData();
                 Assert.Equal(new[] { "1", "1,1.50,2.00,-3.25,1" }, File.ReadAllLines(@"Assets\Resources\GameData\TreasureBoxPoints_City.txt"));
+                TreasureBoxPointsData.Init();
+                Assert.Equal(new Vector3(10f, 0.5f, -10f), TreasureBoxPointsData.GetTreasureBoxPoints_CityData()[0].position);
             }
             finally
             {
