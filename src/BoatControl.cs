@@ -21,7 +21,7 @@ public class BoatControl : MonoBehaviour
 	private void Update ()
 	{
 		if (currentAngle > 360) {
-			currentAngle = 0;
+			currentAngle = Mathf.Repeat (currentAngle, 2 * Mathf.PI * Mathf.Deg2Rad);
 		}
 
 		Vector3 calculatePosition = originPosition;
@@ -30,8 +30,8 @@ public class BoatControl : MonoBehaviour
 
 		Vector3 targetEulerAngles = Vector3.zero;
 		targetEulerAngles.x = Mathf.Sin (currentAngle * Mathf.Rad2Deg) * angleSpeedX;
-		targetEulerAngles.z = Mathf.Cos (currentAngle * Mathf.Rad2Deg) * angleSpeedY;
-		targetEulerAngles.y = Mathf.Sin (currentAngle * Mathf.Rad2Deg) * angleSpeedZ;
+		targetEulerAngles.z = Mathf.Cos (currentAngle * Mathf.Rad2Deg) * angleSpeedZ;
+		targetEulerAngles.y = Mathf.Sin (currentAngle * Mathf.Rad2Deg) * angleSpeedY;
 		targetEulerAngles += originEulerAngles;
 		transform.eulerAngles = targetEulerAngles;
 

@@ -77,7 +77,7 @@ public class CrashDetect : MonoBehaviour {
                     }
                     break;
                 case CrashType.StreetLight:
-                    if (isOriginal && null != Singleton<SenceEffectControl>.Instance.m_fireHydrantEffectControl)
+                    if (isOriginal)
                     {
                         if (OnCrash != null)
                         {
@@ -129,7 +129,10 @@ public class CrashDetect : MonoBehaviour {
         }
         else//当意外碰撞其他碰撞原物体，但是不知道与那个元机体碰时，直接恢复回原来的状态
         {
-            this.collider.isTrigger = true;
+            for (int i = 0; i < this.myColliders.Length; i++)
+            {
+                myColliders[i].isTrigger = true;
+            }
             if (m_rigidbody)
             {
                 DestroyImmediate(this.m_rigidbody);

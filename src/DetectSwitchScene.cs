@@ -1,6 +1,6 @@
 /*
- * Loads the scene chosen by switchScene as soon as any collider enters this trigger. The current
- * car is paused first, and then UILoading starts the load in its Switch mode.
+ * Loads the scene chosen by switchScene, once, as soon as the player car enters this trigger. The
+ * current car is paused first, and then UILoading starts the load in its Switch mode.
  */
 using UnityEngine;
 
@@ -8,8 +8,13 @@ public class DetectSwitchScene : MonoBehaviour {
 
     public SceneType switchScene = SceneType.Seaport;
 
+    private bool isSwitching = false;
+
     void OnTriggerEnter(Collider other)
     {
+        if (isSwitching || LayerManage.PlayerCar != other.gameObject.layer)
+            return;
+        isSwitching = true;
         string sceneName = string.Empty;
         switch (switchScene)
         {

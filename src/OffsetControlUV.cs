@@ -43,8 +43,8 @@ public class OffsetControlUV : MonoBehaviour {
 		for(int i=0; i<widthCountX; i++){
 			for(int j=0; j<lengthCountY; j++){
 				// Both counts must be at least 1. With 2 by 2 cells the offsets are (0.5,0.5),
-				// (1,0.5), (0.5,1) and (1,1).
-				offsetList[lengthCountY * i + j] = new Vector2(intervalWidth * (j + 1), intervalLength * (i + 1));
+				// (0.5,1), (1,0.5) and (1,1).
+				offsetList[lengthCountY * i + j] = new Vector2(intervalWidth * (i + 1), intervalLength * (j + 1));
 			}
 		}
 		

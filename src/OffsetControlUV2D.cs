@@ -60,9 +60,9 @@ public class OffsetControlUV2D : MonoBehaviour {
 		
 		for(int i=0; i<widthCountX; i++){
 			for(int j=0; j<lengthCountY; j++){
-				// With 2 by 2 cells the rects start at (0,0), (0.5,0), (0,0.5) and (0.5,0.5), each
+				// With 2 by 2 cells the rects start at (0,0), (0,0.5), (0.5,0) and (0.5,0.5), each
 				// 0.5 wide and high.
-				offsetList[lengthCountY * i + j] = new Rect(intervalWidth * j, intervalLength * i, intervalWidth, intervalLength);
+				offsetList[lengthCountY * i + j] = new Rect(intervalWidth * i, intervalLength * j, intervalWidth, intervalLength);
 			}
 		}
 		

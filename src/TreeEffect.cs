@@ -30,7 +30,9 @@ public class TreeEffect : MonoBehaviour {
 						meshFilter.mesh.RecalculateBounds ();
 			
 						treeLeaf.localEulerAngles = originEulerAngles;
-						treeTrunk.transform.localEulerAngles = originTrunkEulerAngles;
+						if (null != treeTrunk) {
+								treeTrunk.transform.localEulerAngles = originTrunkEulerAngles;
+						}
 						thisControl.RecoveryTree (originTreeEndAction, smapleTree);
 				}
 				originTreeEndAction = EndAction;
@@ -43,7 +45,7 @@ public class TreeEffect : MonoBehaviour {
 		if (null != treeTrunk) {
 				originTrunkEulerAngles = treeTrunk.transform.localEulerAngles;
 				}
-		leafDropEffect.transform.position = treeTrunk.position + Vector3.up * 6f;
+		leafDropEffect.transform.position = (null != treeTrunk ? treeTrunk : smapleTree).position + Vector3.up * 6f;
 				meshFilter = treeLeaf.gameObject.GetComponent<MeshFilter> ();
 
 				meshOriginUV = new Vector2[meshFilter.mesh.uv.Length];

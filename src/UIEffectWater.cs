@@ -138,6 +138,7 @@ public class UIEffectWater : MonoBehaviour {
                 using_Waterdrops[inc].waterdrop.gameObject.SetActive(false);
                 usable_Waterdrops.Add(using_Waterdrops[inc]);
                 using_Waterdrops.RemoveAt(inc);
+                inc--;
 			}
 		}
 	}

@@ -52,7 +52,7 @@ public class _DayNightControl : SingletonDontDestroy<_DayNightControl>
         float time = 0f;
         while (time <= 1f)
         {
-            time += Time.deltaTime * TransitionSpeed * 0.01f;
+            time += Time.deltaTime * TransitionSpeed * 0.001f;
 
             mat_Skybox.SetFloat("_Blend", Mathf.Lerp(1f, 0f, time));
             yield return new WaitForSeconds(0f);

@@ -143,9 +143,10 @@ namespace Game.Tests
             Assert.Equal(_DayNightControl.SceneState.Night, dayNight.currentSceneState);
             Assert.Equal(1f, sky.GetFloat("_Blend"));
             Host.Step(3, 1f);
-            Assert.Equal(_DayNightControl.SceneState.Day, dayNight.currentSceneState);
             // The boat turned back after five seconds.
             Assert.Equal(6f, boat.transform.position.z, 3);
+            Host.Step(2, 1f);
+            Assert.Equal(_DayNightControl.SceneState.Day, dayNight.currentSceneState);
             Assert.Equal(0f, sky.GetFloat("_Blend"));
         }
 
@@ -203,7 +204,7 @@ namespace Game.Tests
                 TreeSample sample = Tree("Sample" + i, null, Vector3.zero).AddComponent<TreeSample>();
                 sample.treeType = (TreeType)i;
                 sample.treeLeaf = sample.transform.Find("Leaf");
-                sample.treeTrunk = sample.transform.Find("Trunk");
+                sample.treeTrunk = i == 0 ? null : sample.transform.Find("Trunk");   // the pine's has none
             }
             treeEffects.prefabTreeSamples[0] = GameObject.Find("Sample0").GetComponent<TreeSample>();
             treeEffects.prefabTreeSamples[1] = GameObject.Find("Sample1").GetComponent<TreeSample>();
@@ -240,6 +241,30 @@ namespace Game.Tests
             Assert.True(oak.transform.Find("Leaf").gameObject.activeSelf);
             Assert.False(shaking);
             Assert.Equal(Vector2.zero, GameObject.Find("Sample1").transform.Find("Leaf").GetComponent<MeshFilter>().mesh.uv[0]);
+
+            GameObject pine = GameObject.Find("Pine");
+            Host.Send(pine, "OnCollisionEnter", Contact(car));
+            Assert.False(pine.transform.Find("Leaf").gameObject.activeSelf);
+            Assert.Equal(new Vector3(40, 6, 0), GameObject.Find("LeafDrop").transform.position);
+        }
+
+        [Fact]
+        public void SpriteSheetsStepAlongTheColumnsOfAOneRowSheet()
+        {
+            var sheet = new Material(Shader.Find("Sheet"));
+            var flame = new GameObject("Flame").AddComponent<OffsetControlUV>();
+            flame.material = sheet;
+            flame.widthCountX = 4;
+            var icon = new GameObject("Icon");
+            icon.SetActive(false);
+            OffsetControlUV2D cells = icon.AddComponent<OffsetControlUV2D>();
+            cells.uiTexture = icon.AddComponent<UITexture>();
+            cells.widthCountX = 4;
+            icon.SetActive(true);
+
+            Host.Step(20, 0.1f);
+            Assert.Equal(new Vector2(0.5f, 1f), sheet.GetTextureOffset("_MainTex"));
+            Assert.Equal(new Rect(0.75f, 0f, 0.25f, 1f), cells.uiTexture.uvRect);
         }
 
         [Fact]
@@ -464,6 +489,8 @@ namespace Game.Tests
             };
             var gate = new GameObject("Gate").AddComponent<DetectSwitchScene>();
             gate.switchScene = SceneType.Mountain;
+            Host.Send(gate.gameObject, "OnTriggerEnter", PlayerCar(Vector3.zero, "AICar"));
+            Assert.True(car.enabled);                                   // a stray car switches nothing
             Host.Send(gate.gameObject, "OnTriggerEnter", body);
             Assert.False(car.enabled);
             Assert.Equal(SceneLoadingManage.Loading, Application.loadedLevelName);
