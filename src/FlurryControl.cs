@@ -48,7 +48,7 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
         Platform.Instance.RegisterOnUnityAdsCallBackListener(OnAds_MovieListener);
     }
 
-    private void OnDestory()
+    protected override void OnDestroy()
     {
         TreasureBoxManage.UnRegisterOnGetTreasureBoxListener(OnGetTreasureBoxListener);
         TreasureBoxManage.UnRegisterOnOpenTreasureBoxListener(OnOpenTreasureBoxListener);
@@ -74,6 +74,7 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
         PlayerCarManage.UnRegisterOnSuccessPurchaseCarListener(OnPurchaseCarListener_Guide);
         PlayerPossessData.UnRegisterOnCarPointChangeListener(OnMoneyAndCarPointChange);
         PlayerPossessData.UnRegisterOnMoneyChangeListener(OnMoneyAndCarPointChange);
+        base.OnDestroy();
     }
 
     #region Bonus

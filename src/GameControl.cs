@@ -132,11 +132,17 @@ public class GameControl : Singleton<GameControl>
 
     public void setPause()
     {
-        OnPauseGame();
+        if (null != OnPauseGame)
+        {
+            OnPauseGame();
+        }
     }
     public void setResume()
     {
-        OnResumeGame();
+        if (null != OnResumeGame)
+        {
+            OnResumeGame();
+        }
     }
 
     public static void RegisterOnPauseListener(System.Action listener)

@@ -255,7 +255,7 @@ public class GestureRecognition : MonoBehaviour
 						
 			if (Input.GetMouseButtonDown(0))
 			{
-				isMove = true;
+				isMove = false;
 				touch0Pos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 			} else 
 			if (Input.GetMouseButton(0))

@@ -6,7 +6,7 @@ public class MainAppear : MonoBehaviour {
 	public SpecialEffectScale[] effectScale_02;
 
 	void Awake () {
-		if (effectScale_01 == null) {
+		if (effectScale_01 == null || effectScale_01.Length == 0) {
 			effectScale_01= gameObject.GetComponentsInChildren<SpecialEffectScale> ();
 		}
 	}

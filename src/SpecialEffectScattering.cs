@@ -46,7 +46,7 @@ public class SpecialEffectScattering : MonoBehaviour {
 			time=0;
 			createParticle();
 		}
-		for(int i=0;i<using_LigtPoints.Count;++i)
+		for(int i=using_LigtPoints.Count-1;i>=0;--i)
 		{
 			using_LigtPoints[i].lightPoint.localPosition+=using_LigtPoints[i].lightPoint.right * Time.deltaTime*startSpeed;
 			using_LigtPoints[i].liftTime+=Time.deltaTime;

@@ -108,9 +108,8 @@ public class UIControl : Singleton<UIControl>
 	// Update is called once per frame
 	void Update () 
 	{
-		// GetKey is true on every frame the key is held, so the handler runs repeatedly while
-		// Escape stays down.
-		if (Input.GetKey(KeyCode.Escape) && null != OnClickEscape)
+		// GetKeyDown is true only on the frame the key goes down, so the handler runs once a press.
+		if (Input.GetKeyDown(KeyCode.Escape) && null != OnClickEscape)
 		{						
 			OnClickEscape();
 		}

@@ -83,6 +83,7 @@ public class UIEffectGetShow : UISpecialEffectUser
 				break;
 			case GiftType.TechnologyPoint :
 				sprSignString 	= AchievementSingle.strTechnologyPointsSpriteNames[(int)dailyBonusStruct.technologyPointType - 1]; 			
+				labNumber.text = "+ X " + dailyBonusStruct.technologyPointNum.ToString();
 				break;
 			// An unknown gift type logs an error and sets an empty sprite name.
 			default: Debug.LogError("GetAchievementReward error"); break;

@@ -1,7 +1,7 @@
 /*
  * Sizes and moves a horizontal scroll indicator. OnEnable makes the bar the same fraction of the
  * floor as the visible width is of the grid's total width. LateUpdate then shifts the bar by the
- * scroll offset scaled by that fraction.
+ * scroll offset scaled by that fraction and carried from view to floor units.
  */
 using UnityEngine;
 
@@ -37,9 +37,10 @@ public class UIMyScrollViewBar : MonoBehaviour
     void LateUpdate()
     {
         Vector3 ProgressBarPos = sprProgressBar.transform.localPosition;
-        // The panel moves left as the content scrolls, hence the minus sign. A panel x of -300
-        // with ratio 0.5 puts the bar at 150, always kept between 0 and the floor's free length.
-        ProgressBarPos.x = Mathf.Clamp(-scrollView.transform.localPosition.x * progressBarToFloorRatio, 0, progressBarFloorLength - progressBarLength);
+        // The panel moves left as the content scrolls, hence the minus sign. The offset is scaled
+        // from view to floor units: a view of 600 and a 200-wide bar put a panel x of -300 at 100,
+        // always kept between 0 and the floor's free length.
+        ProgressBarPos.x = Mathf.Clamp(-scrollView.transform.localPosition.x * progressBarLength / scrollViewLength, 0, progressBarFloorLength - progressBarLength);
         sprProgressBar.transform.localPosition = ProgressBarPos;
     }
 }

@@ -54,9 +54,13 @@ public class UIShopEntrance : MonoBehaviour
 	
 	void setNumText(UISprite[] sprNums, int value)
 	{
+		if(null == sprNums)
+		{
+			return;
+		}
 		int i = 0;
 		string numStr = string.Empty;
-		while(value != 0)
+		while(value != 0 && i < sprNums.Length)
 		{
 			numStr = "Num_"+value%10;
 			value /= 10;

@@ -159,10 +159,10 @@ namespace Game.Tests
             return control[0];
         }
 
-        private static void PressEscape()
+        private static void PressEscape(int held = 1)
         {
             Host.SetKey(KeyCode.Escape, true);
-            Host.Step(1);
+            Host.Step(held);
             Host.SetKey(KeyCode.Escape, false);
             // The hide effect takes 0.2 s, then the handler below becomes live after 0.3 s.
             Host.Step(20);
@@ -186,7 +186,8 @@ namespace Game.Tests
             Assert.True(exit.gameObject.activeSelf);
             Assert.True(main.gameObject.activeSelf);
 
-            string log = Printed(PressEscape);
+            // A key held for half a second acts once.
+            string log = Printed(() => PressEscape(15));
             Assert.Contains("internalHideFullScreenSmall", log);
             Assert.False(exit.gameObject.activeSelf);
             Assert.True(main.gameObject.activeSelf);
@@ -390,6 +391,14 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ShopEntranceStillShowsDiamondsWhenGoldOutgrowsItsDigits()
+        {
+            BootWith(12345678, 5);
+            UIShopEntrance entrance = BuildShopEntrance();
+            Assert.Equal("Num_5,,,,,,", Digits(entrance.diamondNum));
+        }
+
+        [Fact]
         public void ShopPackButtonsBuyGoldOrGoToBilling()
         {
             PlayerPrefs.SetInt("ISFINISHFLASHSALESTATE", 1);
@@ -467,6 +476,12 @@ namespace Game.Tests
             UIControl control = LoadMainScene();
             PressEscape();
             Widget<GameControl>("GameControl").enabled = false;
+            // With no listener the rating still opens and closes.
+            control.createRating();
+            Host.Step(20);
+            UICamera.Click(control.uiRating.GetComponent<UIRating>().btnExit.gameObject);
+            Host.Step(20);
+            Assert.False(control.uiRating.activeSelf);
             string events = string.Empty;
             Action paused = () => events += "pause ", resumed = () => events += "resume ";
             GameControl.RegisterOnPauseListener(paused);
@@ -493,6 +508,50 @@ namespace Game.Tests
                 GameControl.UnRegisterOnPauseListener(paused);
                 GameControl.UnRegisterOnResumeListener(resumed);
             }
+        }
+
+        [Fact]
+        public void MainAppearScalesInItsChildrenWhenNoneAreListed()
+        {
+            MainAppear appear = Screen<MainAppear>("Main", null, m =>
+            {
+                m.effectScale_01 = new SpecialEffectScale[0];
+                m.effectScale_02 = new SpecialEffectScale[0];
+            });
+            SpecialEffectScale[] items = { Widget<SpecialEffectScale>("Item1"), Widget<SpecialEffectScale>("Item2") };
+            foreach (SpecialEffectScale item in items)
+            {
+                item.OnAwake = false;
+                item.transform.parent = appear.transform;
+            }
+            appear.gameObject.SetActive(true);
+
+            appear.StartEffectAppear();
+            Assert.Equal(0.05f, items[1].waitTime);
+        }
+
+        [Fact]
+        public void ScrollBarCrossesItsFloorAsTheContentScrolls()
+        {
+            UIScrollView view = Widget<UIScrollView>("View");
+            view.gameObject.AddComponent<UIPanel>().baseClipRegion = new Vector4(0f, 0f, 600f, 200f);
+            UIGrid grid = Widget<UIGrid>("Grid");
+            grid.transform.parent = view.transform;
+            for (int i = 0; i < 6; i++) new GameObject("Cell").transform.parent = grid.transform;
+            UIMyScrollViewBar bar = Screen<UIMyScrollViewBar>("Bar", null, b =>
+            {
+                b.scrollView = view;
+                b.sprFloor = Widget<UISprite>("Floor");
+                b.sprFloor.width = 400;
+                b.sprProgressBar = Widget<UISprite>("Progress");
+            });
+            bar.gameObject.SetActive(true);
+
+            // Halfway through 1200 of content seen 600 at a time: the 200-wide bar is halfway along its floor.
+            view.transform.localPosition = new Vector3(-300f, 0f, 0f);
+            Host.Step(1);
+            Assert.Equal(200, bar.sprProgressBar.width);
+            Assert.Equal(100f, bar.sprProgressBar.transform.localPosition.x, 3);
         }
 
         [Fact]

@@ -262,6 +262,8 @@ namespace Game.Tests
             effect.uiEffectGetShow.SetInfoOfMoney(MoneyType.Diamond, 30);
             effect.createEffectGetShow();
             Assert.Equal("Money_diamond", effect.uiEffectGetShow.sprSign.spriteName);
+            effect.uiEffectGetShow.SetInfoOfDailyBonus(new DailyBonusStruct { giftType = GiftType.TechnologyPoint, technologyPointNum = 3 });
+            Assert.Equal("+ X 3", effect.uiEffectGetShow.labNumber.text);
             Host.Step(20);
             Assert.False(effect.uiEffectGetShow.gameObject.activeSelf);
 
