@@ -12,6 +12,7 @@ public class Ach_InAccident : AchievementCheck
 		//Detect紀錄不重複調用
 		if (AchievementManage.CheckDetectCompleteState(AchievementDetectType.FirstInAccident)) {
 			thisControl.recycle(this);
+			return;
 		}
 		
 		if (null != Singleton<GameControl>.Instance) {

@@ -54,9 +54,9 @@ public class ButtonEffectAngle : UIButtonEffect
 		this.enabled = true;
 		if (statePress)
 		{
-			// Progress is derived from the current z angle: it is 0 when z equals toEulerAngles.z
-			// and 1 when it equals fromEulerAngles.z, clamped to that range.
-			time = Mathf.InverseLerp(toEulerAngles.z, fromEulerAngles.z, this.transform.localEulerAngles.z);
+			// Progress is derived from the current z angle: it is 0 when z equals fromEulerAngles.z
+			// and 1 when it equals toEulerAngles.z, clamped to that range. Release counts the other way.
+			time = Mathf.InverseLerp(fromEulerAngles.z, toEulerAngles.z, this.transform.localEulerAngles.z);
 		}
 		else
 		{

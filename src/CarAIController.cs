@@ -341,9 +341,10 @@ public class CarAIController : AdvancedFSM
             // Vector3.Angle gives an unsigned angle from 0 to 180 degrees between the heading and
             // the direction to the target.
             float angle = Vector3.Angle(targetPosition - transform.position, transform.forward);
-            float dirVate = Vector3.Cross(transform.forward, aiPathPoints.list_PointPositions[nextIndexAIPoints]).y;
-            // The sign comes from the y of the cross product of the heading with the next
-            // waypoint's stored position, and a positive value makes the angle negative.
+            float dirVate = Vector3.Cross(targetPosition - transform.position, transform.forward).y;
+            // The sign comes from the y of the cross product of the direction to the target with
+            // the heading. A target on the left gives a positive value, which makes the angle
+            // negative, so the wheels turn toward the target.
             if (PublicTools.IsFloatGreaterZero(dirVate))
             {
                 angle = -angle;

@@ -73,10 +73,11 @@ public class CarAIVisualShow : MonoBehaviour
     {
         // The rolling angle is speed over radius times the frame time, in degrees. At 10 units a
         // second on a 0.5 radius with 0.02 seconds, that is about 22.9 degrees. Only the
-        // front-left radius is used, and the other three wheels copy its world rotation.
+        // front-left radius is used, and the other three wheels copy its local rotation, so the
+        // rear wheels spin without the steering of the front wheels' parents.
         float angle = speed / m_wheelRadius[0] * Time.deltaTime * Mathf.Rad2Deg;
         mesh_wheelFL.Rotate(angle, 0, 0);
-        mesh_wheelBR.rotation = mesh_wheelFR.rotation = mesh_wheelBL.rotation = mesh_wheelFL.rotation;
+        mesh_wheelBR.localRotation = mesh_wheelFR.localRotation = mesh_wheelBL.localRotation = mesh_wheelFL.localRotation;
     }
 
     /// <summary>

@@ -27,6 +27,11 @@ public class SpecialEffectAlpha : MonoBehaviour {
 	{
 		if(null == widget)
 		{
+			widget = gameObject.GetComponent<UIWidget>();
+		}
+		
+		if(null == widget)
+		{
 			return;
 		}
 		

@@ -31,7 +31,7 @@ public class SpecialEffectScale : SpecialEffect {
 		
 		if(OnAwake)
 		{
-			StartCoroutine(EffectScale());	
+			StartCoroutine("EffectScale");	
 		}
 	}
 	

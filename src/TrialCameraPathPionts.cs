@@ -22,7 +22,7 @@ public class TrialCameraPathPionts:MonoBehaviour{
 		GameObject newGameObject = GameObject.CreatePrimitive (PrimitiveType.Cylinder);
 		Object.DestroyImmediate(newGameObject.GetComponent<MeshFilter>());
 		Object.DestroyImmediate(newGameObject.GetComponent<MeshRenderer>());
-		Object.DestroyImmediate(newGameObject.GetComponent<BoxCollider>());
+		Object.DestroyImmediate(newGameObject.GetComponent<Collider>());
 		newGameObject.transform.parent = transform;
 		if (indexPathPoint - 1 >= 0) {
 			newGameObject.transform.position = list_PointPositions [indexPathPoint - 1] + new Vector3 (10f, 0, 0);

@@ -21,7 +21,7 @@ public class TrialPlayerPathPionts:MonoBehaviour{
 	{
 		indexPathPoint = Mathf.Clamp(indexPathPoint, 0, pathPointCount); 
 
-		GameObject newGameObject = GameObject.CreatePrimitive (PrimitiveType.Cylinder);
+		GameObject newGameObject = GameObject.CreatePrimitive (PrimitiveType.Cube);
 		Object.DestroyImmediate(newGameObject.GetComponent<MeshFilter>());
 		Object.DestroyImmediate(newGameObject.GetComponent<MeshRenderer>());
 		newGameObject.transform.parent = transform;

@@ -28,7 +28,7 @@ public class UIPlayDestruction : UISpecialEffectUser {
 		remainTime -= Time.deltaTime;
 		if(Time.frameCount%2 == 0){
 			if(remainTime>0){
-				labTime.text = string.Format ("{0:0} : {1:00} : {2:000}", (int)remainTime/60, remainTime % 60,(remainTime-(int)remainTime)*1000);
+				labTime.text = string.Format ("{0:0} : {1:00} : {2:000}", (int)remainTime/60, (int)remainTime % 60,(int)((remainTime-(int)remainTime)*1000));
 				labTotal.text = "Total : " + SmallGameControl.GetCurrentScore() + " / " +SmallGameControl.GetCurrentSmallGameInfo().requirementCount;
 					
 			}else{

@@ -14,7 +14,7 @@ public class UIPlaySafeDriving : MonoBehaviour {
 		if(isRunning){
 			//记录时间
 			pastTime += Time.deltaTime;
-			labTime.text = string.Format ("{0:0}:{1:00}:{2:000}", (int)pastTime/60, pastTime % 60,(pastTime-(int)pastTime)*1000);
+			labTime.text = string.Format ("{0:0}:{1:00}:{2:000}", (int)pastTime/60, (int)pastTime % 60,(int)((pastTime-(int)pastTime)*1000));
 
 			//显示碰撞次数
 			int remainToHit = SmallGameControl.GetRemainToHitTimes();

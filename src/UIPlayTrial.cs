@@ -10,7 +10,7 @@ public class UIPlayTrial : MonoBehaviour {
 	
 	private void LateUpdate () {
 		if(isRunning){
-			lab_time.text = string.Format ("{0:0}:{1:00}:{2:000}", (int)pastTime/60, pastTime % 60,(pastTime-(int)pastTime)*1000);
+			lab_time.text = string.Format ("{0:0}:{1:00}:{2:000}", (int)pastTime/60, (int)pastTime % 60,(int)((pastTime-(int)pastTime)*1000));
 			pastTime += Time.deltaTime;
 		}
 	}

@@ -126,12 +126,6 @@ namespace UnityEngine
             return true;
         }
 
-        internal static string RoutineName(IEnumerator routine)
-        {
-            string n = routine.GetType().Name;
-            return n.StartsWith("<") ? n.Substring(1, n.IndexOf('>') - 1) : n;
-        }
-
         /// <summary>Sends a message such as OnTriggerEnter to every script of an object, as the engine would.</summary>
         public static void Send(GameObject target, string message, object arg = null)
         {

@@ -230,7 +230,7 @@ namespace UnityEngine
             go.AddComponent<MeshFilter>().mesh = new Mesh();
             go.AddComponent<MeshRenderer>();
             if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
-            else if (type == PrimitiveType.Capsule) go.AddComponent<CapsuleCollider>();
+            else if (type == PrimitiveType.Capsule || type == PrimitiveType.Cylinder) go.AddComponent<CapsuleCollider>();
             else go.AddComponent<BoxCollider>();
             return go;
         }
@@ -341,9 +341,11 @@ namespace UnityEngine
 
         public static void print(object message) { Debug.Log(message); }
 
-        public Coroutine StartCoroutine(IEnumerator routine)
+        public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
+        /// <summary>As in the engine, only a coroutine started by name can be stopped by name.</summary>
+        private Coroutine StartCoroutine(IEnumerator routine, string methodName)
         {
-            var co = new Coroutine(this, routine);
+            var co = new Coroutine(this, routine, methodName);
             coroutines.Add(co);
             co.Step();
             return co;
@@ -353,7 +355,7 @@ namespace UnityEngine
         {
             MethodInfo m = Host.FindMethod(GetType(), methodName);
             var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            return StartCoroutine(routine);
+            return StartCoroutine(routine, methodName);
         }
         public void StopCoroutine(string methodName)
         {
@@ -414,11 +416,11 @@ namespace UnityEngine
         private int resumeFrame;
         internal bool done;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             this.owner = owner;
             root = routine;
-            methodName = Host.RoutineName(routine);
+            this.methodName = methodName;
             stack.Push(routine);
         }
 

@@ -287,5 +287,38 @@ namespace Game.Tests
             Assert.Same(pop.gameObject, popped);
             Assert.Equal(100f, pop.transform.localPosition.y, 3);
         }
+
+        [Fact]
+        public void ATurnFadeAndLoopingScalePlayAndStopAsAsked()
+        {
+            // A pressed button turns from its resting angle over the effect's time.
+            var button = new GameObject("Button");
+            button.AddComponent<UISprite>();
+            button.AddComponent<ButtonEffectAngle>().toEulerAngles = new Vector3(0, 0, 30);
+            Host.Step(1);
+            UICamera.Press(button, true);
+            Host.Step(3);
+            Assert.InRange(button.transform.localEulerAngles.z, 1f, 10f);
+            Host.Step(20);
+            Assert.Equal(30f, button.transform.localEulerAngles.z, 3);
+
+            // A hidden widget shows itself and fades in.
+            var hidden = new GameObject("Hidden");
+            hidden.SetActive(false);
+            UISprite sprite = hidden.AddComponent<UISprite>();
+            hidden.AddComponent<SpecialEffectAlpha>().StartAlphaChange();
+            Host.Step(10);
+            Assert.True(hidden.activeSelf);
+            Assert.Equal(1f, sprite.alpha, 3);
+
+            // A looping scale started on awake stops at its final scale.
+            SpecialEffectScale scale = new GameObject("Scale").AddComponent<SpecialEffectScale>();
+            scale.effectType = SpecialEffectScale.EffectType.Loop;
+            scale.toScale = Vector3.one;
+            Host.Step(5);
+            scale.StopEffect();
+            Host.Step(5);
+            Assert.Equal(Vector3.one, scale.transform.localScale);
+        }
     }
 }

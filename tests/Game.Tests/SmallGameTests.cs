@@ -286,6 +286,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACheckpointAddedToATrialPathIsATriggerBoxTenUnitsOn()
+        {
+            TrialPlayerPathPionts path = new GameObject("Path").AddComponent<TrialPlayerPathPionts>();
+            path.AddPathPoint(0);
+            path.AddPathPoint(1);
+            Collider box = Assert.Single(path.list_Points[1].GetComponents<Collider>());
+            Assert.True(box.isTrigger);
+            Assert.Equal(new Vector3(3, 1, 3), ((BoxCollider)box).size);
+            Assert.Equal(new Vector3(10, 0, 0), path.list_PointPositions[1]);
+        }
+
+        [Fact]
         public void DestructionCountsKnockedBoxesAgainstTheClockAndRestarts()
         {
             Boot();

@@ -150,6 +150,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACarTurnsItsFrontWheelsTowardItsTargetAndNotItsRearOnes()
+        {
+            Path("Road", new Vector3(100, 0, 0), new Vector3(20, 0, 0), 10);
+            Manager(Player(Vector3.zero), 1, 99, 101);
+            Host.Step(2, 0.05f);
+            CarAIController car = Assert.Single(Cars());
+            var show = car.GetComponent<CarAIVisualShow>();
+            car.navMeshAgent.velocity = new Vector3(10, 0, 0);
+
+            // Left of the road the target lies to its right, and right of the road to its left.
+            foreach (float side in new[] { 20f, -30f })
+            {
+                car.transform.position = new Vector3(100, 1.2f, side);
+                Host.Step(10, 0.05f);
+                Assert.Equal(System.Math.Sign(side), System.Math.Sign(Vector3.Dot(show.parent_mesh_wheelFL.forward, car.transform.right)));
+                Assert.Equal(0f, Vector3.Dot(show.mesh_wheelBL.right, car.transform.forward), 3);
+            }
+        }
+
+        [Fact]
         public void SafeDrivingTrafficLeavesOnlyOffScreenAndOtherModesHaveNone()
         {
             AIPathPoints road = Path("Course", Vector3.zero, new Vector3(20, 0, 0), 11);
