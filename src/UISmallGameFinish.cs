@@ -45,18 +45,18 @@ public class UISmallGameFinish : UISpecialEffectUser {
 				break;
 			case SmallGameType.Trial:
 				float currentPlayerCost = SmallGameControl.GetCurrentPlayerCrossTime();
-				currentString = string.Format ("{0:0}:{1:00}:{2:000}", (int)currentPlayerCost/60, (int)currentPlayerCost % 60,(currentPlayerCost-(int)currentPlayerCost)*1000);
+				currentString = string.Format ("{0:0}:{1:00}:{2:000}", (int)currentPlayerCost/60, (int)currentPlayerCost % 60,(int)((currentPlayerCost-(int)currentPlayerCost)*1000));
 				currentPlayerCost = SmallGameControl.GetPlayerCrossTime();
 				if(currentPlayerCost == float.MaxValue){
 					bestString = "- : -- : ---";
 				}else{
-					bestString = string.Format ("{0}:{1:00}:{2:000}", (int)currentPlayerCost/60, (int)currentPlayerCost % 60,(currentPlayerCost-(int)currentPlayerCost)*1000);
+					bestString = string.Format ("{0}:{1:00}:{2:000}", (int)currentPlayerCost/60, (int)currentPlayerCost % 60,(int)((currentPlayerCost-(int)currentPlayerCost)*1000));
 				}
 				break;
 			case SmallGameType.SafeDriving:
 				if(SmallGameControl.GetRemainToHitTimes() > 0){
 					currentPlayerCost = SmallGameControl.GetCurrentPlayerCrossTime();
-					currentString = string.Format ("{0:0}:{1:00}:{2:000}", (int)currentPlayerCost/60, (int)currentPlayerCost % 60,(currentPlayerCost-(int)currentPlayerCost)*1000);
+					currentString = string.Format ("{0:0}:{1:00}:{2:000}", (int)currentPlayerCost/60, (int)currentPlayerCost % 60,(int)((currentPlayerCost-(int)currentPlayerCost)*1000));
 				}else{
 					currentString = "Fail";
 				}
@@ -64,7 +64,7 @@ public class UISmallGameFinish : UISpecialEffectUser {
 				if(currentPlayerCost == float.MaxValue){
 					bestString = "- : -- : ---";
 				}else{
-					bestString = string.Format ("{0}:{1:00}:{2:000}", (int)currentPlayerCost/60, (int)currentPlayerCost % 60,(currentPlayerCost-(int)currentPlayerCost)*1000);
+					bestString = string.Format ("{0}:{1:00}:{2:000}", (int)currentPlayerCost/60, (int)currentPlayerCost % 60,(int)((currentPlayerCost-(int)currentPlayerCost)*1000));
 				}
 				break;
 		}

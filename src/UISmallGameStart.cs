@@ -44,7 +44,7 @@ public class UISmallGameStart : UISpecialEffectUser {
 				if(currentPlayerCost == float.MaxValue){
 					labScore.text = "- : -- : ---";
 				}else{
-					labScore.text = string.Format ("{0}:{1:00}:{2:000}", (int)currentPlayerCost/60, (int)currentPlayerCost % 60,(currentPlayerCost-(int)currentPlayerCost)*1000);
+					labScore.text = string.Format ("{0}:{1:00}:{2:000}", (int)currentPlayerCost/60, (int)currentPlayerCost % 60,(int)((currentPlayerCost-(int)currentPlayerCost)*1000));
 				}
 				break;
 			}
