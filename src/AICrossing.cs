@@ -23,24 +23,24 @@ public class AICrossing : MonoBehaviour
         // 通过名称排序
         int length = leavePath.Length;
         int i;
-        int maxIndex;
+        int minIndex;
         // Selection sort into ascending pathName order. GetAIPathPoints treats exit index i as
         // paired with entry ID i+1.
         for (i = 0; i < length - 1; ++i)
         {
-            maxIndex = i;
+            minIndex = i;
             for (int j = i + 1; j < length; ++j)
             {
-                if(string.Compare(leavePath[j].pathName, leavePath[maxIndex].pathName) < 0)
+                if(string.Compare(leavePath[j].pathName, leavePath[minIndex].pathName) < 0)
                 {
-                    maxIndex = j;
+                    minIndex = j;
                 }
             }
-            if(maxIndex != i)
+            if(minIndex != i)
             {
                 AIPathPoints tempAIPathPoints = leavePath[i];
-                leavePath[i] = leavePath[maxIndex];
-                leavePath[maxIndex] = tempAIPathPoints;
+                leavePath[i] = leavePath[minIndex];
+                leavePath[minIndex] = tempAIPathPoints;
             }
         }
 

@@ -102,12 +102,12 @@ public class BatchHandle : MonoBehaviour {
 
     public void SetLayer(string objName, string layerName)
     {
-        Transform gameObject_altermula = this.transform.FindChild(objName);
-        if (null != gameObject_altermula)
+        Transform gameObject_Layer = this.transform.FindChild(objName);
+        if (null != gameObject_Layer)
         {
             // The layer name must exist in the project's layer settings for NameToLayer to find
             // it.
-            gameObject_altermula.gameObject.layer = LayerMask.NameToLayer(layerName);
+            gameObject_Layer.gameObject.layer = LayerMask.NameToLayer(layerName);
         }
     }
 }

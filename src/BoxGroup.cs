@@ -13,12 +13,12 @@ public class BoxGroup : MonoBehaviour
     public float safeDistance = 50;
 
     private Transform currentDetectBox;
-    private Transform thisCollider;
+    private Transform carCollider;
 
-    public void DetectTriggerEnter(Transform detectBox, Transform _thisCollider)
+    public void DetectTriggerEnter(Transform detectBox, Transform _carCollider)
     {
         this.currentDetectBox = detectBox;
-        this.thisCollider = _thisCollider;
+        this.carCollider = _carCollider;
 
         for (int i = 0, group_BoxsAmount = this.group_Boxs.Length; i < group_BoxsAmount; i++)
         {
@@ -31,7 +31,7 @@ public class BoxGroup : MonoBehaviour
     {
         // The distance uses the struck box's current position, so recovery keeps being put off
         // while the car stays within range of where that box now lies.
-        float distance = Vector3.Distance(this.currentDetectBox.position, this.thisCollider.position);
+        float distance = Vector3.Distance(this.currentDetectBox.position, this.carCollider.position);
         if (distance >= this.safeDistance)
         {
             for (int i = 0, group_BoxsAmount = this.group_Boxs.Length; i < group_BoxsAmount; i++)

@@ -81,15 +81,11 @@ public class ButtonEffectAngle : UIButtonEffect
 			{
 	  			if (statePress)
 				{
-					Vector3 tempRotate = Vector3.Lerp(fromEulerAngles, toEulerAngles, time);
-
-					this.transform.localEulerAngles = tempRotate;
+					this.transform.localEulerAngles = Vector3.Lerp(fromEulerAngles, toEulerAngles, time);
 				}
 				else
 				{
-					Vector3 tempRotate = Vector3.Lerp(toEulerAngles, fromEulerAngles , time);
-
-					this.transform.localEulerAngles = tempRotate;
+					this.transform.localEulerAngles = Vector3.Lerp(toEulerAngles, fromEulerAngles , time);
 				}
 			}
 			else

@@ -44,11 +44,11 @@ public class ButtonEffectRotation : UIButtonEffect
 		// picks them up. At most one coroutine runs at a time.
 		if (!isRuning)
 		{
-			StartCoroutine(EffectScale());
+			StartCoroutine(EffectRotation());
 		}
 	}
 
-	IEnumerator EffectScale ()
+	IEnumerator EffectRotation ()
 	{
 		isRuning = true;
 

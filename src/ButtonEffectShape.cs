@@ -48,12 +48,12 @@ public class ButtonEffectShape : UIButtonEffect
 
 			// Progress comes from the height alone. For example, from (100,40) to (120,50) with a
 			// height of 45 gives 0.5.
-			time = Mathf.InverseLerp(fromShape.y, toShape.y, (float)mSprite.height);
+			time = Mathf.InverseLerp(fromShape.y, toShape.y, mSprite.height);
 		}
 		else 
 		{
 			isPositive = false;
-			time = Mathf.InverseLerp(toShape.y, fromShape.y, (float)mSprite.height);
+			time = Mathf.InverseLerp(toShape.y, fromShape.y, mSprite.height);
 		}
 		
 		if (!isRunning)

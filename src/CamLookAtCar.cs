@@ -54,10 +54,10 @@ public class CamLookAtCar : MonoBehaviour
         currentPosition -= currentRotation * Vector3.forward * distanceTarget;
         transform.position = currentPosition;
         transform.LookAt(target.position);
-        RandomFloat();
+        DriftYaw();
         
 	}
-    void RandomFloat()
+    void DriftYaw()
     {
         time += Time.deltaTime;
         // Integrates to 2(1 - cos time), so the wanted yaw sways between 0 and 4 degrees beyond

@@ -64,14 +64,14 @@ public class CamThroughWall : MonoBehaviour
 			ray.direction = cameraDirToPlayer; 
 			float distance = 0.0f;
 			
-			if (Physics.Raycast(ray, out hitInfo, maxRayDistance, (int)detectLayer) == true) 
+			if (Physics.Raycast(ray, out hitInfo, maxRayDistance, detectLayer) == true) 
 			{ 
 				//1.判断如果与障碍之间的距离小于2时候,就直接将射线的origin + 最小检测距离为离体的距离~
-				float hitPointDir = Vector3.Distance(hitInfo.point, ray.origin);
-				wallPos = ray.origin + (hitPointDir * cameraDirToPlayer);
+				float hitPointDistance = Vector3.Distance(hitInfo.point, ray.origin);
+				wallPos = ray.origin + (hitPointDistance * cameraDirToPlayer);
 				// When the hit is closer than minDistanceToPlayer, the height comes from that
 				// minimum distance along the ray, while x and z come from the hit point itself.
-				if(hitPointDir < minDistanceToPlayer)
+				if(hitPointDistance < minDistanceToPlayer)
 				{
 					wallPos = ray.origin + (minDistanceToPlayer * cameraDirToPlayer);
 					wallPos.x = hitInfo.point.x;

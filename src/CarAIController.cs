@@ -832,8 +832,7 @@ public class CarAIController : AdvancedFSM
                 // First leg: a point 5 units to the left of the car ahead and 3 units behind it,
                 // at this car's height. The leg is done once the car is within 1 unit of it.
                 target_Pos = overTaking_AICtrl.transform.position + 5f * -overTaking_AICtrl.transform.right + 3f * -overTaking_AICtrl.transform.forward;
-                var pos = transform.position;
-                target_Pos.y = pos.y;
+                target_Pos.y = transform.position.y;
                 vec = target_Pos - transform.position;
                 if (vec.magnitude < 1f)
                 {
@@ -845,8 +844,7 @@ public class CarAIController : AdvancedFSM
                 // Second leg: still 5 units to the car ahead's left, but now 6 units in front of
                 // it.
                 target_Pos = overTaking_AICtrl.transform.position + 5f * -overTaking_AICtrl.transform.right + 6f * overTaking_AICtrl.transform.forward;
-                var pos = transform.position;
-                target_Pos.y = pos.y;
+                target_Pos.y = transform.position.y;
                 vec = target_Pos - transform.position;
                 if (vec.magnitude < 1f)
                 {
@@ -857,8 +855,7 @@ public class CarAIController : AdvancedFSM
             {
                 // Third leg: back in line, 15 units ahead of the car ahead.
                 target_Pos = overTaking_AICtrl.transform.position + 15f * overTaking_AICtrl.transform.forward;
-                var pos = transform.position;
-                target_Pos.y = pos.y;
+                target_Pos.y = transform.position.y;
                 vec = target_Pos - transform.position;
                 if (vec.magnitude < 1f)
                 {
@@ -900,13 +897,13 @@ public class CarAIController : AdvancedFSM
             AICrossingDetectAIEnter aiCrossingDetectAIEnter = other.transform.GetComponent<AICrossingDetectAIEnter>();
             if (aiCrossingDetectAIEnter)
             {
-                bool is_LeftRight = false;
+                bool isOutSide = false;
                 float oldOffset = pathPointOffset;
                 // The crossing picks the next path set for this detector id and reports through
-                // is_LeftRight which side to drive on. True gives a positive offset.
-                nextAIPathPoints = aiCrossingDetectAIEnter.m_AICrossing.GetAIPathPoints(ref is_LeftRight, aiCrossingDetectAIEnter.crossingDetectID);
+                // isOutSide which side to drive on. True gives a positive offset.
+                nextAIPathPoints = aiCrossingDetectAIEnter.m_AICrossing.GetAIPathPoints(ref isOutSide, aiCrossingDetectAIEnter.crossingDetectID);
 
-                pathPointOffset = is_LeftRight ? (Mathf.Abs(pathPointOffset)) : (-Mathf.Abs(pathPointOffset));
+                pathPointOffset = isOutSide ? (Mathf.Abs(pathPointOffset)) : (-Mathf.Abs(pathPointOffset));
                 // When the side changes, the indices are re-synced without moving the car, and the
                 // current target is rebuilt with the new offset.
                 if (oldOffset != pathPointOffset)

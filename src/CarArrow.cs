@@ -62,10 +62,9 @@ public class CarArrow : MonoBehaviour
 		arrow.position = 2.1f * (Vector3.up) + transform.position;
 		
 		// Height is dropped so the arrow only turns about the vertical axis toward the target.
-		Vector3 tempV3_1 = new Vector3(targetPosition.x, 0, targetPosition.z);
-		Vector3 tempV3_2 = new Vector3(transform.position.x, 0, transform.position.z);
-		Vector3 tempV3 = tempV3_1 - tempV3_2;
-		arrow.forward = tempV3.normalized;
+		Vector3 flatTarget = new Vector3(targetPosition.x, 0, targetPosition.z);
+		Vector3 flatSelf = new Vector3(transform.position.x, 0, transform.position.z);
+		arrow.forward = (flatTarget - flatSelf).normalized;
 
 		// Tilt grows with local yaw: at 0 degrees it is (2, 0); at 180, sin 90° = 1 gives x 17 and
 		// z 45.
