@@ -80,23 +80,23 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
     #region Bonus
     private void OnGetTreasureBoxListener(TreasureBoxGrade treasureBoxGrade, Vector3 position, int group)
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.Bonus, 0, (int)treasureBoxGrade, 0);
-        FlurryManage.FlurryRecord(FlurryTitleID.Bonus, 4, group, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.Bonus, (int)FlurryBonusNameID.Get_Box_Count, (int)treasureBoxGrade, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.Bonus, (int)FlurryBonusNameID.Get_Box_Group, group, 0);
     }
 
     private void OnOpenTreasureBoxListener(TreasureBoxGrade treasureBoxGrade)
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.Bonus, 1, (int)treasureBoxGrade, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.Bonus, (int)FlurryBonusNameID.Open_Box_Count, (int)treasureBoxGrade, 0);
     }
 
     private void OnViewTreasureBoxListener(int group)
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.Bonus, 3, group, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.Bonus, (int)FlurryBonusNameID.View_Box_Group, group, 0);
     }
 
     private void OnLuckDrawListener()
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.Bonus, 2, 0, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.Bonus, (int)FlurryBonusNameID.Draw_Bonus_Count, 0, 0);
     }
     #endregion
 
@@ -105,7 +105,7 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
     {
         if (smallGameInfoStruct == null)
             return;
-        FlurryManage.FlurryRecord(FlurryTitleID.SmallGame, 1, (int)smallGameInfoStruct.smallGameType, smallGameInfoStruct.smallGameLevel);
+        FlurryManage.FlurryRecord(FlurryTitleID.SmallGame, (int)FlurrySmallGameID.Enter_Count, (int)smallGameInfoStruct.smallGameType, smallGameInfoStruct.smallGameLevel);
     }
 
     private void OnSmallGameStartListener(SmallGameInfoStruct smallGameInfoStruct)
@@ -113,14 +113,14 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
         if (smallGameInfoStruct == null)
             return;
         useTrailerCount = 0;
-        FlurryManage.FlurryRecord(FlurryTitleID.SmallGame, 2, (int)smallGameInfoStruct.smallGameType, smallGameInfoStruct.smallGameLevel);
+        FlurryManage.FlurryRecord(FlurryTitleID.SmallGame, (int)FlurrySmallGameID.Start_Count, (int)smallGameInfoStruct.smallGameType, smallGameInfoStruct.smallGameLevel);
     }
 
     private void OnSmallGameFinishListener(SmallGameInfoStruct smallGameInfoStruct)
     {
         if (smallGameInfoStruct == null)
             return;
-        FlurryManage.FlurryRecord(FlurryTitleID.SmallGame, 3, (int)smallGameInfoStruct.smallGameType, smallGameInfoStruct.smallGameLevel);
+        FlurryManage.FlurryRecord(FlurryTitleID.SmallGame, (int)FlurrySmallGameID.Finish_Count, (int)smallGameInfoStruct.smallGameType, smallGameInfoStruct.smallGameLevel);
         OnSmallGameNoRetryListener(smallGameInfoStruct);
     }
 
@@ -128,7 +128,7 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
     {
         if (smallGameInfoStruct == null || useTrailerCount > 0)
             return;
-        FlurryManage.FlurryRecord(FlurryTitleID.SmallGame, 4, (int)smallGameInfoStruct.smallGameType, smallGameInfoStruct.smallGameLevel);
+        FlurryManage.FlurryRecord(FlurryTitleID.SmallGame, (int)FlurrySmallGameID.No_Retry_Count, (int)smallGameInfoStruct.smallGameType, smallGameInfoStruct.smallGameLevel);
     }
 
     private void OnTrialUseTrailer()
@@ -159,7 +159,7 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
     #region Store
     private void OnPurchaseCarListener(int carID)
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.Store, 3, carID, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.Store, (int)FlurryStoreNameID.Car_Purchase, carID, 0);
     }
 
     private void OnLevelupCarSystemListener(TechnologyPointType technologyPointType, int carID, int grade)
@@ -167,13 +167,13 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
         switch (technologyPointType)
         {
             case TechnologyPointType.Power:
-                FlurryManage.FlurryRecord(FlurryTitleID.Store, 0, carID, grade);
+                FlurryManage.FlurryRecord(FlurryTitleID.Store, (int)FlurryStoreNameID.Levelup_Power_Purchase, carID, grade);
                 break;
             case TechnologyPointType.Control:
-                FlurryManage.FlurryRecord(FlurryTitleID.Store, 2, carID, grade);
+                FlurryManage.FlurryRecord(FlurryTitleID.Store, (int)FlurryStoreNameID.Levelup_Control_Purchase, carID, grade);
                 break;
             case TechnologyPointType.Brake:
-                FlurryManage.FlurryRecord(FlurryTitleID.Store, 1, carID, grade);
+                FlurryManage.FlurryRecord(FlurryTitleID.Store, (int)FlurryStoreNameID.Levelup_Brake_Purchase, carID, grade);
                 break;
             default:
                 Debug.Log("OnLevelupCarSystemListener 有毒");
@@ -185,12 +185,12 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
     #region LTO
     private void OnLTO_ShowListener()
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.LTO, 0, 0, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.LTO, (int)FlurryLTONameID.LTO_Show, 0, 0);
     }
 
     private void OnLTO_BuyListener()
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.LTO, 1, 0, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.LTO, (int)FlurryLTONameID.LTO_Buy, 0, 0);
     }
 
     private void OnLTO_SuccessListener(int flashSaleID)
@@ -202,43 +202,43 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
     #region View
     private void OnMoreGameClickListener()
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.View, 0, 0, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.View, (int)FlurryViewNameID.MoreGame_Click, 0, 0);
     }
 
     private void OnDailyBonusClickListener(int dailyBonusID)
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.View, 1, dailyBonusID, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.View, (int)FlurryViewNameID.Daily_Bonus, dailyBonusID, 0);
     }
 
     private void OnAds_OurListener()
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.View, 2, 1, 0);
-        FlurryManage.FlurryRecord(FlurryTitleID.View, 2, 0, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.View, (int)FlurryViewNameID.Ads_Show, 1, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.View, (int)FlurryViewNameID.Ads_Show, 0, 0);
     }
 
     private void OnAds_OtherListener()
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.View, 2, 2, 0);
-        FlurryManage.FlurryRecord(FlurryTitleID.View, 2, 0, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.View, (int)FlurryViewNameID.Ads_Show, 2, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.View, (int)FlurryViewNameID.Ads_Show, 0, 0);
     }
 
     private void OnAds_MovieListener()
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.View, 2, 3, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.View, (int)FlurryViewNameID.Ads_Show, 3, 0);
     }
     #endregion
 
     #region Guide
     private void OnGuideStepCompletionListener(int flurryValueID)
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.Guide, 1, flurryValueID, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.Guide, (int)FlurryGuideNameID.Process, flurryValueID, 0);
     }
 
     private void OnPurchaseCarListener_Guide(int carID)
     {
         if (!PlayerPrefs.HasKey("Efficiency_Buy_Car_Again") && carID >= 3)
         {
-            FlurryManage.FlurryRecord(FlurryTitleID.Guide, 2, 2, 0);
+            FlurryManage.FlurryRecord(FlurryTitleID.Guide, (int)FlurryGuideNameID.Efficiency, 2, 0);
             PlayerPrefs.SetInt("Efficiency_Buy_Car_Again", 0);
         }
     }
@@ -252,13 +252,13 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
                 bool carTypeState;
                 if (PlayerPossessData.GetCarTypePoints(carID, out carTypeState) >= WelveVo.Table_Car.PurchasePriceCarPoint(carID))
                 {
-                    FlurryManage.FlurryRecord(FlurryTitleID.Guide, 2, 1, 0);
+                    FlurryManage.FlurryRecord(FlurryTitleID.Guide, (int)FlurryGuideNameID.Efficiency, 1, 0);
                     PlayerPrefs.SetInt("Efficiency_Can_Buy_Car_Again", 0);
                     break;
                 }
                 if (PlayerPossessData.GetMoneyNum(MoneyType.Gold) >= WelveVo.Table_Car.PurchasePriceMoneyNum(carID))
                 {
-                    FlurryManage.FlurryRecord(FlurryTitleID.Guide, 2, 1, 0);
+                    FlurryManage.FlurryRecord(FlurryTitleID.Guide, (int)FlurryGuideNameID.Efficiency, 1, 0);
                     PlayerPrefs.SetInt("Efficiency_Can_Buy_Car_Again", 0);
                     break;
                 }
