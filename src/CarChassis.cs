@@ -21,10 +21,10 @@ public class CarChassis : MonoBehaviour {
 	 */
 	public void SetLightScale (){
 		
-		Renderer[] gUIRayTraceSources = exteriorCar.gameObject.GetComponentsInChildren<Renderer>();
+		Renderer[] renderers = exteriorCar.gameObject.GetComponentsInChildren<Renderer>();
 		
-		for(int i=0; i<gUIRayTraceSources.Length; i++){
-			Material mat = gUIRayTraceSources[i].sharedMaterial;
+		for(int i=0; i<renderers.Length; i++){
+			Material mat = renderers[i].sharedMaterial;
 			if ( null != mat ){
 				mat.SetFloat("_SHLightingScale", 0.25f);
 			}

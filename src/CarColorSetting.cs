@@ -46,7 +46,7 @@ public class CarColorSetting : Singleton<CarColorSetting> {
 
 
 		// A car with no user row or no colour row keeps whatever its material already held.
-		for (int carIndex = paintColorMaterials.Length, i = 0; i < carIndex; i++) {
+		for (int carCount = paintColorMaterials.Length, i = 0; i < carCount; i++) {
 
 			UserCarStruct userCarItem = Table_UserCar.QueryRow (i + 1);
 

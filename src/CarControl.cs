@@ -410,7 +410,7 @@ public class CarControl : MonoBehaviour {
 	 * 驱动辅助: 低速且部分车轮着地时 按油门给车身施加扭矩。
 	 */
 	private void TractionHelper(){
-		bool allwheelGround = false;
+		bool partlyOnGround = false;
 		int wheelOnGroundNum = 0;
 		for(int i=0, l=allWheelColliders.Length; i<l; i++){
 			if(allWheelColliders[i].m_onGround){
@@ -418,10 +418,10 @@ public class CarControl : MonoBehaviour {
 			}
 		}
 		if( 3 == wheelOnGroundNum || 2 == wheelOnGroundNum ){
-			allwheelGround = true;
+			partlyOnGround = true;
 		}
 		
-		if ( rigidbody.velocity.magnitude < tractionHelperThreshold && tractionHelperAction && allwheelGround ){
+		if ( rigidbody.velocity.magnitude < tractionHelperThreshold && tractionHelperAction && partlyOnGround ){
 			rigidbody.AddRelativeTorque(inputGear * tractionHelperStrength * inputMotorTorque * MaxMotorTorque * Vector3.Cross(transform.up, Vector3.forward), ForceMode.Impulse);
 		}
 	}
@@ -564,21 +564,21 @@ public class CarControl : MonoBehaviour {
 	 * 计算车头(左前轮右前轮)偏向的角度: 打方向时 小车 头部偏移角度 。
 	 */
 	private void CalculationSteerAngle(){
-		float wheelBase = (carWheelFL.transform.position -  carWheelFR.transform.position).magnitude;
-		float trackWidth = (carWheelFR.transform.position -  carWheelBR.transform.position).magnitude;
+		float trackWidth = (carWheelFL.transform.position -  carWheelFR.transform.position).magnitude;
+		float wheelBase = (carWheelFR.transform.position -  carWheelBR.transform.position).magnitude;
 		if(inputSteerAngle > 0){
 			m_steerR = MaxSteerAngle * inputSteerAngle;
 			if( m_steerR > m_maxSteerAngle ){
 				m_steerR = m_maxSteerAngle;
 			}
-			m_steerL = Mathf.Rad2Deg * Mathf.Atan( 1f / ( Mathf.Tan( (90 - m_steerR ) * Mathf.Deg2Rad ) + wheelBase / trackWidth ) );
+			m_steerL = Mathf.Rad2Deg * Mathf.Atan( 1f / ( Mathf.Tan( (90 - m_steerR ) * Mathf.Deg2Rad ) + trackWidth / wheelBase ) );
 		}
 		else if(inputSteerAngle < 0){
 			m_steerL = MaxSteerAngle * inputSteerAngle;
 			if( m_steerL < -m_maxSteerAngle ){
 				m_steerL = -m_maxSteerAngle;
 			}
-			m_steerR = -Mathf.Rad2Deg * Mathf.Atan( 1f / ( Mathf.Tan( (90 + m_steerL ) * Mathf.Deg2Rad ) + wheelBase / trackWidth ) ); 
+			m_steerR = -Mathf.Rad2Deg * Mathf.Atan( 1f / ( Mathf.Tan( (90 + m_steerL ) * Mathf.Deg2Rad ) + trackWidth / wheelBase ) ); 
 		}
 		else{
 			m_steerL = 0;

@@ -87,7 +87,7 @@ public class CarDamage : MonoBehaviour
     {
         if (collision.contacts.Length < 1 || collision.relativeVelocity.magnitude < minForce)
             return;
-        if( (int)MemoryQuality >= 3 )
+        if( (int)MemoryQuality >= (int)Quality.Medium )
         {
             Vector3 localRelativeVelocity = transform.InverseTransformDirection( collision.relativeVelocity ) * multiplier * 0.1f;
             for (int i = 0; i < length; i++)
@@ -95,17 +95,17 @@ public class CarDamage : MonoBehaviour
                 DeformMesh(DeformMeshes[i].mesh, m_meshVertices[i], DeformMeshes[i].transform, collision.contacts, localRelativeVelocity);
             }
         }
-        bool flag            = true;
+        bool noWheelContact  = true;
         for (int j = 0; j < collision.contacts.Length; j++)
         {
             ContactPoint contactPoint = collision.contacts[j];
             if( contactPoint.thisCollider.GetType() == typeof(WheelCollider) || contactPoint.otherCollider.GetType() == typeof(WheelCollider) )
             {
-                flag        = false;
+                noWheelContact = false;
                 break;
             }
         }
-        if (flag)
+        if (noWheelContact)
         {
             CollisionParticles(collision.contacts[0].point);
             Singleton<CamCarControl>.Instance.m_camSmoothFollow.Collision(collision);

@@ -111,14 +111,14 @@ public class CarDataShow : MonoBehaviour {
                 labPurchaseGoldNum.text = string.Empty + WelveVo.Table_Car.PurchasePriceMoneyNum(dataUserCar.carID);
                 
                 bool IsMaxLevelValue = true;
-                int id = PlayerPossessData.GetCarTypePoints(dataUserCar.carID, out IsMaxLevelValue);
+                int carPointNum = PlayerPossessData.GetCarTypePoints(dataUserCar.carID, out IsMaxLevelValue);
                 if (IsMaxLevelValue)
                 {
                     labPurchaseCarPointNum.text = "Max";
                 }
                 else
                 {
-                    labPurchaseCarPointNum.text = id + "/" + WelveVo.Table_Car.PurchasePriceCarPoint(dataUserCar.carID);
+                    labPurchaseCarPointNum.text = carPointNum + "/" + WelveVo.Table_Car.PurchasePriceCarPoint(dataUserCar.carID);
                 }
             }
             else
@@ -129,14 +129,14 @@ public class CarDataShow : MonoBehaviour {
                     NGUITools.SetActive(carPoint, true);
 
                     bool IsMaxLevelValue = true;
-                    int id = PlayerPossessData.GetCarTypePoints(dataUserCar.carID, out IsMaxLevelValue);
+                    int carPointNum = PlayerPossessData.GetCarTypePoints(dataUserCar.carID, out IsMaxLevelValue);
                     if (IsMaxLevelValue)
                     {
                         labCarPointNum.text = "Max";
                     }
                     else
                     {
-                        labCarPointNum.text = "X " + id;
+                        labCarPointNum.text = "X " + carPointNum;
                     }
 
             }

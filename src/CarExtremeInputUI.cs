@@ -200,10 +200,10 @@ public class CarExtremeInputUI : CarExtremeInput<CarExtremeInputUI>
     }
     public void UseRepair()
     {
-        CarDamage m_CarDamage = transform.GetComponent<CarDamage>();
-        if (null != m_CarDamage)
+        CarDamage carDamage = transform.GetComponent<CarDamage>();
+        if (null != carDamage)
         {
-            m_CarDamage.UseRepair();
+            carDamage.UseRepair();
         }
     }
     #region EventBus Callback

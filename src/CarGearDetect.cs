@@ -10,7 +10,7 @@ public class CarGearDetect : MonoBehaviour
     [HideInInspector]
     public float speedKMP;
 
-    private float lastSpeedMHP = -1f;
+    private float lastSpeedKMP = -1f;
 
     [HideInInspector]
     public int    currentGearNum;
@@ -50,11 +50,11 @@ public class CarGearDetect : MonoBehaviour
 	}
     private void setCarGear()
     {
-        float num = Vector3.Dot(m_rigidbody.velocity, transform.forward);
+        float forwardSpeed = Vector3.Dot(m_rigidbody.velocity, transform.forward);
         int gearIndex = 0;
-        if (num > 0f)
+        if (forwardSpeed > 0f)
         {
-            if (lastSpeedMHP < speedKMP)
+            if (lastSpeedKMP < speedKMP)
             {
                 gearIndex = Mathf.Clamp(currentGearNum - 1, 0, gearValueCount);
                 for (int k = Mathf.Clamp(currentGearNum - 1, 0, gearValueCount); k < gearValueCount; k++)
@@ -84,6 +84,6 @@ public class CarGearDetect : MonoBehaviour
             gearIndex = -1;
         }
         currentGearNum  = gearIndex;
-        lastSpeedMHP    = speedKMP;
+        lastSpeedKMP    = speedKMP;
     }
 }

@@ -110,7 +110,7 @@ public class DailyGiftManage
                 break;
             }
         }
-        int temp=-1;
+        int optionIndex=-1;
         if(randomDailyGiftIndex!=-1)
         {
             ToDay_DailyGiftGetState[randomDailyGiftIndex] = 1;
@@ -118,15 +118,15 @@ public class DailyGiftManage
             {
                 if (ToDay_DailyGiftIndexs[i] == randomDailyGiftIndex)
                 {
-                    temp = i;
+                    optionIndex = i;
                     break;
                 }
             }
         }
         currentOpenGiftCount++;
         SaveData();
-        GetDailyGiftReward(temp);
-        return temp;
+        GetDailyGiftReward(optionIndex);
+        return optionIndex;
     }
     public static void GetDailyGiftReward(int index)
     {
