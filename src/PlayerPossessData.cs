@@ -326,7 +326,7 @@ public static class PlayerPossessData {
 		
 		// Out-of-range types clamp to the nearest valid type, so 0 reads type 1's price and 9
 		// reads type 8's.
-		carType = Mathf.Clamp (carType, 1, 8);
+		carType = Mathf.Clamp (carType, 1, CarTypeCount);
 
 		return carTypePointPrice [carType - 1];
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 public static class QuailtyManage {
 	private static Quality GMemoryQuality;
 	
-	private static Quality CMemoryQuality = 0;
+	private static Quality CMemoryQuality = Quality.NULL;
 	
 	/// <summary>
 	/// Gets the C memory quality.
@@ -13,7 +13,7 @@ public static class QuailtyManage {
 	/// <returns>The C memory quality.</returns>
 	public static Quality GetCMemoryQuality()
 	{
-		if (CMemoryQuality == 0) {
+		if (CMemoryQuality == Quality.NULL) {
 			int memorySize = SystemInfo.systemMemorySize;
 			
 			if (memorySize < 500) {
@@ -35,7 +35,7 @@ public static class QuailtyManage {
 	/// <returns>The GM emory quality.</returns>
 	public static Quality GetGMemoryQuality()
 	{
-		if (GMemoryQuality == 0) {
+		if (GMemoryQuality == Quality.NULL) {
 			int memorySize = SystemInfo.graphicsMemorySize;
 			
 			if (memorySize < 240) {
