@@ -5,8 +5,7 @@ public class IntoSeaResetPoint : Singleton<IntoSeaResetPoint> {
 
 	public void Refresh(){
 		list_Points.Clear ();
-		Transform[] tranList= gameObject.GetComponentsInChildren<Transform> ();
-	    list_Points.AddRange (tranList);
+	    list_Points.AddRange (gameObject.GetComponentsInChildren<Transform> ());
 		list_Points.Remove (transform);
 	}
 	public void AddPoint(){

@@ -37,13 +37,13 @@ public class MiniMapBackground : MonoBehaviour
         float angle = 360f;
         float angleRadian = angle * Mathf.Deg2Rad; //角度到弧度的转化
         float t = angleRadian;
-        float f = angleRadian / segments;
+        float angleStep = angleRadian / segments;
         for (int i = 1; i < n; i++)
         {
             float x = Mathf.Cos(t);
             float y = Mathf.Sin(t);
             vectorArray[i] = new Vector3(radius * x, 0, radius * y);
-            t -= f;
+            t -= angleStep;
         }
 
         //确定索引  3 * n   vertexID
@@ -51,16 +51,16 @@ public class MiniMapBackground : MonoBehaviour
         int[] indexNum = new int[number];
 
         int numTemp = 0;
-        int num1 = 1;
+        int vertexIndex = 1;
 
         while (numTemp <= (number - 1))
         {
             indexNum[numTemp] = 0; //中心点
-            indexNum[numTemp + 1] = num1;
-            indexNum[numTemp + 2] = num1 + 1;
+            indexNum[numTemp + 1] = vertexIndex;
+            indexNum[numTemp + 2] = vertexIndex + 1;
 
             numTemp += 3;
-            num1++;
+            vertexIndex++;
         }
         indexNum[number - 3] = 0;
         indexNum[number - 2] = n - 1;
@@ -83,7 +83,7 @@ public class MiniMapBackground : MonoBehaviour
 
     private void InitMaterial()
     {
-        MeshRenderer meshRenderer = base.gameObject.GetComponent<MeshRenderer>() as MeshRenderer;
+        MeshRenderer meshRenderer = base.gameObject.GetComponent<MeshRenderer>();
         Material mat_MiniMap_Background = new Material(Shader.Find("Diffuse"));
         mat_MiniMap_Background.SetColor("_Color", Color.black);
         meshRenderer.material = mat_MiniMap_Background;

@@ -85,7 +85,7 @@ public class MiniMapCircle : MonoBehaviour
 
     private void InitMaterial()
     {
-        MeshRenderer meshRenderer = base.gameObject.GetComponent<MeshRenderer>() as MeshRenderer;
+        MeshRenderer meshRenderer = base.gameObject.GetComponent<MeshRenderer>();
 
         meshRenderer.material = mat_MiniMap;
 

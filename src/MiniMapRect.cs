@@ -74,7 +74,7 @@ public class MiniMapRect : MonoBehaviour
 
     private void InitMaterial()
     {
-        MeshRenderer meshRenderer = base.gameObject.GetComponent<MeshRenderer>() as MeshRenderer;
+        MeshRenderer meshRenderer = base.gameObject.GetComponent<MeshRenderer>();
 
         meshRenderer.material = mat_MiniMap;
         mat_MiniMap.SetTexture("_MainTex", miniMapTexture);

@@ -244,8 +244,7 @@ public class Platform : MonoBehaviour
 		Debug.Log("Platform IsFullScreenSmallReady >_<");
 		if (currentActivity != null)
 		{
-			bool value = currentActivity.Call<bool>("internalIsFulScreenSmallReady");
-			return value;
+			return currentActivity.Call<bool>("internalIsFulScreenSmallReady");
 		}
 		return false;
 	}
@@ -255,8 +254,7 @@ public class Platform : MonoBehaviour
 		Debug.Log("Platform IsFullScreenSmallShowing >_<");
 		if (currentActivity != null)
 		{
-			bool value = currentActivity.Call<bool>("internalIsFullScreenSmallShowing");
-			return value;
+			return currentActivity.Call<bool>("internalIsFullScreenSmallShowing");
 		}
 		return false;
 	}

@@ -43,7 +43,7 @@ public static class PublicTools
             return Vector3.zero;
         }
         float scaleFloat;
-        scaleFloat = (float)Screen.width / (float)Screen.height;
+        scaleFloat = (float)Screen.width / Screen.height;
         float fDevice = 1.66666666f;
         // Only x is scaled, by the screen aspect relative to 1.66666666; for example, 1920x1080
         // gives 1.7778 / 1.6667 ≈ 1.067, so x grows about 7% while y and z stay the same.
@@ -52,26 +52,26 @@ public static class PublicTools
     }
     public static void checkTargetDirForMe(Transform target,Transform myTransform)
     {
-        Vector3 myPosition = target.position - myTransform.position;
+        Vector3 targetOffset = target.position - myTransform.position;
 
         //out 目标相对我的forward前 后 
-        float dot_forward = Vector3.Dot(myTransform.forward, myPosition.normalized);
+        float dot_forward = Vector3.Dot(myTransform.forward, targetOffset.normalized);
 
         //out 目标相对我的right 左 右
-        float dot_right = Vector3.Dot(myTransform.right, myPosition.normalized);
+        float dot_right = Vector3.Dot(myTransform.right, targetOffset.normalized);
 
         //获取角度
-        float angle = Mathf.Acos(Vector3.Dot(myTransform.forward.normalized, myPosition.normalized)) * Mathf.Rad2Deg;
+        float angle = Mathf.Acos(Vector3.Dot(myTransform.forward.normalized, targetOffset.normalized)) * Mathf.Rad2Deg;
 
         //out 目标相对我forward的左右夹角
-        Vector3 cha_forward = Vector3.Cross(myTransform.forward, myPosition.normalized);
+        Vector3 cha_forward = Vector3.Cross(myTransform.forward, targetOffset.normalized);
 
         //out 目标相对我right的左右夹角
-        Vector3 cha_right = Vector3.Cross(myTransform.right, myPosition.normalized);
+        Vector3 cha_right = Vector3.Cross(myTransform.right, targetOffset.normalized);
 
         // Asin of the cross-product length yields 0 to 90 degrees, so it cannot tell a target
         // ahead from one behind, unlike the Acos form, which spans 0 to 180.
-        angle = Mathf.Asin(Vector3.Distance(Vector3.zero, Vector3.Cross(myTransform.forward.normalized, myPosition.normalized))) * Mathf.Rad2Deg;
+        angle = Mathf.Asin(Vector3.Distance(Vector3.zero, Vector3.Cross(myTransform.forward.normalized, targetOffset.normalized))) * Mathf.Rad2Deg;
     }
     public static string FloatToString(float value)
     {

@@ -290,8 +290,8 @@ public class SmallGameControl : Singleton<SmallGameControl>
 
 	public static void SmallGameStart()
 	{
-		int list_SmallGameIndividRnt = list_SmallGameIndivids.Length;
-		for (int i = 0; i < list_SmallGameIndividRnt; i++)
+		int individCount = list_SmallGameIndivids.Length;
+		for (int i = 0; i < individCount; i++)
 		{
 			list_SmallGameIndivids[i].setActiveEntrance(false);
 		}
@@ -305,8 +305,8 @@ public class SmallGameControl : Singleton<SmallGameControl>
 
 	public static void SmallGameRestart()
 	{
-		int list_SmallGameIndividRnt = list_SmallGameIndivids.Length;
-		for (int i = 0; i < list_SmallGameIndividRnt; i++)
+		int individCount = list_SmallGameIndivids.Length;
+		for (int i = 0; i < individCount; i++)
 		{
 			list_SmallGameIndivids[i].setActiveEntrance(false);
 		}
@@ -320,8 +320,8 @@ public class SmallGameControl : Singleton<SmallGameControl>
 
 	public static void SmallGameFinish()
 	{
-		int list_SmallGameIndividRnt = list_SmallGameIndivids.Length;
-		for (int i = 0; i < list_SmallGameIndividRnt; i++)
+		int individCount = list_SmallGameIndivids.Length;
+		for (int i = 0; i < individCount; i++)
 		{
 			list_SmallGameIndivids[i].setActiveEntrance(true);
 		}
