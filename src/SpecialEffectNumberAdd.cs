@@ -16,10 +16,10 @@ public class SpecialEffectNumberAdd : MonoBehaviour {
 	public void setText(int _showNumber = 0)
 	{
 		showNumber = _showNumber;
-		StartCoroutine(F());
+		StartCoroutine(CountUp());
 	}
 	
-	IEnumerator F()
+	IEnumerator CountUp()
 	{
 		float time = 0;
 		float intervalTime = 0;

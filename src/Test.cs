@@ -11,10 +11,10 @@ public class Test : MonoBehaviour {
 			new int[] { 5, 4, 2, 1, 1, 3 }
 		};
 
-		F (array, 3, 2);
+		StartFloodFill (array, 3, 2);
 	}
 
-	private void F1(int[][] array, int[][] arraySign, int x, int y, int targetValue)
+	private void FloodFill(int[][] array, int[][] arraySign, int x, int y, int targetValue)
 	{
 		if (array == null || arraySign == null) {
 			return;	
@@ -28,15 +28,15 @@ public class Test : MonoBehaviour {
 		arraySign [x] [y] = 1;
 
         if (targetValue == array [x] [y]) {
-			F1 (array,arraySign, x + 1, y, targetValue);
-			F1 (array,arraySign, x - 1, y, targetValue);
-			F1 (array,arraySign, x, y - 1, targetValue);
-			F1 (array,arraySign, x, y + 1, targetValue);
+			FloodFill (array,arraySign, x + 1, y, targetValue);
+			FloodFill (array,arraySign, x - 1, y, targetValue);
+			FloodFill (array,arraySign, x, y - 1, targetValue);
+			FloodFill (array,arraySign, x, y + 1, targetValue);
 			Debug.Log(x + " " + y);
 		}
 	}
 
-	private void F(int[][] array,int x,int y)
+	private void StartFloodFill(int[][] array,int x,int y)
 	{
 		if (array == null) {
 			return;	
@@ -52,6 +52,6 @@ public class Test : MonoBehaviour {
 			}
 		}
 
-		F1 (array, arraySign,x, y, array[x] [y]);
+		FloodFill (array, arraySign,x, y, array[x] [y]);
 	}
 }
