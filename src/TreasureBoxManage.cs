@@ -58,7 +58,7 @@ public static class TreasureBoxManage {
 			m_treasureBoxGrades[i] = PlayerPrefs.GetInt(prefs_name, 0);
 			m_treasureBoxs[i] = new TreasureBoxStruct(TreasureBoxGrade.NULL);
 			m_treasureBoxs[i].grade = (TreasureBoxGrade)m_treasureBoxGrades[i];
-			if((int)m_treasureBoxs[i].grade != 0)
+			if(m_treasureBoxs[i].grade != TreasureBoxGrade.NULL)
 			{
 				hasTreasureBoxNum ++;
 			}
@@ -82,7 +82,7 @@ public static class TreasureBoxManage {
 	
 	public static void SetCurrentTreasureBox(TreasureBoxGrade grade)
 	{
-		if( (int)currentTreasureBox.grade == 0 && (int)grade != 0 ){
+		if( currentTreasureBox.grade == TreasureBoxGrade.NULL && grade != TreasureBoxGrade.NULL ){
 			currentTreasureBox.grade = grade;
 			currentTreasureBoxGrade = (int)grade;
 			openingBoxStartTime = TimeManage.GetServerTime();
@@ -114,12 +114,12 @@ public static class TreasureBoxManage {
 	
 	public static void AddMyTreasureBox(TreasureBoxGrade grade, Vector3 position, int group)
 	{
-		if((int)grade == 0)
+		if(grade == TreasureBoxGrade.NULL)
 		{
 			return ;
 		}
 		for(int i=0;i<Length;i++){
-			if((int)m_treasureBoxs[i].grade == 0)
+			if(m_treasureBoxs[i].grade == TreasureBoxGrade.NULL)
 			{
 				m_treasureBoxs[i].grade = grade;
 				m_treasureBoxGrades[i] = (int)grade;

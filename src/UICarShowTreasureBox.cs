@@ -24,15 +24,15 @@ public class UICarShowTreasureBox : MonoBehaviour
 
 		void  LateUpdate ()
 		{
-				if (TreasureBoxManage.currentTreasureBox.grade!= TreasureBoxGrade.A) {
+				if (TreasureBoxManage.currentTreasureBox.grade!= TreasureBoxGrade.NULL) {
 						NGUITools.SetActive (timefloor, true);
 
-						long fCurTime = TreasureBoxManage.GetTreasureBoxRemainTime();
+						long remainTime = TreasureBoxManage.GetTreasureBoxRemainTime();
 
-						if (fCurTime > 0) {
-								int hour = (int)(fCurTime / 3600);
-								int min = (int)((fCurTime - hour * 3600) / 60);
-								int sec = (int)(fCurTime - hour * 3600 - min * 60);
+						if (remainTime > 0) {
+								int hour = (int)(remainTime / 3600);
+								int min = (int)((remainTime - hour * 3600) / 60);
+								int sec = (int)(remainTime - hour * 3600 - min * 60);
 		
 								string timeStrByHour = string.Format ("{0:00}:{1:00}:{2:00}", hour, min, sec);
 								labTime.text = timeStrByHour;		
