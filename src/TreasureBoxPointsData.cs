@@ -107,7 +107,7 @@ public static class TreasureBoxPointsData {
             return;
         }
 
-        string stringReader = string.Empty;
+        string stringLine = string.Empty;
         string[] stringLines = originDataTreasureBoxPoints.Split('\n');
         string[] stringArray;
         treasureBoxPoints_Number = Int32.Parse(stringLines[0]);
@@ -116,9 +116,9 @@ public static class TreasureBoxPointsData {
         {
             Data_TreasureBoxPoints[i] = new TreasureBoxPointStruct();
             // Offset by one past the count line, so the file must hold at least count+1 lines.
-            stringReader = stringLines[i + 1];
-            stringArray = stringReader.Split(',');
-            if (null != stringReader)
+            stringLine = stringLines[i + 1];
+            stringArray = stringLine.Split(',');
+            if (null != stringLine)
             {
                 // IDs follow line order starting at 1, not any value in the file.
                 Data_TreasureBoxPoints[i].pointID = i + 1;

@@ -69,23 +69,23 @@ public class UICarShow : UISpecialEffectUser
 	}
 	void  OnClickLast (GameObject button)
 	{
-		int tempInt = GameData.GetPlayerCarID() - 1;
-		if (tempInt < 1)
+		int carID = GameData.GetPlayerCarID() - 1;
+		if (carID < 1)
 		{
-			tempInt = GameData.MAX_CAR_COUNT;
+			carID = GameData.MAX_CAR_COUNT;
 		}
-		GameData.SetPlayerCarID(tempInt);
+		GameData.SetPlayerCarID(carID);
 		m_scrollViewControl.setCurrentItem(GameData.GetPlayerCarID() - 1);
 		UpdateCarShow();
 	}
 	void  OnClickNext (GameObject button)
 	{
-		int tempInt = GameData.GetPlayerCarID() + 1;
-		if (tempInt >GameData.MAX_CAR_COUNT)
+		int carID = GameData.GetPlayerCarID() + 1;
+		if (carID >GameData.MAX_CAR_COUNT)
 		{
-			tempInt = 1;
+			carID = 1;
 		}
-		GameData.SetPlayerCarID(tempInt);
+		GameData.SetPlayerCarID(carID);
 		m_scrollViewControl.setCurrentItem(GameData.GetPlayerCarID() - 1);
 		UpdateCarShow();
 	}
