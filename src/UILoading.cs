@@ -86,10 +86,10 @@ public class UILoading : Singleton<UILoading>
                     sliderValue = targetValue;
                 }
             }
-            int temp = (int)(sliderValue * 100f);
-            // temp is an integer, so this holds only at 100, that is once sliderValue has snapped
+            int percent = (int)(sliderValue * 100f);
+            // percent is an integer, so this holds only at 100, that is once sliderValue has snapped
             // to 1.
-            if (temp >= 99.9f)
+            if (percent >= 99.9f)
             {
                 operation.allowSceneActivation = true;
             }

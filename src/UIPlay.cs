@@ -146,8 +146,8 @@ public partial class UIPlay : Singleton<UIPlay>
 	private void Start()
 	{
 		vision_JoyStick = btnJoyStick.GetComponent<UIJoyStick>();
-		UISprite tempCtrl = btnJoyStick.GetComponent<UISprite>();
-		tempCtrl.spriteName = "NULL";
+		UISprite joyStickSprite = btnJoyStick.GetComponent<UISprite>();
+		joyStickSprite.spriteName = "NULL";
         vision_JoyStick.enabled = false;
 		fullScreenAdsConditions = new RenteTor.FullScreenAdsConditions();
 	}
@@ -222,12 +222,12 @@ public partial class UIPlay : Singleton<UIPlay>
     /// <param name="onPress">是否按下</param>
 	private void OnPressJoyStick(GameObject button,bool onPress)
 	{
-		UISprite tempCtrl = button.GetComponent<UISprite>();
+		UISprite joyStickSprite = button.GetComponent<UISprite>();
         if (onPress == true)
         {
             vision_JoyStick.enabled = true;
             vision_JoyStick.OnPress(onPress);
-            tempCtrl.spriteName = "Icon_eye02";
+            joyStickSprite.spriteName = "Icon_eye02";
             m_carCamera.OpenLockSelf();
         }
         else
@@ -236,7 +236,7 @@ public partial class UIPlay : Singleton<UIPlay>
             vision_JoyStick.joyStickPosY = 0;
             vision_JoyStick.OnPress(onPress);
             vision_JoyStick.enabled = false;
-            tempCtrl.spriteName = "NULL";
+            joyStickSprite.spriteName = "NULL";
             m_carCamera.CloseLockSelf();
         }
 	}

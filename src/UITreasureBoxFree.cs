@@ -103,13 +103,12 @@ public class UITreasureBoxFree : MonoBehaviour
                     int min = (int)((remainTime - hour * 60 * 60) / 60);
                     int sec = (int)(remainTime - hour * 60 * 60 - min * 60);
 
-                    string time = string.Format("{0:00} : {1:00} : {2:00}", hour, min, sec);
-                    lab_OpenBoxTime.text = time;
+                    lab_OpenBoxTime.text = string.Format("{0:00} : {1:00} : {2:00}", hour, min, sec);
 
-                    // Counts started hours for the label: 5400 s gives temp 1 and "X 24", and 3600
-                    // s gives temp 0 and "X 12".
-                    int temp = (int)((remainTime - 1) / (60 * 60));
-                    lab_DiamondConsume.text = "X " + ((temp + 1) * timePriceOfHour);
+                    // Counts started hours for the label: 5400 s gives priceHour 1 and "X 24", and
+                    // 3600 s gives priceHour 0 and "X 12".
+                    int priceHour = (int)((remainTime - 1) / (60 * 60));
+                    lab_DiamondConsume.text = "X " + ((priceHour + 1) * timePriceOfHour);
                     lastRemindTime = remainTime;
                 }
             }
@@ -139,9 +138,9 @@ public class UITreasureBoxFree : MonoBehaviour
 
             // Grade minus one, clamped to 0–2, picks both the floor colour and the button sprite:
             // a grade whose int is 2 gets index 1, "Box_silver".
-            int temp = Mathf.Clamp((int)TreasureBoxManage.currentTreasureBox.grade - 1, 0, 2);
-            textureTreasureFloor.color = textureTreasureBoxFloor[temp];
-            btnOpen.normalSprite = strTextureSpriteNames[temp];
+            int gradeIndex = Mathf.Clamp((int)TreasureBoxManage.currentTreasureBox.grade - 1, 0, 2);
+            textureTreasureFloor.color = textureTreasureBoxFloor[gradeIndex];
+            btnOpen.normalSprite = strTextureSpriteNames[gradeIndex];
 
             // A ready chest hides the speed-up controls and floats; a chest still counting shows
             // them and stops floating.
