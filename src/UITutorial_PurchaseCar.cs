@@ -18,30 +18,30 @@ public class UITutorial_PurchaseCar : UITutorial {
 		this.lab_PurchaseGold = this.btnPurchaseGold.GetComponentInChildren<UILabel>();
 		this.lab_PurchaseCarPoint = this.btnPurchaseCarPoint.GetComponentInChildren<UILabel>();
 
-		UICarShow UICarShow = (UICarShow)FindObjectOfType(typeof(UICarShow));
-		if (ReferenceEquals(null, UICarShow) == false) {
+		UICarShow uiCarShow = (UICarShow)FindObjectOfType(typeof(UICarShow));
+		if (ReferenceEquals(null, uiCarShow) == false) {
 			//是否可以购买
 			NGUITools.SetActive(this.btnPurchaseGold, (PlayerPossessData.GetMoneyNum(MoneyType.Gold) >= WelveVo.Table_Car.PurchasePriceMoneyNum(this.tutorial_PurchaseCarID)));
 			NGUITools.SetActive(this.btnPurchaseCarPoint, (PlayerPossessData.GetCarTypePoints(this.tutorial_PurchaseCarID) >= WelveVo.Table_Car.PurchasePriceCarPoint(this.tutorial_PurchaseCarID)));
 			//价格
-			lab_PurchaseGold.text = UICarShow.btnPurchaseGold.GetComponentInChildren<UILabel>().text;
-			lab_PurchaseCarPoint.text = UICarShow.btnPurchaseCarPoint.GetComponentInChildren<UILabel>().text;
+			lab_PurchaseGold.text = uiCarShow.btnPurchaseGold.GetComponentInChildren<UILabel>().text;
+			lab_PurchaseCarPoint.text = uiCarShow.btnPurchaseCarPoint.GetComponentInChildren<UILabel>().text;
 
-			carShow_PurchaseGold = UICarShow.btnPurchaseGold.GetComponent<UISprite>();
-			carShow_PurchaseCarPoint = UICarShow.btnPurchaseCarPoint.GetComponent<UISprite>();
+			carShow_PurchaseGold = uiCarShow.btnPurchaseGold.GetComponent<UISprite>();
+			carShow_PurchaseCarPoint = uiCarShow.btnPurchaseCarPoint.GetComponent<UISprite>();
 			
-			UIEventListener.Get(UICarShow.btnPurchaseGold.gameObject).onClick += OnClickPurchase;
-			UIEventListener.Get(UICarShow.btnPurchaseCarPoint.gameObject).onClick += OnClickPurchase;
+			UIEventListener.Get(uiCarShow.btnPurchaseGold.gameObject).onClick += OnClickPurchase;
+			UIEventListener.Get(uiCarShow.btnPurchaseCarPoint.gameObject).onClick += OnClickPurchase;
 
-			UIEventListener.Get(UICarShow.m_uiGetNewCar.btnConfirm.gameObject).onClick += OnClickRecycle;
+			UIEventListener.Get(uiCarShow.m_uiGetNewCar.btnConfirm.gameObject).onClick += OnClickRecycle;
 		}
 	}
 
 	void OnClickPurchase(GameObject button) {
-		UICarShow UICarShow = (UICarShow)FindObjectOfType(typeof(UICarShow));
-		if (ReferenceEquals(null, UICarShow) == false) {
-			UIEventListener.Get(UICarShow.btnPurchaseGold.gameObject).onClick -= OnClickPurchase;
-			UIEventListener.Get(UICarShow.btnPurchaseCarPoint.gameObject).onClick -= OnClickPurchase;
+		UICarShow uiCarShow = (UICarShow)FindObjectOfType(typeof(UICarShow));
+		if (ReferenceEquals(null, uiCarShow) == false) {
+			UIEventListener.Get(uiCarShow.btnPurchaseGold.gameObject).onClick -= OnClickPurchase;
+			UIEventListener.Get(uiCarShow.btnPurchaseCarPoint.gameObject).onClick -= OnClickPurchase;
 		}
 
 		TutorialManage.RecordTutorialPurchaseState();

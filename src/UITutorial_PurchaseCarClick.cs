@@ -10,9 +10,9 @@ public class UITutorial_PurchaseCarClick : UITutorial {
 	
 	// Use this for initialization
 	void Start() {
-		UIControl UIControl = (UIControl)FindObjectOfType(typeof(UIControl));
-		if (UIControl) {
-			UIButton carBtn = UIControl.uiCarShow.GetComponent<UICarShow>().btnCar_02;
+		UIControl uiControl = (UIControl)FindObjectOfType(typeof(UIControl));
+		if (uiControl) {
+			UIButton carBtn = uiControl.uiCarShow.GetComponent<UICarShow>().btnCar_02;
 			if (null != carBtn) {
 				UIEventListener.Get(carBtn.gameObject).onClick += OnClickBtnCar;
 				this.carShow_Luck = carBtn.transform;
@@ -63,7 +63,7 @@ public class UITutorial_PurchaseCarClick : UITutorial {
 	void OnClickBtnCar(GameObject button) {
 		Destroy(tranLuck.gameObject);
 		//排除已经购买过汽车的情况下
-		if (WelveVo.Table_UserCar.QueryRow(2).purchaseState == 0) {
+		if (WelveVo.Table_UserCar.QueryRow(carType).purchaseState == 0) {
 			thisControl.Recycle(this);
 		} else {
 			Destroy(gameObject);
