@@ -142,17 +142,17 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
     {
         if (moneyType == MoneyType.Gold)
         {
-            FlurryManage.FlurryRecord(FlurryTitleID.Charge, 2, moneyIndex, 0);
+            FlurryManage.FlurryRecord(FlurryTitleID.Charge, (int)FlurryChargeNameID.Glod_Buy, moneyIndex, 0);
         }
         if (moneyType == MoneyType.Diamond)
         {
-            FlurryManage.FlurryRecord(FlurryTitleID.Charge, 1, moneyIndex, 0);
+            FlurryManage.FlurryRecord(FlurryTitleID.Charge, (int)FlurryChargeNameID.Diamond_Buy, moneyIndex, 0);
         }
     }
 
     private void OnPurchaseFlashSaleListener(int flashSaleID)
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.Charge, 0, flashSaleID, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.Charge, (int)FlurryChargeNameID.Package_Buy, flashSaleID, 0);
     }
     #endregion
 
@@ -195,7 +195,7 @@ public class FlurryControl : SingletonDontDestroy<FlurryControl>
 
     private void OnLTO_SuccessListener(int flashSaleID)
     {
-        FlurryManage.FlurryRecord(FlurryTitleID.LTO, 2, 0, 0);
+        FlurryManage.FlurryRecord(FlurryTitleID.LTO, (int)FlurryLTONameID.LTO_Success, 0, 0);
     }
     #endregion
 

@@ -85,7 +85,6 @@ public enum TreasureBoxGrade
 {
     NULL = 0,
     None = NULL,
-    A = NULL,
     Green = 1,
     Yellow = 2,
     Red = 3,

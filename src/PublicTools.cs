@@ -43,7 +43,7 @@ public static class PublicTools
             return Vector3.zero;
         }
         float scaleFloat;
-        scaleFloat = (float)Screen.width / Screen.height;
+        scaleFloat = (float)Screen.width / (float)Screen.height;
         float fDevice = 1.66666666f;
         // Only x is scaled, by the screen aspect relative to 1.66666666; for example, 1920x1080
         // gives 1.7778 / 1.6667 ≈ 1.067, so x grows about 7% while y and z stay the same.
